@@ -1,0 +1,4 @@
+namespace AnalytiAll
+{
+    public delegate void EmptyEventHandler();
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BotsBlock : MonoBehaviour {
+
+    void OnEnable()
+    {
+        Stats.SetTraffic(0);
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace GarraRo
+{
+    public enum JSONTextMode
+    {
+        Compact,
+        Indent
+    }
+}

@@ -1,0 +1,103 @@
+using UnityEngine;
+
+public class ItemChooseWay : IRouteActivate {
+    public Route newRoute;
+    public itemRoute newItemPoint;
+    public bool forward;
+
+    ChooseWayView view;
+    Train PlayerTrain;
+
+    void Start()
+    {
+        view = FindObjectOfType<ChooseWayView>();
+        if (view == null)
+        { 
+            view= Resources.Load<ChooseWayView>("InterfacePrefabs/ChooseWayView");        
+            view = Instantiate(view) as ChooseWayView;
+        }
+        
+	}
+
+    void OnDisable()
+    {
+        if(view)
+        {
+            view.onDepoBtnClick -= GoDepo;
+            view.onNextRouteBtnClick -= GoNextRoute;
+        }
+       
+    }
+
+    public override void Activate(MainTrain train)
+    {
+        if (train.isPlayer)
+        {
+            if (!MiniGameCrashController.isPlaing)
+            {
+                view.Show();
+                view.onNextRouteBtnClick += GoNextRoute;
+                view.onDepoBtnClick += GoDepo;
+
+                PlayerTrain = train;
+                EventAgregator.Invoke("ResetRouteLine");
+            }
+
+        }
+        else
+        {
+            GoNextRoute(train);
+        }
+    }
+
+    public override void Deactivate(MainTrain train)
+    {
+
+        var routeFollower = train.vagons[train.vagons.Length - 1].GetComponent<RouteFollower>();
+        routeFollower.currentPoint = newItemPoint;
+        routeFollower.currentRoute = newRoute;
+        routeFollower.forward = forward;
+        routeFollower.target.position = routeFollower.transform.position + routeFollower.transform.forward;
+    }
+
+    void GoDepo()
+    {
+        if (view)
+        {
+            view.onDepoBtnClick -= GoDepo;
+            view.onNextRouteBtnClick -= GoNextRoute;
+        }
+    }
+
+    void GoNextRoute(Train train)
+    {
+
+        train.routeFollower.currentPoint = newItemPoint;
+        train.routeFollower.currentRoute = newRoute;
+        train.routeFollower.forward = forward;
+        train.routeFollower.target.position = train.routeFollower.transform.position + train.routeFollower.transform.forward;
+        if (view)
+        {
+            view.onDepoBtnClick -= GoDepo;
+            view.onNextRouteBtnClick -= GoNextRoute;
+        }
+    }
+
+    void GoNextRoute()
+    {
+        PlayerTrain.routeFollower.currentPoint = newItemPoint;
+        PlayerTrain.routeFollower.currentRoute = newRoute;
+        PlayerTrain.routeFollower.forward = forward;
+        PlayerTrain.routeFollower.target.position = PlayerTrain.routeFollower.transform.position + PlayerTrain.routeFollower.transform.forward;
+  
+        if (view)
+        {
+            view.onDepoBtnClick -= GoDepo;
+            view.onNextRouteBtnClick -= GoNextRoute;
+        }
+    }
+
+
+
+
+}

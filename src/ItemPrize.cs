@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ItemPrize : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

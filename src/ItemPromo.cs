@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class ItemPromo : MonoBehaviour
+{
+    public GameObject WindowPromo;
+    public string IdInApp;
+
+    public void TryBuy()
+    {
+        if (DDDStoreManager.Instance.inited)
+        {
+            ShopSubway.Instance.CheckRestore(false);
+            DDDStoreManager.Instance.BuyItem(DDDStoreManager.Instance.FindItemByID(IdInApp), OnSuccessBuy, OnFailedBuy);
+        }
+        else
+        {
+            HelperAlarm.Instance.CrossAlarm();
+        }
+    }
+
+    public void OnSuccessBuy(DDDItemBase item)
+    {
+        SoundPlayer.Instance.Play("coins");
+        WindowPromo.SetActive(false);
+    }
+
+    public void OnFailedBuy(DDDItemBase item)
+    {
+        Debug.Log("Отказ транзакции или откат пользователя в окне");
+        AnalyticsGame.FailInAppBuy();
+        ShopSubway.Instance.CheckRestore(true);
+        ShowAd();
+    }
+
+    public void ShowAd()
+    {
+        if (PlayerPrefsHelper.HasKey("FirstTimeShowAd"))
+        {
+            AMEvents.Ad.Interstitial.Show();
+        }
+        else
+        {
+            PlayerPrefsHelper.SetInt("FirstTimeShowAd", 1);
+        }
+    }
+
+    public bool IsBought()
+    {
+        return DDDStoreManager.Instance && DDDStoreManager.Instance.FindItemByID(IdInApp).bought;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LightsTrain : MonoBehaviour
+{
+	public bool Depo;
+
+	private void OnTriggerEnter()
+	{
+		Object.Destroy(base.gameObject);
+	}
+}

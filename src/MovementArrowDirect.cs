@@ -1,0 +1,36 @@
+using UnityEngine;
+using Assets.Script;
+using UnityEngine.UI;
+
+public class MovementArrowDirect : MonoBehaviour {
+
+    const float StartMove = -0.92f;
+    const float EndMove = 0.92f;
+
+    float StepMove = 0;
+
+    public float CoefStep = 0.5f;
+
+	void Start ()
+	{
+
+	}
+	
+	void Update () {
+
+	    if (NGameMenu.Instance.State != NGameMenu.NGameMenuState.Pause)
+	    {
+	        if (StepMove <= StartMove)
+	        {
+	            StepMove = EndMove;
+	        }
+	        else
+	        {
+	            StepMove -= Time.fixedDeltaTime*CoefStep;
+	        }
+	        gameObject.GetComponent<Image>().material.SetTextureOffset("_MainTex", new Vector2(0, StepMove));
+	    }
+	}
+
+
+}

@@ -1,0 +1,7 @@
+public enum OffMeshLinkMoveMethod
+{
+    Teleport,
+    NormalSpeed,
+    Parabola,
+    Curve,
+};

@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+public class PlatformChecker : MonoBehaviour {
+
+	[SerializeField]
+	private UnityEvent androidEvents;
+	
+	[SerializeField]
+	private UnityEvent iosEvents;
+	
+	void Awake() {
+		androidEvents.Invoke();
+	}
+}

@@ -1,0 +1,7 @@
+public enum ShareType
+{
+    Native,
+	Facebook,
+	Twitter,
+	Whatsapp
+};

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class SocialClubs : MonoBehaviour
+{
+
+    void Start()
+    {
+     
+
+    }
+
+    public void FaceBookOpen()
+    {
+
+    }
+
+
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class SoundsSettings : MonoBehaviour
+{
+
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SpeedSettings : MonoBehaviour {
+    void Start () {
+        
+	}
+	
+	void Update () {
+        
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace TalroDor
+{
+	public enum VSTab
+	{
+		Welcome,
+		ShareSettings
+	};
+}

@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Train : MonoBehaviour
+{
+	public static MainTrain player;
+
+	public string NameTrain;
+
+	public bool canMove;
+
+	public Station currentStation;
+
+	public Doors[] leftDoors;
+
+	public Doors[] rightDoors;
+
+	public Collider stayCollider;
+
+	public List<PassangerController> passangersInTrain;
+
+	public bool UnlockReverse;
+
+	public Transform vagonLink;
+
+	public Transform backLink;
+
+	[HideInInspector]
+	public TrainUserControls trainUserController;
+
+	[HideInInspector]
+	public RouteFollower routeFollower;
+
+	[HideInInspector]
+	public TrainEngine trainController;
+
+	[HideInInspector]
+	public ControlManager controlManager;
+
+	[HideInInspector]
+	public TrainState trainState;
+
+	[HideInInspector]
+	public DoorsController doorsController;
+
+	[HideInInspector]
+	public TrainSpeedLimits trainSpeedLimits;
+
+	[HideInInspector]
+	public CrashTrain crashTrain;
+
+	[HideInInspector]
+	public TrainPassangerMood mood;
+
+	public List<Transform> doorsPosition = new List<Transform>();
+
+	public bool ReverseVagon;
+
+	public MainTrain mainTrain;
+
+	public DoorSound soundDoors;
+
+	public FPSController PlayerPassanger;
+
+	public AutoInformator InformatorTrain;
+
+	public void ReverseModelVagon()
+	{
+		Doors item;
+		for (int i = 0; i < leftDoors.Length; i++)
+		{
+			item = leftDoors[i];
+			leftDoors[i] = rightDoors[i];
+			rightDoors[i] = item;
+		}
+		ReverseVagon = true;
+		EventAgregator.Invoke("ReverseVagon");
+	}
+}

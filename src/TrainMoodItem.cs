@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class TrainMoodItem : MonoBehaviour 
+{
+	void Start () 
+	{
+	}
+
+	void Update () 
+	{
+	}
+}

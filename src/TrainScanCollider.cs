@@ -1,0 +1,27 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class TrainScanCollider : MonoBehaviour 
+{
+	public List<Train> ScanTrain () 
+	{
+		var trains = new List<Train>();
+		var colliders = new List<Collider>();
+		
+		var boxCollider = GetComponent<BoxCollider>();
+		var position = boxCollider.transform.position + boxCollider.center;
+		var extents = new Vector3((boxCollider.size.x / 2), (boxCollider.size.y / 2), (boxCollider.size.z / 2));
+		ExtDebug.DrawBox(position, extents, boxCollider.transform.rotation, Color.white);
+		var overlaps = Physics.OverlapBox(position, extents, boxCollider.transform.rotation);
+
+		foreach (var overlap in overlaps)
+		{
+			var track = overlap.GetComponentInParent<Train>();
+			if (track != null && !trains.Contains(track))
+			{
+				trains.Add(track);
+			}
+		}
+		return trains;
+	}
+}

@@ -1,0 +1,139 @@
+using System;
+using UnityEngine;
+using UnityEngine.Events;
+
+public class TrainUserControls : MonoBehaviour
+{
+	public class OtherCamsEvent : UnityEvent<bool>
+	{
+	}
+
+	public static OtherCamsEvent evtCam = new OtherCamsEvent();
+
+	public Camera camInside;
+
+	public GameObject[] CamObjects;
+
+	public bool canSwitchCamera;
+
+	public static bool CanMove;
+
+	public static bool enableOtherCams;
+
+	private int camIndex;
+
+	private MainTrain train;
+
+	private void Start()
+	{
+		enableOtherCams = false;
+		evtCam.AddListener(EnableOtherCams);
+		train = GetComponent<MainTrain>();
+		if (train.isPlayer)
+		{
+			GameObject[] camObjects = CamObjects;
+			foreach (GameObject gameObject in camObjects)
+			{
+				gameObject.SetActive(false);
+			}
+		}
+	}
+
+	private void OnEnable()
+	{
+		if (!train)
+		{
+			train = GetComponent<MainTrain>();
+		}
+		if (train.isPlayer)
+		{
+			train.trainState.onStateChange = (Action<TrainState.State>)Delegate.Combine(train.trainState.onStateChange, new Action<TrainState.State>(CheckTrainState));
+		}
+		evtCam.RemoveListener(EnableOtherCams);
+	}
+
+	private void OnDisable()
+	{
+		if (train.isPlayer)
+		{
+			train.trainState.onStateChange = (Action<TrainState.State>)Delegate.Remove(train.trainState.onStateChange, new Action<TrainState.State>(CheckTrainState));
+		}
+	}
+
+	public void EnableOtherCams(bool input)
+	{
+		if (!input)
+		{
+			GameObject[] camObjects = CamObjects;
+			foreach (GameObject gameObject in camObjects)
+			{
+				gameObject.SetActive(false);
+			}
+		}
+	}
+
+	public void GoInside()
+	{
+		camInside.gameObject.SetActive(true);
+		camInside.gameObject.GetComponent<Camera>().enabled = true;
+		if ((bool)train.currentStation)
+		{
+			train.currentStation.stationCamera.SetActive(false);
+		}
+	}
+
+	private void CheckTrainState(TrainState.State state)
+	{
+		if (state == TrainState.State.onStationStay)
+		{
+			camInside.gameObject.SetActive(false);
+		}
+		else
+		{
+			camInside.gameObject.SetActive(true);
+		}
+		if (state == TrainState.State.onStationEnter)
+		{
+			camInside.gameObject.SetActive(true);
+			GameObject[] camObjects = CamObjects;
+			foreach (GameObject gameObject in camObjects)
+			{
+				gameObject.SetActive(false);
+			}
+		}
+	}
+
+	private void GoOutside()
+	{
+		if ((bool)train.currentStation && (bool)train.currentStation.stationCamera)
+		{
+			EventAgregator.Invoke("StandartCam");
+			camInside.gameObject.SetActive(false);
+			train.currentStation.stationCamera.gameObject.SetActive(true);
+		}
+	}
+
+	public void ChangeCam()
+	{
+		SoundPlayer.Instance.Play("tumbler", 1f);
+		AnalyticsGame.ControlCamera();
+		camIndex++;
+		if (camIndex > CamObjects.Length - 1)
+		{
+			camIndex = 0;
+		}
+		GameObject[] camObjects = CamObjects;
+		foreach (GameObject gameObject in camObjects)
+		{
+			gameObject.SetActive(false);
+		}
+		if (camIndex != 0)
+		{
+			CamObjects[camIndex].SetActive(true);
+		}
+		else
+		{
+			camInside.gameObject.SetActive(true);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum TypeJson
+{
+    ProjectInfo = 0,
+    BuildParams = 1
+}

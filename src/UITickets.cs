@@ -1,0 +1,43 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UITickets : MonoBehaviour
+{
+	public static UITickets Instance;
+    
+    public Text Tickets;
+    
+    [Header("Скрипт отображающий штрафы:")]
+    public UITweener[] AlarmTweens;
+
+	// Use this for initialization
+	void Start()
+	{
+		Instance = this;
+		Tickets.text = GameController.Instance.tickets + "/" + GameController.Instance.maxTickets;
+	}
+
+    public void AlarmTicket()
+    {
+        if (AchivementController.Instance)
+        {
+            AchivementController.Instance.SetAchiv("infractor");
+            AchivementController.Instance.SetAchiv("anarchist");
+        }
+        SoundPlayer.Instance.Play("ticket_negative", 1f);
+        foreach(var i in AlarmTweens)
+        {
+            i.ResetToBeginning();
+            i.PlayForward();
+        }
+        Tickets.text = GameController.Instance.tickets + "/" + GameController.Instance.maxTickets;
+        if (VipManager.Instance != null && VipManager.Instance.VipStatus)
+        {
+        }
+        else if (GameController.Instance.tickets >= GameController.Instance.maxTickets 
+            && NGameMenu.Instance.State == NGameMenu.UIMenus.Empty 
+            && !GameController.Instance.FinishStatus
+            )
+            UICoinCounter.Instance.OpenRewardContainer();
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DDD;
+using GarraRo;
+using Pathfinding;
+
+public class VipLine : MonoBehaviour
+{
+    public GameObject[] VipObjects;
+
+    public GameObject[] StandartObjects;
+
+	public Station EndStandartStation;
+
+    void OnEnable()
+    {
+		if (DDDStoreManager.Instance != null && DDDStoreManager.Instance.FindItemByID ("vip").bought) {
+			foreach (var obj in VipObjects) {
+				obj.SetActive (true);
+			}
+			foreach (var obj in StandartObjects) {
+				obj.SetActive (false);
+			}
+        } else {
+			foreach (var obj in VipObjects) {
+				obj.SetActive (false);
+			}
+			foreach (var obj in StandartObjects) {
+				obj.SetActive (true);
+			}
+		}
+
+    }
+}

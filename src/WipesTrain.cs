@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class WipesTrain : MonoBehaviour
+{
+    public Animator WipesAnimation;
+    int currentWeather;
+
+    // Use this for initialization
+    void OnEnable()
+    {
+        WipesAnimation.StopPlayback();
+        WipesAnimation.enabled = false;
+
+        currentWeather = PlayerPrefsHelper.GetInt("CurrentWeather");
+        if (currentWeather == 3)
+        {
+            EventAgregator.AddListener("WeatherStatus", SetWipes);
+        }
+    }
+
+    void OnDisable()
+    {
+
+        if (currentWeather == 3)
+        {
+            EventAgregator.RemoveListener("WeatherStatus", SetWipes);
+        }
+    }
+
+    void SetWipes(object param)
+    {
+        var enable = (bool)param;
+        WipesAnimation.enabled = enable;
+    }
+}

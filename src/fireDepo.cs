@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class fireDepo : IRouteActivate
+{
+    public GameObject FireWorkers;
+
+    public bool forwardRoute;
+
+    public override void Activate(MainTrain train)
+    {
+        if (MiniGameCrashController.isPlaing)
+        {
+            if (forwardRoute == train.routeFollower.forward)
+            {
+               
+                FireWorkers.SetActive(true);
+                
+            }
+        }
+    }
+}

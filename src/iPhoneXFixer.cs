@@ -1,0 +1,8 @@
+using UnityEngine;
+ 
+[RequireComponent(typeof(RectTransform))]
+public class iPhoneXFixer : MonoBehaviour
+{
+    [SerializeField]
+    private RectTransform m_Transform;
+}
