@@ -9,7 +9,7 @@ public class MyInjectClass
 {
     private static Boolean console_out = true;
 
-    public static void callJavaMethod(String className, String funcionName, Object[] args)
+    public static void callJavaMethod(String className, String funcionName, object[] args)
     {
         AndroidJavaClass cls = new AndroidJavaClass(className);
         cls.CallStatic(funcionName, args);
@@ -17,13 +17,13 @@ public class MyInjectClass
 
     public static void callUnityProxyExit()
     {
-        callJavaMethod("net.android.unity.UnityProxy", "exit", new Object[] { (new AndroidJavaClass("com.unity3d.player.UnityPlayer")).GetStatic<AndroidJavaObject>("currentActivity") });
+        callJavaMethod("net.android.unity.UnityProxy", "exit", new object[] { (new AndroidJavaClass("com.unity3d.player.UnityPlayer")).GetStatic<AndroidJavaObject>("currentActivity") });
     }
 
     public static void callJavaAds(String adsFuncionName)
     {
         AndroidJavaClass cls_proxy = new AndroidJavaClass("net.android.unity.UnityProxy");
-        cls_proxy.CallStatic(adsFuncionName, new Object[] { });
+        cls_proxy.CallStatic(adsFuncionName, new object[] { });
     }
 
     /**

@@ -3,7 +3,7 @@ using System.Text;
 
 namespace Assets.Scripts.Common
 {
-    public class B64X
+    public static class B64X
     {
         public static byte[] Key = Guid.NewGuid().ToByteArray();
 
@@ -17,12 +17,12 @@ namespace Assets.Scripts.Common
             return Encoding.UTF8.GetString(Encode(Convert.FromBase64String(value), Key));
         }
 
-        public static string Encrypt(string value, string key)
+        public static string Encrypt(this string value, string key)
         {
             return Convert.ToBase64String(Encode(Encoding.UTF8.GetBytes(value), Encoding.UTF8.GetBytes(key)));
         }
 
-        public static string Decrypt(string value, string key)
+        public static string Decrypt(this string value, string key)
         {
             return Encoding.UTF8.GetString(Encode(Convert.FromBase64String(value), Encoding.UTF8.GetBytes(key)));
         }

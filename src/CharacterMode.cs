@@ -1,0 +1,4 @@
+public static class CharacterMode
+{
+	public const int Empty = 0;
+}

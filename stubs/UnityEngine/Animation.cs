@@ -1,0 +1,172 @@
+// Stand-in for Unity's animation side (no engine here, nothing moves by itself): the Animator keeps
+// its parameters, AnimationCurve evaluates its keys, and a ParticleSystem keeps its play state and
+// module settings (the modules are views that write through to their system).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public enum AvatarIKGoal { LeftFoot, RightFoot, LeftHand, RightHand }
+
+	public class Animator : Behaviour
+	{
+		Dictionary<string, object> parameters;
+		int parametersOwner;
+
+		Dictionary<string, object> Parameters
+		{
+			get
+			{
+				if (parametersOwner != GetInstanceID()) { parameters = new Dictionary<string, object>(); parametersOwner = GetInstanceID(); }
+				return parameters;
+			}
+		}
+		T Get<T>(string name) { return Parameters.TryGetValue(name, out var v) && v is T t ? t : default(T); }
+
+		public void SetBool(string name, bool value) { Parameters[name] = value; }
+		public bool GetBool(string name) { return Get<bool>(name); }
+		public void SetFloat(string name, float value) { Parameters[name] = value; }
+		public float GetFloat(string name) { return Get<float>(name); }
+
+		public Vector3 pivotPosition { get { return Vector3.zero; } }
+		public Vector3 deltaPosition { get { return Vector3.zero; } }
+		public void StopPlayback() { }
+
+		public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { }
+		public void SetIKPositionWeight(AvatarIKGoal goal, float value) { }
+		public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { }
+		public void SetIKRotationWeight(AvatarIKGoal goal, float value) { }
+	}
+
+	public struct Keyframe
+	{
+		public float time { get; set; }
+		public float value { get; set; }
+		public float inTangent { get; set; }
+		public float outTangent { get; set; }
+
+		public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
+		public Keyframe(float time, float value, float inTangent, float outTangent)
+		{
+			this.time = time;
+			this.value = value;
+			this.inTangent = inTangent;
+			this.outTangent = outTangent;
+		}
+	}
+
+	public class AnimationCurve
+	{
+		Keyframe[] keyList;
+
+		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+		public Keyframe[] keys
+		{
+			get { return (Keyframe[])keyList.Clone(); }
+			set { keyList = (value ?? new Keyframe[0]).OrderBy(k => k.time).ToArray(); }
+		}
+		public int length { get { return keyList.Length; } }
+
+		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+		{
+			float slope = timeEnd != timeStart ? (valueEnd - valueStart) / (timeEnd - timeStart) : 0f;
+			return new AnimationCurve(new Keyframe(timeStart, valueStart, slope, slope), new Keyframe(timeEnd, valueEnd, slope, slope));
+		}
+		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
+		{
+			return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
+		}
+
+		public float Evaluate(float time)
+		{
+			if (keyList.Length == 0) return 0f;
+			if (time <= keyList[0].time) return keyList[0].value;
+			var last = keyList[keyList.Length - 1];
+			if (time >= last.time) return last.value;
+			int i = 1;
+			while (keyList[i].time < time) i++;
+			Keyframe a = keyList[i - 1], b = keyList[i];
+			float dt = b.time - a.time;
+			if (dt <= 0f) return b.value;
+			if (float.IsInfinity(a.outTangent) || float.IsInfinity(b.inTangent)) return a.value;
+			float t = (time - a.time) / dt, t2 = t * t, t3 = t2 * t;
+			return (2f * t3 - 3f * t2 + 1f) * a.value + (t3 - 2f * t2 + t) * dt * a.outTangent
+				+ (-2f * t3 + 3f * t2) * b.value + (t3 - t2) * dt * b.inTangent;
+		}
+	}
+
+	public sealed class ParticleSystem : Component
+	{
+		bool playing, paused;
+		float playedAt, pausedAt;
+		int owner;
+		Color startColor = Color.white;
+		bool loop = true, playOnAwake = true;
+		float duration = 5f, startLifetime = 5f;
+		bool emissionEnabled = true;
+		MinMaxCurve rateOverTime = 10f;
+
+		public MainModule main { get { return new MainModule(this); } }
+		public EmissionModule emission { get { return new EmissionModule(this); } }
+
+		public bool isPlaying { get { Expire(); return playing && !paused; } }
+		public bool isPaused { get { Expire(); return playing && paused; } }
+		public bool isStopped { get { Expire(); return !playing; } }
+
+		void Expire()
+		{
+			if (owner != GetInstanceID()) { owner = GetInstanceID(); playing = paused = false; }
+			if (playing && !paused && !loop && Time.time - playedAt >= duration + startLifetime) playing = false;
+		}
+
+		public void Play()
+		{
+			Expire();
+			if (go == null || !go.activeInHierarchy) return;
+			if (!playing) playedAt = Time.time;
+			else if (paused) playedAt += Time.time - pausedAt;
+			playing = true;
+			paused = false;
+		}
+		public void Stop() { Expire(); playing = paused = false; }
+		public void Pause() { Expire(); if (playing && !paused) { paused = true; pausedAt = Time.time; } }
+		public void Clear() { }
+
+		internal override void Activate() { base.Activate(); if (playOnAwake) Play(); }
+		internal override void Deactivate() { Stop(); }
+
+		public struct MainModule
+		{
+			readonly ParticleSystem ps;
+			internal MainModule(ParticleSystem ps) { this.ps = ps; }
+			public MinMaxGradient startColor { get { return ps.startColor; } set { ps.startColor = value.color; } }
+			public bool loop { get { return ps.loop; } set { ps.loop = value; } }
+			public float duration { get { return ps.duration; } set { ps.duration = value; } }
+			public bool playOnAwake { get { return ps.playOnAwake; } set { ps.playOnAwake = value; } }
+			public MinMaxCurve startLifetime { get { return ps.startLifetime; } set { ps.startLifetime = value.constant; } }
+		}
+
+		public struct EmissionModule
+		{
+			readonly ParticleSystem ps;
+			internal EmissionModule(ParticleSystem ps) { this.ps = ps; }
+			public bool enabled { get { return ps.emissionEnabled; } set { ps.emissionEnabled = value; } }
+			public MinMaxCurve rateOverTime { get { return ps.rateOverTime; } set { ps.rateOverTime = value; } }
+		}
+
+		public struct MinMaxCurve
+		{
+			public float constant { get; set; }
+			public MinMaxCurve(float constant) { this.constant = constant; }
+			public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve(constant); }
+		}
+
+		public struct MinMaxGradient
+		{
+			public Color color { get; set; }
+			public MinMaxGradient(Color color) { this.color = color; }
+			public static implicit operator MinMaxGradient(Color color) { return new MinMaxGradient(color); }
+		}
+	}
+}

@@ -1,0 +1,69 @@
+// Stand-in for Unity UI graphics (nothing is drawn): Graphic, MaskableGraphic, Text and Image keep
+// what is set on them; a Graphic without its own material reports the shared default UI material.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+	public abstract class Graphic : UIBehaviour
+	{
+		static Material defaultUI;
+		[SerializeField] Material m_Material;
+		[SerializeField] Color m_Color = Color.white;
+		[SerializeField] bool m_RaycastTarget = true;
+
+		public static Material defaultGraphicMaterial
+		{
+			get { return defaultUI ?? (defaultUI = new Material(Shader.Find("UI/Default")) { name = "Default UI Material" }); }
+		}
+		public virtual Material defaultMaterial { get { return defaultGraphicMaterial; } }
+		public virtual Material material { get { return m_Material != null ? m_Material : defaultMaterial; } set { m_Material = value; } }
+		public virtual Color color { get { return m_Color; } set { m_Color = value; } }
+		public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
+		public virtual Texture mainTexture { get { return null; } }
+		public RectTransform rectTransform { get { return transform as RectTransform; } }
+	}
+
+	public abstract class MaskableGraphic : Graphic { }
+
+	public class Text : MaskableGraphic
+	{
+		[SerializeField] string m_Text = "";
+		[SerializeField] Font m_Font;
+		[SerializeField] int m_FontSize = 14;
+		[SerializeField] FontStyle m_FontStyle;
+		[SerializeField] TextAnchor m_Alignment;
+		[SerializeField] bool m_RichText = true;
+
+		public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
+		public Font font { get { return m_Font; } set { m_Font = value; } }
+		public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
+		public FontStyle fontStyle { get { return m_FontStyle; } set { m_FontStyle = value; } }
+		public TextAnchor alignment { get { return m_Alignment; } set { m_Alignment = value; } }
+		public bool supportRichText { get { return m_RichText; } set { m_RichText = value; } }
+	}
+
+	public class Image : MaskableGraphic
+	{
+		public enum Type { Simple, Sliced, Tiled, Filled }
+		public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
+
+		[SerializeField] Sprite m_Sprite;
+		[System.NonSerialized] Sprite m_OverrideSprite;
+		[SerializeField] Type m_Type;
+		[SerializeField] FillMethod m_FillMethod = FillMethod.Radial360;
+		[SerializeField] float m_FillAmount = 1f;
+		[SerializeField] bool m_FillClockwise = true;
+		[SerializeField] int m_FillOrigin;
+		[SerializeField] bool m_PreserveAspect;
+
+		public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
+		public Sprite overrideSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; } set { m_OverrideSprite = value; } }
+		public Type type { get { return m_Type; } set { m_Type = value; } }
+		public FillMethod fillMethod { get { return m_FillMethod; } set { if (m_FillMethod != value) { m_FillMethod = value; m_FillOrigin = 0; } } }
+		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
+		public bool fillClockwise { get { return m_FillClockwise; } set { m_FillClockwise = value; } }
+		public int fillOrigin { get { return m_FillOrigin; } set { m_FillOrigin = value; } }
+		public bool preserveAspect { get { return m_PreserveAspect; } set { m_PreserveAspect = value; } }
+		public override Texture mainTexture { get { return overrideSprite != null ? overrideSprite.texture : null; } }
+	}
+}
