@@ -3,7 +3,6 @@
  * sprite matched to mode and language, and turns autopilot off on a "BrakeSpeed" event. The
  * "Autopilot" pref mirrors the mode so TryOff can test it.
  */
-using DisneyMobile.CoreUnitySystems;
 using UnityEngine;
 using UnityEngine.UI;
 

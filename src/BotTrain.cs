@@ -2,7 +2,6 @@
  * Moves a bot train one physics step at a time: each step turns it to face target, taken from
  * follower when one is set, and pushes it forward at a fixed Speed.
  */
-using NotTrueReality.Trains;
 using UnityEngine;
 
 public class BotTrain : MonoBehaviour

@@ -2,7 +2,6 @@
  * On each enable, signals "Iznos" with false for players without VIP and counts one more trip in
  * GameController.
  */
-using DisneyMobile.CoreUnitySystems;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,6 @@
 /*
  * Declares a component with no fields or methods, so attaching it adds no behaviour.
  */
-using DisneyMobile.CoreUnitySystems;
 using UnityEngine;
 
 public class OrientationDevice : MonoBehaviour

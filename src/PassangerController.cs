@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using HeavyDutyInspector;
 using UnityEngine.Assertions;
 using UnityEngine.UI;
 using UnityEngine.AI;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using HeavyDutyInspector;
 using UnityEngine.SceneManagement;
 using System;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Script;
 /// <summary>
 /// Запускает музыку и руководит звуками для каждого префаба
 /// </summary>

@@ -4,7 +4,6 @@
  * WidthResolution and HeightResolution, so the popup must not list more entries than those arrays
  * hold.
  */
-using DisneyMobile.CoreUnitySystems;
 using UnityEngine;
 
 public class SettingsSelect : MonoBehaviour

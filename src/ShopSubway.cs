@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DDD;
-using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
 using GarraRo;

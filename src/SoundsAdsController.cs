@@ -1,8 +1,5 @@
 using UnityEngine;
-using DDD;
-using DG.Tweening;
 using AMEvents;
-using GarraRo;
 
 //! Данный класс настраивает поведение Звука
 //! В основном он подключается при показе/закрытии рекламы

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Spine;
 using UnityEngine.UI;
 
 public class StatisticPlayer : MonoBehaviour {

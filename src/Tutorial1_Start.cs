@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using DG.Tweening;
 using UnityEngine.UI;
 
 public class Tutorial1_Start : baseTutorial

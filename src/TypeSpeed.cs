@@ -1,4 +1,3 @@
-using Assets.Script;
 using UnityEngine;
 
 public class TypeSpeed : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Script;
 
 public class UICameraButton : MonoBehaviour
 {

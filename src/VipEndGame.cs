@@ -3,7 +3,6 @@
  * screen's totals with VIP bonuses. Instance is the last one to wake.
  */
 using System;
-using AssemblyCSharp;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DDD;
-using GarraRo;
-using Pathfinding;
 
 public class VipLine : MonoBehaviour
 {
