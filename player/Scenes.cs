@@ -4,7 +4,7 @@ using UnityEngine;
 
 static class Scenes
 {
-	public static readonly string[] BuildList = { "start", "menu", "loadingAsset", "game", "game0", "game1", "game2", "game3", "game4", "gameSolna" };
+	public static readonly string[] BuildList = { "start", "menu", "loadingAsset", "game", "game0", "game1", "game2", "game3", "game4", "gameSolna", "tutorial" };
 
 	public static void Register()
 	{

@@ -54,14 +54,8 @@ public class AchivementController : MonoBehaviour
             Debug.LogWarning("Achivement: неизвестный ключ " + key);
             return;
         }
-        if (count <= 0)
-        {
-            return;
-        }
-
         Achiv achiv = GetAchiv(key);
-        long progress = (long)achiv.current_progress + count;
-        achiv.current_progress = progress > int.MaxValue ? int.MaxValue : (int)progress;
+        achiv.current_progress += count;
         PlayerPrefsHelper.SetInt("Achiv_" + key, achiv.current_progress);
 
         if (!achiv.unlocked && achiv.current_progress >= achiv.target)

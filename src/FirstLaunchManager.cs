@@ -1,12 +1,10 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 // Первый запуск: пока обучение не начато (и игрок ещё не доходил до выбора поезда,
 // MenuController пишет туда "firstLaunch"), игра отправляет в обучение.
 public class FirstLaunchManager : MonoBehaviour
 {
     public const string TutorialScene = "tutorial";
-    public const string MenuScene = "menu";
     private const string TutorialStartedKey = "TutorialStarted";
 
     private static FirstLaunchManager instance;
@@ -50,18 +48,9 @@ public class FirstLaunchManager : MonoBehaviour
     void Start()
     {
         // В меню при NeedTutor ConnectManager не убирает экран загрузки: отсюда сразу в обучение.
-        // В стартовой сцене (первая в билде, не меню) - в обучение или в меню.
         if (NeedTutor)
         {
             StartTutorial();
-        }
-        else
-        {
-            Scene scene = SceneManager.GetActiveScene();
-            if (scene.buildIndex == 0 && scene.name != MenuScene)
-            {
-                CustomLevelLoader.LoadLevel(MenuScene);
-            }
         }
     }
 

@@ -35,11 +35,13 @@ namespace UnityEngine
 			objects.Clear(); behaviours.Clear(); pendingDestroy.Clear(); invokes.Clear();
 			SceneBuilders.Clear();
 			Resources.registry.Clear();
+			AssetBundle.UnloadAllAssetBundles(true);
 			SceneManagement.SceneManager.Reset();
 			Time.Reset();
 			Physics.Reset();
 			Input.Reset();
 			quitRequested = false;
+			Application.ClearHandlers();
 			ActiveSceneName = "";
 			if (dataFolder != null) Application.persistentDataPath = dataFolder;
 			PlayerPrefs.Reload();

@@ -49,6 +49,7 @@ namespace UnityEngine
 			quitting?.Invoke();
 			PlayerPrefs.Save();
 		}
+		internal static void ClearHandlers() { logMessageReceived = null; quitting = null; }
 		internal static void RaiseLog(string message, string stack, LogType type) { logMessageReceived?.Invoke(message, stack, type); }
 
 		[Obsolete] public static int loadedLevel { get { return SceneManagement.SceneManager.GetActiveScene().buildIndex; } }

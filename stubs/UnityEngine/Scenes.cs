@@ -46,6 +46,7 @@ namespace UnityEngine.SceneManagement
 		static string Resolve(string name)
 		{
 			int i = IndexOf(name);
+			if (i < 0 && AssetBundle.FindScene(name) is string bundled) return bundled;
 			if (i < 0) throw new ArgumentException("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
 			return buildScenes[i];
 		}
