@@ -6,7 +6,7 @@ public class AudioCostyl : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (NGameMenu.Instance.State==MenuState.MainMenu)
+        if (MenuController.Instance.StatusMenu == MenuController.statusMenu.main)
             s.SetActive(true);
         else
             s.SetActive(false);

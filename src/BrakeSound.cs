@@ -13,7 +13,7 @@ public class BrakeSound : MonoBehaviour {
 
 	void Update ()
 	{
-		if (NGameMenu.Instance.State == WindowState.Closed)
+		if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Game)
 		{
 			if (StopSound)
 			{

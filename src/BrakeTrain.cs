@@ -36,7 +36,7 @@ public class BrakeTrain : MonoBehaviour
     }
     public void Release()
     {
-        if (Train.player.trainController.speed > 11)
+        if (working)
         {
             working = false;
             BrakeSound.loop = false;
@@ -86,7 +86,7 @@ public class BrakeTrain : MonoBehaviour
         lerp = false;
         if (TrainPassangerMood.Instance != null)
         {
-            TrainPassangerMood.Instance.CheckBrake = false;
+            TrainPassangerMood.Instance.CheckBrake = true;
         }
 
     }

@@ -18,7 +18,7 @@ public class CabineInteractive : MonoBehaviour
     private void FixedUpdate()
     {
         if (SpeedLeft != null && Voltage != null &&
-            NGameMenu.Instance.State == NGameMenu.GameState.game)
+            NGameMenu.Instance.State == NGameMenu.NGameMenuState.Game)
         {
             SpeedLeft.fillAmount = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
             Voltage.fillAmount = SpeedLeft.fillAmount / 2.0f;

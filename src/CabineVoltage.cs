@@ -15,7 +15,7 @@ public class CabineVoltage : MonoBehaviour
     }
     void Update()
     {
-        if (NGameMenu.Instance.State == NGameMenu.GameState.game)
+        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Game)
         {
             voltageParam = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
             float rot = Mathf.LerpUnclamped(StartHandle, EndHandle, voltageParam);

@@ -182,8 +182,8 @@ public class ColorChangerController : MonoBehaviour
             view.buyFlagsPack.gameObject.SetActive(false);
             view.paintFlag.gameObject.SetActive(false);
         } else {
-            if (DDDStoreManager.Instance) {
-                if (DDDStoreManager.Instance.FindItemByID ("FlagsPack").bought) {
+            if (PELLATORStoreManager.Instance) {
+                if (PELLATORStoreManager.Instance.FindItemByID ("FlagsPack").bought) {
                     view.ClickChange(slotNum);
                     Stats.SetColorTrain(trainColor.trainName, nowSlot);
                     view.buyFlagsPack.gameObject.SetActive(false);
@@ -206,9 +206,9 @@ public class ColorChangerController : MonoBehaviour
     }
 
     public void BuyFlagsPack () {
-        DDDStoreManager.Instance.BuyItem (DDDStoreManager.Instance.FindItemByID ("FlagsPack"), delegate(DDDItemBase obj) {
+        PELLATORStoreManager.Instance.BuyItem (PELLATORStoreManager.Instance.FindItemByID ("FlagsPack"), delegate(PELLATORItemBase obj) {
             OpenSlot (nowSlot);
-        }, delegate(DDDItemBase obj) {
+        }, delegate(PELLATORItemBase obj) {
         });
     }
 

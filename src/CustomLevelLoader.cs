@@ -50,17 +50,7 @@ public class CustomLevelLoader : MonoBehaviour
         }
 
         Debug.Log("CustomLevelLoader: загрузка сцены " + nameScene);
-        try
-        {
-            Instance.levelAsync = SceneManager.LoadSceneAsync(nameScene);
-        }
-        catch (System.ArgumentException e)
-        {
-            // Как в движке: сцены нет в билде - ошибка в лог, загрузки нет
-            Debug.LogError(e.Message);
-            Instance.levelAsync = null;
-            return;
-        }
+        Instance.levelAsync = SceneManager.LoadSceneAsync(nameScene);
         Instance.levelAsync.allowSceneActivation = false;
     }
 }

@@ -130,16 +130,22 @@ public class DailyBonusManager : MonoBehaviour
         {
             curRewardNumber = 0;
             Missions.SpawnNewTasks();
+            MissionsWindow.SetActive(true);
         }
-        else if (TimeElapsed == 1)
+        else
         {
             Missions.SpawnNewTasks();
             AnalyticsGame.DailyBonus(curRewardNumber + 1);
+            MissionsWindow.SetActive(true);
         }
     }
 
     public void ConfirmDailyReward()
     {
-       
+        // награда за сегодня получена: серия продолжается (день по времени из сети)
+        curRewardNumber++;
+        DailyRewardConfirmed = true;
+        PlayerPrefsHelper.SetInt(LAST_DAILY_REWARD_NUMBER, curRewardNumber);
+        PlayerPrefsHelper.SetString(LAST_DAILY_REWARD_DATE, Now().Date.ToString());
     }
 }

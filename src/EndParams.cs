@@ -9,7 +9,7 @@ public class EndParams : MonoBehaviour
 {
     void OnEnable()
     {
-        bool vipBought = DDDStoreManager.Instance != null && DDDStoreManager.Instance.FindItemByID("vip").bought;
+        bool vipBought = PELLATORStoreManager.Instance != null && PELLATORStoreManager.Instance.FindItemByID("vip").bought;
 
         if (!vipBought)
         {

@@ -161,7 +161,7 @@ public class GameController : MonoBehaviour {
 			FailContainer.Instance.DepoWithPassNum ++;
 			Instance.tickets += 1;
 			UITickets.Instance.AlarmTicket ();
-            if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodManager.MoodStates.Calm)
+            if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodManager.State.Activated)
             {
                 MoodManager.Instance.ChangeMood(-20f);
             }

@@ -15,11 +15,11 @@ public class HPRemove : MonoBehaviour
     {
         if(RemoveBtn.activeSelf == true)
         {
-            if (DDDStoreManager.Instance != null)
+            if (PELLATORStoreManager.Instance != null)
             {
-                if (DDDStoreManager.Instance.inited)
+                if (PELLATORStoreManager.Instance.inited)
                 {
-                    if (DDDStoreManager.Instance.nonconsumables[0].bought )
+                    if (PELLATORStoreManager.Instance.nonconsumables[0].bought )
                     {
                         RemoveBtn.SetActive(false);
                         NoInet.SetActive(false);

@@ -44,6 +44,12 @@ public class HornTask : BaseTask {
     public override void ResetMission(int id)
     {
         base.ResetMission(id);
-        PlayerPrefs.DeleteKey("HornsMission");
+        PlayerPrefsHelper.DeleteKey("HornsMission");
+        NumHorns = 0;
+    }
+
+    public override void DisubscribeMission()
+    {
+        EventAgregator.RemoveListener("Horn", CheckHorn);
     }
 }

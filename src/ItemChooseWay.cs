@@ -7,6 +7,7 @@ public class ItemChooseWay : IRouteActivate {
 
     ChooseWayView view;
     Train PlayerTrain;
+    bool nextRoute; // выбран новый маршрут: по нему пойдёт и хвост поезда
 
     void Start()
     {
@@ -35,6 +36,7 @@ public class ItemChooseWay : IRouteActivate {
         {
             if (!MiniGameCrashController.isPlaing)
             {
+                nextRoute = false;
                 view.Show();
                 view.onNextRouteBtnClick += GoNextRoute;
                 view.onDepoBtnClick += GoDepo;
@@ -52,6 +54,8 @@ public class ItemChooseWay : IRouteActivate {
 
     public override void Deactivate(MainTrain train)
     {
+        if (!nextRoute)
+            return;
 
         var routeFollower = train.vagons[train.vagons.Length - 1].GetComponent<RouteFollower>();
         routeFollower.currentPoint = newItemPoint;
@@ -62,6 +66,8 @@ public class ItemChooseWay : IRouteActivate {
 
     void GoDepo()
     {
+        if (PlayerTrain.InformatorTrain != null)
+            PlayerTrain.InformatorTrain.State = AutoInformator.StatusInfo.ToDepo;
         if (view)
         {
             view.onDepoBtnClick -= GoDepo;
@@ -71,6 +77,7 @@ public class ItemChooseWay : IRouteActivate {
 
     void GoNextRoute(Train train)
     {
+        nextRoute = true;
 
         train.routeFollower.currentPoint = newItemPoint;
         train.routeFollower.currentRoute = newRoute;
@@ -85,6 +92,7 @@ public class ItemChooseWay : IRouteActivate {
 
     void GoNextRoute()
     {
+        nextRoute = true;
         PlayerTrain.routeFollower.currentPoint = newItemPoint;
         PlayerTrain.routeFollower.currentRoute = newRoute;
         PlayerTrain.routeFollower.forward = forward;

@@ -66,7 +66,7 @@ public class ItemPrizeCard : MonoBehaviour {
         Result.enabled = true;
 
         Result.text = String.Format(Localizator.GetString("ResultDaily"), itemDescription.text)+" "+DailyRandom.Instance.valuta+"!";
-        if (DailyRandom.Instance.StateReward == DailyRandom.CurrentStatePrize.Silver)
+        if (DailyRandom.Instance.StateReward == DailyRandom.State.SilverPrize)
         {
             Valuta.sprite = ValutaItem[1];
         }

@@ -7,10 +7,10 @@ public class ItemPromo : MonoBehaviour
 
     public void TryBuy()
     {
-        if (DDDStoreManager.Instance.inited)
+        if (PELLATORStoreManager.Instance.inited)
         {
             ShopSubway.Instance.CheckRestore(false);
-            DDDStoreManager.Instance.BuyItem(DDDStoreManager.Instance.FindItemByID(IdInApp), OnSuccessBuy, OnFailedBuy);
+            PELLATORStoreManager.Instance.BuyItem(PELLATORStoreManager.Instance.FindItemByID(IdInApp), OnSuccessBuy, OnFailedBuy);
         }
         else
         {
@@ -18,13 +18,13 @@ public class ItemPromo : MonoBehaviour
         }
     }
 
-    public void OnSuccessBuy(DDDItemBase item)
+    public void OnSuccessBuy(PELLATORItemBase item)
     {
         SoundPlayer.Instance.Play("coins");
         WindowPromo.SetActive(false);
     }
 
-    public void OnFailedBuy(DDDItemBase item)
+    public void OnFailedBuy(PELLATORItemBase item)
     {
         Debug.Log("Отказ транзакции или откат пользователя в окне");
         AnalyticsGame.FailInAppBuy();
@@ -46,6 +46,6 @@ public class ItemPromo : MonoBehaviour
 
     public bool IsBought()
     {
-        return DDDStoreManager.Instance && DDDStoreManager.Instance.FindItemByID(IdInApp).bought;
+        return PELLATORStoreManager.Instance && PELLATORStoreManager.Instance.FindItemByID(IdInApp).bought;
     }
 }

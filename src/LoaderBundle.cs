@@ -31,7 +31,8 @@ public class LoaderBundle : MonoBehaviour
 	bool errorsFound = false;
 	string urlGetVersion;
 	string platformUrl;
-	const string ServerAddress = "https://files.example/Subway_Simulator_3D/files/";
+	// Адрес сервера карт: старт или тест ставит адрес своего сервера (stubs/MapServer)
+	public static string ServerAddress = "http://127.0.0.1/";
 
 	void Start ()
 	{
@@ -133,7 +134,7 @@ public class LoaderBundle : MonoBehaviour
 		if (BundleContainer . Instance != null && !errorsFound) {
 			BundleContainer . Instance . AssetScene = DownloadHandlerAssetBundle . GetContent (request);
 			SceneManager . LoadScene (nameBundle);
-		} else {
+		} else if (!errorsFound) {
 			AssetBundle loadFromWeb = DownloadHandlerAssetBundle . GetContent (request);
 			SceneManager . LoadScene (nameBundle);
 		}

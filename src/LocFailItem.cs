@@ -38,6 +38,9 @@ public class LocFailItem : MonoBehaviour {
             case State.HardBreak:
                 N = FailContainer.Instance.HardBreak;
                 break;
+            case State.DepoWithPass:
+                N = FailContainer.Instance.DepoWithPassNum;
+                break;
         }
 
         if(TextForLoc!=null && N>1) text.text = string.Empty + Localizator.GetString(TextForLoc) + " (" + N +")";

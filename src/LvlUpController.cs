@@ -13,9 +13,6 @@ public class LvlUpController : MonoBehaviour
  
     public LvlUpModel model;
     public LvlUpView view;
-    /// <summary>
-    /// Not cleared between calls, so totals from earlier LvlUp calls remain in it.
-    /// </summary>
     List<LvlUpModel.LvlPrizes.Prize> prizes = new List<LvlUpModel.LvlPrizes.Prize>();
  
     public LvlUpController()
@@ -24,6 +21,7 @@ public class LvlUpController : MonoBehaviour
  
     void Start ()
     {
+        Instance = this;
     }
     [ContextMenu("Test")]
     void test()
@@ -33,10 +31,12 @@ public class LvlUpController : MonoBehaviour
  
     void OnEnable()
     {
+        EventAgregator.AddListener("LevelUp", LevelUpListener);
     }
  
     void OnDisable()
     {
+        EventAgregator.RemoveListener("LevelUp", LevelUpListener);
     }
  
     private void LevelUpListener(object obj)
@@ -54,6 +54,7 @@ public class LvlUpController : MonoBehaviour
  
     public void LvlUp(int from, int to)
     {
+        prizes.Clear();
         for (int i = from; i < to; i++)
         {
             foreach (LvlUpModel.LvlPrizes.Prize p in model.lvlPrizes[i].prizes)

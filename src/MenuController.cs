@@ -344,7 +344,7 @@ public class MenuController : MonoBehaviour
 
         if (nameScene == "game0")
         {
-            if (DDDStoreManager.Instance.FindItemByID("vip").bought)
+            if (PELLATORStoreManager.Instance.FindItemByID("vip").bought)
             {
                 nameScene = "gameSolna";
             }

@@ -22,6 +22,7 @@ public class MenuTaskSpawner : MonoBehaviour {
  
     public void SpawnNewTasks()
     {
+        UnsortedTasks.Clear();
         for (int i= 0; i < GameMissions.Instance.AllTasks.Count; i++)
         {
             GameMissions.Instance.AllTasks[i].ResetMission(GameMissions.Instance.AllTasks[i].id);
@@ -40,7 +41,7 @@ public class MenuTaskSpawner : MonoBehaviour {
         GameMissions.Instance.CurrentTasks.Clear();
         for (int i = 0; i< MaxTasksPerDay; i++)
         {
-            int numTask = Random.Range(0, (UnsortedTasks.Count - 1));
+            int numTask = Random.Range(0, UnsortedTasks.Count);
             UnsortedTasks[numTask].ResetMission(UnsortedTasks[numTask].id);
             GameMissions.Instance.CurrentTasks.Add(UnsortedTasks[numTask]);
             UnsortedTasks[numTask].SetMission(UnsortedTasks[numTask].id);

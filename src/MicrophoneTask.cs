@@ -44,6 +44,12 @@ public class MicrophoneTask : BaseTask
     public override void ResetMission(int id)
     {
         base.ResetMission(id);
-        UnityEngine.PlayerPrefs.DeleteKey("MicMission");
+        PlayerPrefsHelper.DeleteKey("MicMission");
+        NumVoices = 0;
+    }
+
+    public override void DisubscribeMission()
+    {
+        EventAgregator.RemoveListener("MicMission", CheckMic);
     }
 }

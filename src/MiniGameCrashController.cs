@@ -66,6 +66,7 @@ public class MiniGameCrashController : MonoBehaviour {
             // receives the first tick.
             view.Activate(this);
             StartCoroutine(MiniGameRoutine(duration));
+            EventAgregator.AddListener("OpenDoors", PassangersPanic);
             onStart.Invoke();
             isPlaing = true;
         }
@@ -96,6 +97,7 @@ public class MiniGameCrashController : MonoBehaviour {
             AchivementController.Instance.SetAchiv("savior");
         }
         onWin.Invoke();
+        EventAgregator.RemoveListener("OpenDoors", PassangersPanic);
         isPlaing = false;
     }
 
@@ -103,6 +105,7 @@ public class MiniGameCrashController : MonoBehaviour {
     {
         StopAllCoroutines();
         onLoose.Invoke();
+        EventAgregator.RemoveListener("OpenDoors", PassangersPanic);
         FailContainer.Instance.ActivateAfterCrash(null);
         isPlaing = false;
     }

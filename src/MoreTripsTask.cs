@@ -40,5 +40,11 @@ public class MoreTripsTask : BaseTask {
     public override void ResetMission(int id)
     {
         base.ResetMission(id);       
+        TripCount = 0;
+    }
+
+    public override void DisubscribeMission()
+    {
+        EventAgregator.RemoveListener("MoreTrips", CheckTrip);
     }
 }

@@ -37,4 +37,9 @@ public class NoneTicketsTask : BaseTask
     {
         base.ResetMission(id);
     }
+
+    public override void DisubscribeMission()
+    {
+        EventAgregator.RemoveListener("MoreTrips", CheckTickets);
+    }
 }

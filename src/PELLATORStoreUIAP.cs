@@ -59,6 +59,7 @@ public class PELLATORStoreUIAP : PELLATORStoreBase, IStoreListener
 		else
 		{
 			Debug.LogError ("[DDDSTORE]: cant buy product");
+			PurchaseFailed (i);
 		}
 
 	}

@@ -253,9 +253,10 @@ public class PassangerController : MonoBehaviour
 
     private IEnumerator GoInside(List<Train> trains)
     {
+        Transform door = null;
         foreach (Train train in trains.ToArray())
         {
-            foreach (Transform point in train.passangersPoints)
+            foreach (Transform point in train.doorsPosition)
             {
                 if (Vector3.Distance(point.position, transform_this.position) < 0.1f)
                 {
@@ -270,7 +271,18 @@ public class PassangerController : MonoBehaviour
                     station.DeletePassanger(this);
                     yield break;
                 }
+                if (!door || Vector3.Distance(point.position, transform_this.position) < Vector3.Distance(door.position, transform_this.position))
+                {
+                    door = point;
+                }
             }
+        }
+        // идём к ближайшей двери, если пассажир решил ехать этим поездом
+        if (door && canGoToTrain && Random.Range(0, 100) < PassangersManager.Instance.GetGoingTrainChance())
+        {
+            state = PState.goSit;
+            worker.SetDestination(door.position);
+            yield break;
         }
         WaitTrain();
     }

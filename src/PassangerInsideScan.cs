@@ -99,6 +99,7 @@ public class PassangerInsideScan : MonoBehaviour
                 GameController.Instance.passangersInTrain += 1;
                 ps.state = PassangerController.PState.inside;
                 UIPassangersCount.Instance.SignalPassengers();
+                EventAgregator.Invoke("PassengerTick");
             }
             ps.state = PassangerController.PState.inside;
         }

@@ -42,7 +42,7 @@ public class PassangersTask : BaseTask {
     {
         PassangerCount++;
         PlayerPrefsHelper.SetInt("PassMission", PassangerCount);
-        if (PassangerCount > PassForWin)
+        if (PassangerCount >= PassForWin)
         {
             CDebug.Log("Задание выполнено.");
             Done = true;
@@ -58,8 +58,14 @@ public class PassangersTask : BaseTask {
     public override void ResetMission(int id)
     {
         base.ResetMission(id);
-        UnityEngine.PlayerPrefs.DeleteKey("PassMission");
+        PlayerPrefsHelper.DeleteKey("PassMission");
+        PassangerCount = 0;
 
+    }
+
+    public override void DisubscribeMission()
+    {
+        EventAgregator.RemoveListener("PassengerTick", CheckTrip);
     }
 
     void OnDisable()

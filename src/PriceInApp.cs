@@ -18,8 +18,8 @@ public class PriceInApp : MonoBehaviour
 
 	private void SetPrice ()
 	{
-		if (DDDStoreManager.Instance && DDDStoreManager.Instance.inited) {
-			price.text = "" + DDDStoreManager.Instance.FindItemByID (idInApp).price;
+		if (PELLATORStoreManager.Instance && PELLATORStoreManager.Instance.inited) {
+			price.text = "" + PELLATORStoreManager.Instance.FindItemByID (idInApp).price;
 			price.enabled = true;
 		} else {
 			price.enabled = false;

@@ -12,7 +12,7 @@ public class PromoChallenger : MonoBehaviour
     {
         if(PlayerPrefsHelper.GetInt("ShowedPack", 0) == 1)
         {
-            if(DDDStoreManager.Instance != null && !DDDStoreManager.Instance.FindItemByID(idTrain).bought)
+            if(PELLATORStoreManager.Instance != null && !PELLATORStoreManager.Instance.FindItemByID(idTrain).bought)
             {
                 ShowTrain();
             }
@@ -23,7 +23,7 @@ public class PromoChallenger : MonoBehaviour
         }
         else
         {
-            if(DDDStoreManager.Instance != null && !DDDStoreManager.Instance.FindItemByID(idPack).bought)
+            if(PELLATORStoreManager.Instance != null && !PELLATORStoreManager.Instance.FindItemByID(idPack).bought)
             {
                 ShowPack();
             }
@@ -36,7 +36,7 @@ public class PromoChallenger : MonoBehaviour
 
     void ShowPack()
     {
-        if (DDDStoreManager.Instance != null && !DDDStoreManager.Instance.FindItemByID(idTrain).bought)
+        if (PELLATORStoreManager.Instance != null && !PELLATORStoreManager.Instance.FindItemByID(idPack).bought)
         {
             PromoTrain.SetActive(false);
             PromoPack.SetActive(true);
@@ -46,7 +46,7 @@ public class PromoChallenger : MonoBehaviour
 
     void ShowTrain()
     {
-        if (DDDStoreManager.Instance != null && !DDDStoreManager.Instance.FindItemByID(idTrain).bought)
+        if (PELLATORStoreManager.Instance != null && !PELLATORStoreManager.Instance.FindItemByID(idTrain).bought)
         {
             PromoTrain.SetActive(true);
             PromoPack.SetActive(false);

@@ -19,6 +19,7 @@ public class PromoSale : MonoBehaviour
     public void OnWindowOpen()
     {
         CountOpen++;
+        PlayerPrefsHelper.SetInt("OpenWindowForPromo", CountOpen);
 
         if(CountOpen >= RateOpenPromo)
         {

@@ -61,7 +61,7 @@ public class RateUsPromo : MonoBehaviour {
         if (OpenWindow)
         {
             OpenWindow = false;
-            RateWindow.SetActive(false);
+            RateWindow.SetActive(true);
         }
     }
 }

@@ -47,7 +47,7 @@ public class RepostManager : MonoBehaviour
 		{
 			var.SetActive (false);
 		}
-		Pers_Images [PlayerPrefs.GetInt ("persImage", 0)].SetActive (true);
+		Pers_Images [PlayerPrefsHelper.GetInt ("persImage", 0)].SetActive (true);
         Invoke("Open", 1f);
     }
 

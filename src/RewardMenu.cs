@@ -72,6 +72,8 @@ public class RewardMenu : MonoBehaviour {
                 AccessBonus = true;
             }
             InvokeRepeating("CheckStatus", 0, 1);
+            if (!AccessBonus)
+                StartCoroutine(RemaningTimeBtn(TimerText));
         }
     }
 
@@ -87,8 +89,8 @@ public class RewardMenu : MonoBehaviour {
         {
             OnlineButtons.SetActive(true);
             NoInetButton.SetActive(false);
-            StartBonusBtn.SetActive(true);
-            TimerBtn.SetActive(false);
+            StartBonusBtn.SetActive(AccessBonus);
+            TimerBtn.SetActive(!AccessBonus);
         }
         else
         {
@@ -123,7 +125,7 @@ public class RewardMenu : MonoBehaviour {
 
             }
             else {
-                break;
+                yield return new WaitForSecondsRealtime(1f);
             }
         }
        
@@ -141,6 +143,7 @@ public class RewardMenu : MonoBehaviour {
             PlayerPrefsHelper.SetString(LASTPRIZEGAME, Now().ToString());
             PlayerPrefsHelper.SetBool("BonusAccess", false);
             AccessBonus = false;
+            StartCoroutine(RemaningTimeBtn(TimerText));
         }
      }
 }

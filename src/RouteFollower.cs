@@ -72,6 +72,8 @@ public class RouteFollower : MonoBehaviour
         {
             target = Utils.CreateEmpty(transform).transform;
             target.position = TrainFront.position + TrainFront.forward * 10;
+            if (!backFollover)
+                trainEngine.target = target;
         }
         target.parent = null;
 
@@ -93,7 +95,7 @@ public class RouteFollower : MonoBehaviour
         if (NGameMenu.Instance != null)
         {
 
-            if (NGameMenu.Instance.State != NGameMenu.STATE.Game)
+            if (NGameMenu.Instance.State != NGameMenu.NGameMenuState.Game)
             {
                 return;
             }

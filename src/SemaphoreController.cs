@@ -78,7 +78,7 @@ public class SemaphoreController : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (NGameMenu.Instance.State == NGameMenu.STATE.Game)
+        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Game)
         {
 
             if (curTarget)

@@ -88,15 +88,15 @@ public class ShopSubway : MonoBehaviour {
         Invoke("AnimationCoins", 0.5f);
 
         InvokeRepeating("UpdatePrices", 1.0f, 1.0f);
-        if (DDDStoreManager.Instance != null)
+        if (PELLATORStoreManager.Instance != null)
         {
-            if (DDDStoreManager.Instance.inited)
+            if (PELLATORStoreManager.Instance.inited)
             {
                 UpdatePrices();
             }
             foreach (var obj in NoInternet)
             {
-                obj.SetActive(!DDDStoreManager.Instance.inited);
+                obj.SetActive(!PELLATORStoreManager.Instance.inited);
             }
         }
 
@@ -106,9 +106,9 @@ public class ShopSubway : MonoBehaviour {
             RestoreBtn.SetActive(false);
         }
 
-        DDDStoreManager.onRestorePurchases += OnRestorePurchase;
+        PELLATORStoreManager.onRestorePurchases += OnRestorePurchase;
 
-        if (DDDStoreManager.Instance != null)
+        if (PELLATORStoreManager.Instance != null)
         {
             InvokeRepeating("CheckVIP", 0.0f, 1.0f);
         }
@@ -140,11 +140,11 @@ public class ShopSubway : MonoBehaviour {
         SoundPlayer.Instance.PlayClick();
 		Debug.Log("ShopSubway->BuyPack(int i)!");
         numPack = i;
-        if (DDDStoreManager.Instance.inited)
+        if (PELLATORStoreManager.Instance.inited)
         {
-            MyInjectClass.debugInfo("DDDStoreManager.Instance.inited:" + DDDStoreManager.Instance.inited.ToString());
+            MyInjectClass.debugInfo("PELLATORStoreManager.Instance.inited:" + PELLATORStoreManager.Instance.inited.ToString());
             CheckRestore(false);
-            DDDStoreManager.Instance.BuyItem(DDDStoreManager.Instance.FindItemByID("pack" + numPack), OnSuccessPack, OnFailPack);
+            PELLATORStoreManager.Instance.BuyItem(PELLATORStoreManager.Instance.FindItemByID("pack" + numPack), OnSuccessPack, OnFailPack);
         }
         else
         {
@@ -152,7 +152,7 @@ public class ShopSubway : MonoBehaviour {
         }
     }
 
-    void OnSuccessPack(DDDItemBase item)
+    void OnSuccessPack(PELLATORItemBase item)
     {
         Debug.Log("kostil " + kostyl);
         if (!kostyl)
@@ -164,7 +164,7 @@ public class ShopSubway : MonoBehaviour {
         }
     }
 
-    void OnFailPack(DDDItemBase item)
+    void OnFailPack(PELLATORItemBase item)
     {
         Debug.Log("Отказ транзакции или откат пользователя в окне");
         CheckRestore(true);
@@ -186,9 +186,9 @@ public class ShopSubway : MonoBehaviour {
 
     void UpdatePrices()
     {
-        if (DDDStoreManager.Instance != null)
+        if (PELLATORStoreManager.Instance != null)
         {
-            if (DDDStoreManager.Instance.inited)
+            if (PELLATORStoreManager.Instance.inited)
             {
                 ConnectInAppUI();
                 CheckAds();
@@ -335,11 +335,11 @@ public class ShopSubway : MonoBehaviour {
 
     public void Restore()
     {
-        if (DDDStoreManager.Instance != null)
+        if (PELLATORStoreManager.Instance != null)
         {
-            if (DDDStoreManager.Instance.inited)
+            if (PELLATORStoreManager.Instance.inited)
             {
-                DDDStoreManager.Instance.Restore();
+                PELLATORStoreManager.Instance.Restore();
                 kostyl = true;
                 EventAgregator.Invoke("UpdatePrices");
                 InAppSubway.Instance.BlockWindow = true;
@@ -356,15 +356,15 @@ public class ShopSubway : MonoBehaviour {
     public void BuyTrainInShop(int i)
     {
         SoundPlayer.Instance.PlayClick();
-        if (DDDStoreManager.Instance.inited)
+        if (PELLATORStoreManager.Instance.inited)
         {
-            if (!DDDStoreManager.Instance.FindItemByID("AllTrainsPack").bought && !DDDStoreManager.Instance.FindItemByID("UltimatePack").bought || i > 8)
+            if (!PELLATORStoreManager.Instance.FindItemByID("AllTrainsPack").bought && !PELLATORStoreManager.Instance.FindItemByID("UltimatePack").bought || i > 8)
             {
-                if (!DDDStoreManager.Instance.nonconsumables[i].bought)
+                if (!PELLATORStoreManager.Instance.nonconsumables[i].bought)
                 {
                     CheckRestore(false);
-                    DDDItemBase shopsItem = DDDStoreManager.Instance.FindItemByID(DDDStoreManager.Instance.nonconsumables[i].id);
-                    DDDStoreManager.Instance.BuyItem(shopsItem, SuccessSpecial, OnFailTrain);
+                    PELLATORItemBase shopsItem = PELLATORStoreManager.Instance.FindItemByID(PELLATORStoreManager.Instance.nonconsumables[i].id);
+                    PELLATORStoreManager.Instance.BuyItem(shopsItem, SuccessSpecial, OnFailTrain);
                 }
             }
         }
@@ -373,14 +373,14 @@ public class ShopSubway : MonoBehaviour {
     public void BuySpecialTrain()
     {
         SoundPlayer.Instance.PlayClick();
-        if (DDDStoreManager.Instance.inited)
+        if (PELLATORStoreManager.Instance.inited)
         {
-            if (!DDDStoreManager.Instance.FindItemByID(CurInAppTrainId).bought)
+            if (!PELLATORStoreManager.Instance.FindItemByID(CurInAppTrainId).bought)
             {
                 CheckRestore(false);
             }
-            DDDItemBase shopsItem = DDDStoreManager.Instance.FindItemByID(CurInAppTrainId);
-            DDDStoreManager.Instance.BuyItem(shopsItem, SuccessSpecial, OnFailTrain);
+            PELLATORItemBase shopsItem = PELLATORStoreManager.Instance.FindItemByID(CurInAppTrainId);
+            PELLATORStoreManager.Instance.BuyItem(shopsItem, SuccessSpecial, OnFailTrain);
         }
         else
         {
@@ -391,13 +391,13 @@ public class ShopSubway : MonoBehaviour {
     public void BuyAdsInShop()
     {
         SoundPlayer.Instance.PlayClick();
-        if (DDDStoreManager.Instance.inited)
+        if (PELLATORStoreManager.Instance.inited)
         {
-            if (!DDDStoreManager.Instance.nonconsumables[0].bought)
+            if (!PELLATORStoreManager.Instance.nonconsumables[0].bought)
             {
                 CheckRestore(false);
-                DDDItemBase shopsItem = DDDStoreManager.Instance.FindItemByID(DDDStoreManager.Instance.nonconsumables[0].id);
-                DDDStoreManager.Instance.BuyItem(shopsItem, OnSuccessAds, OnFailAds);
+                PELLATORItemBase shopsItem = PELLATORStoreManager.Instance.FindItemByID(PELLATORStoreManager.Instance.nonconsumables[0].id);
+                PELLATORStoreManager.Instance.BuyItem(shopsItem, OnSuccessAds, OnFailAds);
             }
         }
         else
@@ -406,7 +406,7 @@ public class ShopSubway : MonoBehaviour {
         }
     }
 
-    void OnSuccessAds(DDDItemBase item)
+    void OnSuccessAds(PELLATORItemBase item)
     {
         Ad.Banner.DisableAd();
         Debug.Log("Реклама отключена");
@@ -414,19 +414,19 @@ public class ShopSubway : MonoBehaviour {
         CheckRestore(true);
     }
 
-    void OnFailAds(DDDItemBase item)
+    void OnFailAds(PELLATORItemBase item)
     {
         Debug.Log("Отказ транзакции по рекламе");
         CheckRestore(true);
     }
 
-    void OnFailTrain(DDDItemBase item)
+    void OnFailTrain(PELLATORItemBase item)
     {
         Debug.Log("Отказ транзакции по поезду");
         CheckRestore(true);
     }
 
-    public void SuccessSpecial(DDDItemBase item)
+    public void SuccessSpecial(PELLATORItemBase item)
     {
         EventAgregator.Invoke("UpdatePrices");
         CheckRestore(true);
@@ -460,9 +460,9 @@ public class ShopSubway : MonoBehaviour {
 
     void CheckAds()
     {
-        if (DDDStoreManager.Instance.inited)
+        if (PELLATORStoreManager.Instance.inited)
         {
-            if (DDDStoreManager.Instance.nonconsumables[0].bought)
+            if (PELLATORStoreManager.Instance.nonconsumables[0].bought)
             {
                 Ad.Banner.DisableAd();
             }
@@ -505,22 +505,22 @@ public class ShopSubway : MonoBehaviour {
 
     public void TryBuyVIP()
     {
-        if (DDDStoreManager.Instance != null)
+        if (PELLATORStoreManager.Instance != null)
         {
-            if (!DDDStoreManager.Instance.FindItemByID("vip").bought)
+            if (!PELLATORStoreManager.Instance.FindItemByID("vip").bought)
             {
-                DDDStoreManager.Instance.BuyItem(DDDStoreManager.Instance.FindItemByID("vip"), SuccessVIP, OnFailVIP);
+                PELLATORStoreManager.Instance.BuyItem(PELLATORStoreManager.Instance.FindItemByID("vip"), SuccessVIP, OnFailVIP);
             }
         }
     }
 
-    public void SuccessVIP(DDDItemBase item)
+    public void SuccessVIP(PELLATORItemBase item)
     {
         SoundPlayer.Instance.Play("coins");
         ThanksWindow.SetActive(true);
     }
 
-    void OnFailVIP(DDDItemBase item)
+    void OnFailVIP(PELLATORItemBase item)
     {
         SoundPlayer.Instance.Play("ticket_negative");
         Debug.Log("Отказ транзакции по VIP");
@@ -533,11 +533,11 @@ public class ShopSubway : MonoBehaviour {
         {
             foreach (var obj in VipActive)
             {
-                obj.SetActive(DDDStoreManager.Instance.FindItemByID("vip").bought);
+                obj.SetActive(PELLATORStoreManager.Instance.FindItemByID("vip").bought);
             }
             foreach (var obj in VipBlocking)
             {
-                obj.SetActive(!DDDStoreManager.Instance.FindItemByID("vip").bought);
+                obj.SetActive(!PELLATORStoreManager.Instance.FindItemByID("vip").bought);
             }
         }
     }

@@ -41,17 +41,20 @@ public class SoundsAdsController : MonoBehaviour
     private void EnableSound()
     {
         SoundEnable = true;
+        AudioListener.pause = false;
         CDebug.Log("Попытка ВКЛЮЧИТЬ звук.");
     }
 
     private void DisableSound()
     {
         SoundEnable = false;
+        AudioListener.pause = true;
         CDebug.Log("Попытка отключить звук.");
     }
 
     private void EnableRewardSound(int costyl = 0)
     {
         SoundEnable = true;
+        AudioListener.pause = false;
     }
 }

@@ -95,7 +95,7 @@ public class Station : MonoBehaviour
 			
 			passanger.station = this;
 			passanger.stayCollider = PassSpawnForward;
-			passanger.targetStation = StationsManager.Instance.GetNextStations(this)[UnityEngine.Random.Range(0, StationsManager.Instance.GetNextStations(this).Count - 1)];
+			passanger.targetStation = StationsManager.Instance.GetNextStations(this)[UnityEngine.Random.Range(0, StationsManager.Instance.GetNextStations(this).Count)];
 			passangers.Add(passanger);
 			onTrainAriived += passanger.CheckTrain;
 			currentPassangersCount++;
@@ -120,7 +120,7 @@ public class Station : MonoBehaviour
 			
 			passanger.station = this;
 			passanger.stayCollider = PassSpawnReverse;
-			passanger.targetStation = StationsManager.Instance.GetPreviosStations(this)[UnityEngine.Random.Range(0, StationsManager.Instance.GetPreviosStations(this).Count - 1)];
+			passanger.targetStation = StationsManager.Instance.GetPreviosStations(this)[UnityEngine.Random.Range(0, StationsManager.Instance.GetPreviosStations(this).Count)];
 			passangers.Add(passanger);
 			onTrainAriived += passanger.CheckTrain;
 			currentPassangersCount++;
@@ -173,6 +173,7 @@ public class Station : MonoBehaviour
 		}
 
 		onTrainAriived(t);
+		bool firstEnter = t.currentStation != this;
 		t.currentStation = this;
 		t.trainState.SetState(TrainState.State.onStationEnter);
 
@@ -180,10 +181,14 @@ public class Station : MonoBehaviour
 			EventAgregator.Invoke("EnterStation");
 		}
 
+		//игрок-пассажир видит название станции
+		if (t.PlayerPassanger)
+			EventAgregator.Invoke("PopUpEnterStation", IndexStation);
+
 		if (TrainSpeedControlManager.Instance != null)
 			TrainSpeedControlManager.Instance.ticketForOut = true;
 
-		if (t.currentStation != this)
+		if (firstEnter)
 		{
 			if (UserSettings.SoundVolume > 0.1f) {
 				arrived.enabled = true;
@@ -191,7 +196,7 @@ public class Station : MonoBehaviour
 				arrived.Play ();
 			}
 
-			if(t.isPlayer) TrainUserControls.evtCam(false);
+			if(t.isPlayer) TrainUserControls.evtCam.Invoke(false);
 		}
 
         
@@ -262,7 +267,7 @@ public class Station : MonoBehaviour
 		if (t.currentStation == this)
 		{
 			arrived.enabled = false;
-			if(t.isPlayer) TrainUserControls.evtCam(true);
+			if(t.isPlayer) TrainUserControls.evtCam.Invoke(true);
 		}
 		t.currentStation = null;
 		t.trainState.SetState(TrainState.State.inTunnel);

@@ -48,14 +48,14 @@ public class SwipeUI : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         {
             if (onFinishedUp != null)
             {
-                EventDelegate.Execute(onFinishedRight);
+                EventDelegate.Execute(onFinishedUp);
             }
         }
         if (currentSwipe.y < -LenghtSwipe)
         {
             if (onFinishedDown != null)
             {
-                EventDelegate.Execute(onFinishedLeft);
+                EventDelegate.Execute(onFinishedDown);
             }
         }
     }

@@ -19,10 +19,7 @@ public class TCamera : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        if (Application.isEditor)
-        {
-            inputRect = new Rect(mRect.x, mRect.y, Screen.width * mRect.width - mRect.x * 2, Screen.height * mRect.height - mRect.y * 2);
-        }
+        inputRect = new Rect(mRect.x, mRect.y, Screen.width * mRect.width - mRect.x * 2, Screen.height * mRect.height - mRect.y * 2);
 
         if (Input.GetMouseButtonDown(0) && RectContainsFixed(inputRect, Input.mousePosition))
         {

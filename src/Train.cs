@@ -76,4 +76,17 @@ public class Train : MonoBehaviour
 		ReverseVagon = true;
 		EventAgregator.Invoke("ReverseVagon");
 	}
+
+	//пассажир вошёл в поезд игрока: считаем его
+	public void OnAddPassanger(PassangerController passanger)
+	{
+		if (!mainTrain.isPlayer)
+			return;
+		if (GameController.Instance.passangersInTrain == 0 && MoodManager.Instance != null)
+			MoodManager.Instance.SetMood(true);
+		GameController.Instance.passangersTransfered += 1;
+		GameController.Instance.passangersInTrain += 1;
+		UIPassangersCount.Instance.SignalPassengers();
+		EventAgregator.Invoke("PassengerTick");
+	}
 }

@@ -45,9 +45,9 @@ public class TrainInAppLocker : MonoBehaviour
         else
         {
                 
-            if (DDDStoreManager.Instance != null)
+            if (PELLATORStoreManager.Instance != null)
             {
-                if (DDDStoreManager.Instance.FindItemByID(idInApp).bought || (DDDStoreManager.Instance.FindItemByID("AllTrainsPack").bought && inPackTrains == true) || (DDDStoreManager.Instance.FindItemByID("UltimatePack").bought && UltimatePack == true))
+                if (PELLATORStoreManager.Instance.FindItemByID(idInApp).bought || (PELLATORStoreManager.Instance.FindItemByID("AllTrainsPack").bought && inPackTrains == true) || (PELLATORStoreManager.Instance.FindItemByID("UltimatePack").bought && UltimatePack == true))
                 {
                     BlockIcn.SetActive(false);
                     Access.SetActive(true);
@@ -57,12 +57,12 @@ public class TrainInAppLocker : MonoBehaviour
                 }
                 else
                 {
-                    if (DDDStoreManager.Instance.inited == true && GarraRo.AMNetwork.IsConnected())
+                    if (PELLATORStoreManager.Instance.inited == true && GarraRo.AMNetwork.IsConnected())
                     {
                         IcnTrain.color = None;
                         Access.SetActive(false);
                         Lock.SetActive(true);
-                        Price.text = DDDStoreManager.Instance.FindItemByID(idInApp).price;
+                        Price.text = PELLATORStoreManager.Instance.FindItemByID(idInApp).price;
                         NoInet.SetActive(false);
                         PriceObj.SetActive(true);
                         BlockIcn.SetActive(true);

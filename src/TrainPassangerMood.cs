@@ -53,7 +53,7 @@ public class TrainPassangerMood : MonoBehaviour
             lastSpeedValue = train.trainController.speed;
             // если текущее состояние хорошее - нужно понизить
 
-                if (MoodManager.Instance.MoodState == MoodState.Good && CheckBrake && Train.player.controlManager.GetControlsType() != ControlManager.ControlsType.Autopilot)
+                if (MoodManager.Instance.MoodState == MoodManager.State.Activated && CheckBrake && Train.player.controlManager.GetControlsType() != ControlManager.ControlsType.Autopilot)
                 {
                     MoodManager.Instance.ChangeMood(-Violation);
 

@@ -77,7 +77,7 @@ public class TrainSpeedControlManager : MonoBehaviour
 		{
 			WarningWindow.Instance.SetWarning(1);
 		}
-		if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodController.Mood.good)
+		if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodManager.State.Activated)
 		{
 			MoodManager.Instance.ChangeMood(-20f);
 		}

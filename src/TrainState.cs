@@ -9,7 +9,9 @@ public class TrainState : MonoBehaviour {
         onStationStay,
         onStationExit,
         onDepoEnter,
-        empty
+        empty,
+        onMove = onStationExit, // двери закрыты, поезд тронулся со станции
+        goStation = inTunnel // поезд ушёл со станции
     }
 
     [SerializeField] private State curentState;

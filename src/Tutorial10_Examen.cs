@@ -17,6 +17,7 @@ public class Tutorial10_Examen : baseTutorial
 		EventAgregator.RemoveListener ("MiniGameStop_Good", Win);
 		EventAgregator.RemoveListener ("MiniGameStop_Normal", Win);
 		EventAgregator.RemoveListener ("MiniGameStop_Bad", Restart);
+		EventAgregator.RemoveListener ("MiniGameStop_VeryBad", Restart);
 		EventAgregator.RemoveListener ("ExitStation", Restart);
 	}
 
@@ -61,6 +62,8 @@ public class Tutorial10_Examen : baseTutorial
 
 	public void Restart()
 	{
+		// подписки экзамена снова оформит Podpiski при следующем въезде на станцию
+		OnDisable ();
 		restartBlackScreen.GetComponent<TweenAlphaCanvas> ().ResetToBeginning ();
 		restartBlackScreen.GetComponent<TweenAlphaCanvas> ().PlayForward ();
 		looseUI.SetActive (true);

@@ -19,6 +19,7 @@ public class Tutorial2_CutScene : baseTutorial
 
 	public override void Deactivate()
 	{
+		CancelInvoke ("ActivateInvoke");
 		TutorUI.SetActive (false);
 		base.Deactivate ();
 	}

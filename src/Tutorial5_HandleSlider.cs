@@ -30,6 +30,7 @@ public class Tutorial5_HandleSlider : baseTutorial
 
 	public override void Deactivate()
 	{
+		CancelInvoke ("ActivateInvoke");
 		slider.onValueChanged.RemoveListener(OnValueChange);
 
 		foreach (GameObject go in enabled)

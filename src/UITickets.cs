@@ -35,7 +35,7 @@ public class UITickets : MonoBehaviour
         {
         }
         else if (GameController.Instance.tickets >= GameController.Instance.maxTickets 
-            && NGameMenu.Instance.State == NGameMenu.UIMenus.Empty 
+            && NGameMenu.Instance.State == NGameMenu.NGameMenuState.Game 
             && !GameController.Instance.FinishStatus
             )
             UICoinCounter.Instance.OpenRewardContainer();

@@ -19,7 +19,7 @@ public class UITrainSpeedSlider : MonoBehaviour
  
     private void Update()
     {
-        if (NGameMenu.Instance.State == NGameMenu.EStateGame.Game)
+        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Game)
         {
             val = Train.player.trainController.speed/Train.player.trainController.maxSpeed;
            

@@ -85,6 +85,7 @@ public class UtilSkill : MonoBehaviour
     {
         Debug.Log("Stats EXP = " + Stats.Exp);
         tempScore = Stats.Exp;
+        int oldLevel = Stats.Level;
 
         // чекаем всю таблицу опыта в поисках интервала в который попала результирующая сумма опыта
         for (int i = curLevel; i < 60; ++i)
@@ -103,6 +104,10 @@ public class UtilSkill : MonoBehaviour
                 break;
             }
 
+        }
+        if (Stats.Level > oldLevel)
+        {
+            EventAgregator.Invoke("LevelUp", Stats.Level - oldLevel);
         }
     }
     public void ChangeImagePers(int index)

@@ -21,7 +21,7 @@ public static class Utils
         }
     }
 
-    public static GameObject CreateEmpty(Transform parent)
+    public static GameObject CreateEmpty(Transform parent = null)
     {
         GameObject newObject = new GameObject();
         if (parent)

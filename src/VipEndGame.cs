@@ -57,12 +57,12 @@ public class VipEndGame : MonoBehaviour
 
     public void TryBuyVip()
     {
-        if (DDDStoreManager.Instance != null)
+        if (PELLATORStoreManager.Instance != null)
         {
-            if (!DDDStoreManager.Instance.FindItemByID("vip").bought)
+            if (!PELLATORStoreManager.Instance.FindItemByID("vip").bought)
             {
-                DDDStoreManager.Instance.BuyItem(
-                    DDDStoreManager.Instance.FindItemByID("vip"),
+                PELLATORStoreManager.Instance.BuyItem(
+                    PELLATORStoreManager.Instance.FindItemByID("vip"),
                     SuccessVip,
                     FailedVip
                 );
@@ -70,7 +70,7 @@ public class VipEndGame : MonoBehaviour
         }
     }
 
-    private void SuccessVip(DDDItemBase item)
+    private void SuccessVip(PELLATORItemBase item)
     {
        // Totals are reworked only while the end screen is up; CheckStatus then re-reads the store,
        // so VipStatus stays true only if the store reports the item bought.
@@ -81,7 +81,7 @@ public class VipEndGame : MonoBehaviour
 
     }
 
-    private void FailedVip(DDDItemBase item)
+    private void FailedVip(PELLATORItemBase item)
     {
 
     }

@@ -11,7 +11,7 @@ public class VipLine : MonoBehaviour
 
     void OnEnable()
     {
-		if (DDDStoreManager.Instance != null && DDDStoreManager.Instance.FindItemByID ("vip").bought) {
+		if (PELLATORStoreManager.Instance != null && PELLATORStoreManager.Instance.FindItemByID ("vip").bought) {
 			foreach (var obj in VipObjects) {
 				obj.SetActive (true);
 			}

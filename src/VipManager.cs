@@ -28,7 +28,7 @@ public class VipManager : MonoBehaviour
     public void CheckStatus()
     {
         // With no store instance the player counts as non-VIP.
-        if (DDDStoreManager.Instance != null && DDDStoreManager.Instance.FindItemByID("vip").bought)
+        if (PELLATORStoreManager.Instance != null && PELLATORStoreManager.Instance.FindItemByID("vip").bought)
         {
             VipStatus = true;
             foreach (var item in VipEnabled)

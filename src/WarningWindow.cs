@@ -13,6 +13,13 @@ public class WarningWindow : MonoBehaviour
 
     public Sprite[] IcnWarnings;
 
+    public enum WarningType { zoneSpeed = 0 }
+
+    public void SetWarning(WarningType type)
+    {
+        SetWarning((int)type);
+    }
+
     void Start()
     {
         WarningWindow.Instance = this;

@@ -14,6 +14,8 @@ public class fireDepo : IRouteActivate
             {
                
                 FireWorkers.SetActive(true);
+                //довезли горящий поезд до пожарных - миниигра выиграна
+                EventAgregator.Invoke("MiniGameWin");
                 
             }
         }

@@ -41,9 +41,9 @@ public class inAppLocker : MonoBehaviour
     {
         if (!isFree)
         {
-            if (DDDStoreManager.Instance != null)
+            if (PELLATORStoreManager.Instance != null)
             {
-                if (DDDStoreManager.Instance.FindItemByID(idInApp).bought || (DDDStoreManager.Instance.FindItemByID("AllTrainsPack").bought && inPackTrains == true) || (DDDStoreManager.Instance.FindItemByID("UltimatePack").bought && UltimatePack == true))  
+                if (PELLATORStoreManager.Instance.FindItemByID(idInApp).bought || (PELLATORStoreManager.Instance.FindItemByID("AllTrainsPack").bought && inPackTrains == true) || (PELLATORStoreManager.Instance.FindItemByID("UltimatePack").bought && UltimatePack == true))  
                 {
                     return true;
                 }
@@ -69,18 +69,18 @@ public class inAppLocker : MonoBehaviour
 
             if (!isFree)
             {
-                if (DDDStoreManager.Instance != null)
+                if (PELLATORStoreManager.Instance != null)
                 {
-                    if (DDDStoreManager.Instance.FindItemByID(idInApp).bought || (DDDStoreManager.Instance.FindItemByID("AllTrainsPack").bought && inPackTrains == true) 
-						|| (DDDStoreManager.Instance.FindItemByID("UltimatePack").bought && UltimatePack == true))  
+                    if (PELLATORStoreManager.Instance.FindItemByID(idInApp).bought || (PELLATORStoreManager.Instance.FindItemByID("AllTrainsPack").bought && inPackTrains == true) 
+						|| (PELLATORStoreManager.Instance.FindItemByID("UltimatePack").bought && UltimatePack == true))  
                     {      
                         CheckAllParams();
                     }
                     else
                     {
-                        if (DDDStoreManager.Instance.inited == true && GarraRo.AMNetwork.IsConnected())
+                        if (PELLATORStoreManager.Instance.inited == true && GarraRo.AMNetwork.IsConnected())
                         {
-                            TrainsManagerInterface.Instance.InAppTrainEvent(false, true, DDDStoreManager.Instance.FindItemByID(idInApp).price);
+                            TrainsManagerInterface.Instance.InAppTrainEvent(false, true, PELLATORStoreManager.Instance.FindItemByID(idInApp).price);
                         }
                         else
                         {

@@ -165,7 +165,10 @@ namespace UnityEngine
 		public struct MinMaxGradient
 		{
 			public Color color { get; set; }
-			public MinMaxGradient(Color color) { this.color = color; }
+			public Color colorMin { get; set; }
+			public Color colorMax { get; set; }
+			public MinMaxGradient(Color color) : this() { this.color = color; }
+			public MinMaxGradient(Color min, Color max) : this() { color = colorMin = min; colorMax = max; }
 			public static implicit operator MinMaxGradient(Color color) { return new MinMaxGradient(color); }
 		}
 	}

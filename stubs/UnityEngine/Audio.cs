@@ -84,6 +84,12 @@ namespace UnityEngine
 		internal override void OnEnabled() { if (playOnAwake) Play(); }
 		internal override void OnDisabled() { Stop(); }
 	}
+
+	// The global audio pause: a plain flag here (no sound output); Host.Reset clears it.
+	public sealed class AudioListener : Behaviour
+	{
+		public static bool pause { get; set; }
+	}
 }
 
 namespace UnityEngine.Audio

@@ -40,6 +40,7 @@ namespace UnityEngine
 			Time.Reset();
 			Physics.Reset();
 			Input.Reset();
+			AudioListener.pause = false;
 			quitRequested = false;
 			Application.ClearHandlers();
 			ActiveSceneName = "";

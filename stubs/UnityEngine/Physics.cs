@@ -24,6 +24,8 @@ namespace UnityEngine
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit();
+			// as in the engine, a ray that starts inside a collider does not hit it
+			if (bounds.Contains(ray.origin)) return false;
 			if (!IntersectRay(bounds, ray, out float d) || d > maxDistance) return false;
 			hitInfo.point = ray.origin + ray.direction.normalized * d;
 			hitInfo.distance = d;

@@ -47,13 +47,14 @@ namespace UnityEngine.SceneManagement
 		{
 			int i = IndexOf(name);
 			if (i < 0 && AssetBundle.FindScene(name) is string bundled) return bundled;
-			if (i < 0) throw new ArgumentException("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
-			return buildScenes[i];
+			if (i < 0) Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
+			return i < 0 ? null : buildScenes[i];
 		}
 		static string Resolve(int index)
 		{
-			if (index < 0 || index >= buildScenes.Count) throw new ArgumentException("Scene with build index " + index + " couldn't be loaded because it has not been added to the build settings");
-			return buildScenes[index];
+			if (index >= 0 && index < buildScenes.Count) return buildScenes[index];
+			Debug.LogError("Scene with build index " + index + " couldn't be loaded because it has not been added to the build settings");
+			return null;
 		}
 
 		public static Scene GetActiveScene() { return new Scene(Host.ActiveSceneName); }
@@ -62,20 +63,23 @@ namespace UnityEngine.SceneManagement
 		public static bool SetActiveScene(Scene scene) { if (!scene.isLoaded) return false; Host.ActiveSceneName = scene.name; return true; }
 
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-		public static void LoadScene(int sceneBuildIndex) { LoadScene(Resolve(sceneBuildIndex), LoadSceneMode.Single); }
+		public static void LoadScene(int sceneBuildIndex) { string name = Resolve(sceneBuildIndex); if (name != null) LoadScene(name, LoadSceneMode.Single); }
 		public static void LoadScene(string sceneName, LoadSceneMode mode)
 		{
 			string name = Resolve(sceneName);
+			if (name == null) return;
 			var op = new AsyncOperation();
 			pending.Add(new Pending { op = op, name = name, mode = mode });
 			op.progress = 0.9f;
 		}
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(Resolve(sceneBuildIndex), LoadSceneMode.Single); }
+		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { string name = Resolve(sceneBuildIndex); return name == null ? null : LoadSceneAsync(name, LoadSceneMode.Single); }
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
 		{
+			string name = Resolve(sceneName);
+			if (name == null) return null;
 			var op = new AsyncOperation();
-			pending.Add(new Pending { op = op, name = Resolve(sceneName), mode = mode });
+			pending.Add(new Pending { op = op, name = name, mode = mode });
 			return op;
 		}
 		public static AsyncOperation UnloadSceneAsync(string sceneName)
