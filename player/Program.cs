@@ -17,7 +17,9 @@ static class Program
 		Host.SetScenes(Scenes.BuildList);
 		Scenes.Register();
 		SceneManager.LoadScene(Scenes.BuildList[0]);
-		int frame = 0;
+		Host.Step();
+		CustomLevelLoader.LoadLevel("menu");
+		int frame = 1;
 		while ((frames < 0 || frame < frames) && !Host.QuitRequested)
 		{
 			Host.Step();

@@ -74,7 +74,7 @@ public class DataGraphManager : MonoBehaviour
                 SetDates(false);
             }
 
-            if (diff >= 1 && diff < 7)
+            if (diff >= 1)
             {
                 PlayerPrefsHelper.SetString(LastDayGraph, Now().ToString());
                 int N = PlayerPrefsHelper.GetInt("GraphCount", 0);
@@ -88,6 +88,7 @@ public class DataGraphManager : MonoBehaviour
 
                 if (N >= 7 && N < 12)
                 {
+                    PlayerPrefsHelper.SetInt("GraphCount", 6);
                     Resort(N, value, Type);
                 }  
 
@@ -181,7 +182,7 @@ public class DataGraphManager : MonoBehaviour
     {
         DateTime newDate = DateTime.Parse(PlayerPrefsHelper.GetString(FirstDayGraph, string.Empty));
         newDate = newDate.AddDays(AddNumDays);
-        PlayerPrefsHelper.SetString(FirstDayGraph, Now().ToString());
+        PlayerPrefsHelper.SetString(FirstDayGraph, newDate.ToString());
         SetTextDates(newDate);
     }
 

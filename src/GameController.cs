@@ -147,11 +147,11 @@ public class GameController : MonoBehaviour {
 	public bool OcclusionCamera = true;
 	void ChangeEffect(object param)
 	{
-		OcclusionCamera = (bool)param;
+		SkyboxCamera = (bool)param;
 	}
 	void ChangeOcclusion(object param)
 	{
-		SkyboxCamera = (bool)param;
+		OcclusionCamera = (bool)param;
 	}
 
 	public void CheckDepoWithPass ()

@@ -60,7 +60,7 @@ public class MenuTaskSpawner : MonoBehaviour {
 
     void LoadInterface()
     {
-        for (int i = 0; i < MaxTasksPerDay; i++)
+        for (int i = 0; i < GameMissions.Instance.CurrentTasks.Count; i++)
         {
             TaskScrollSpawner.Instance.SpawnItem(GameMissions.Instance.CurrentTasks[i], i);
         }
@@ -82,7 +82,7 @@ public class MenuTaskSpawner : MonoBehaviour {
         AvailaibleTasks = 0;
         for (int i = 0; i < GameMissions.Instance.AllTasks.Count; i++)
         {
-            if ((GameMissions.Instance.AllTasks[i].HasMission(GameMissions.Instance.AllTasks[i].id))&& (GameMissions.Instance.AllTasks[i].Inited))
+            if (GameMissions.Instance.AllTasks[i].HasMission(GameMissions.Instance.AllTasks[i].id))
             {
                 if (!GameMissions.Instance.AllTasks[i].Done)
                 {

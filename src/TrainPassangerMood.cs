@@ -37,6 +37,21 @@ public class TrainPassangerMood : MonoBehaviour
 
         speed = train.trainController.speed;
         CheckFastBreake();
+        CheckTurn();
+    }
+    // на повороте (зона TrainPassangerMoodSpeedLimiter) быстрая езда пугает пассажиров
+    void CheckTurn()
+    {
+        if (isTurn && speed > speedLimit + turnDelta && Time.timeSinceLevelLoad > lastMoodChange + moodDelay
+            && MoodManager.Instance.MoodState == MoodManager.State.Activated && Train.player.controlManager.GetControlsType() != ControlManager.ControlsType.Autopilot)
+        {
+            lastMoodChange = Time.timeSinceLevelLoad;
+            MoodManager.Instance.ChangeMood(-Violation);
+            if (WarningWindow.Instance != null)
+            {
+                WarningWindow.Instance.SetWarning(3);
+            }
+        }
     }
     void CheckFastAccel()
     {

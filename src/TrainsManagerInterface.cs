@@ -94,7 +94,7 @@ public class TrainsManagerInterface : MonoBehaviour {
 
         
        
-        WindowTextLockLevel.text = string.Format(Localizator.GetString("block"), TargetLevel+1);
+        WindowTextLockLevel.text = string.Format(Localizator.GetString("block"), TargetLevel);
     }
 
     public void RepairTrainEvent(bool FullDamage,bool MinDamage,bool Repairing)

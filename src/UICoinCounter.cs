@@ -84,7 +84,10 @@ public class UICoinCounter : MonoBehaviour
 		}
 		endStat = true;
 		Time.timeScale = 1f;
-		Train.player.canMove = false;
+		if ((bool)Train.player)
+		{
+			Train.player.canMove = false;
+		}
 		EndChooseWindow.SetActive(false);
 		RewardContainer.SetActive(false);
 		if (win)

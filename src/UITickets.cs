@@ -19,11 +19,6 @@ public class UITickets : MonoBehaviour
 
     public void AlarmTicket()
     {
-        if (AchivementController.Instance)
-        {
-            AchivementController.Instance.SetAchiv("infractor");
-            AchivementController.Instance.SetAchiv("anarchist");
-        }
         SoundPlayer.Instance.Play("ticket_negative", 1f);
         foreach(var i in AlarmTweens)
         {

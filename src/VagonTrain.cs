@@ -8,14 +8,12 @@ public class VagonTrain : Train
 
 	public VagonEngine vagonController;
 
-	//сцепляем вагон с составом: двигатель, состояние и управление берём у головного вагона
+	//сцепляем вагон с составом: двигатель и состояние берём у головного вагона
 	public void Init(MainTrain main, Transform target)
 	{
 		mainTrain = main;
 		trainController = main.trainController;
-		controlManager = main.controlManager;
 		trainState = main.trainState;
-		trainSpeedLimits = main.trainSpeedLimits;
 		if (!vagonController)
 		{
 			vagonController = GetComponent<VagonEngine>();

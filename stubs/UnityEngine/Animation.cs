@@ -60,6 +60,7 @@ namespace UnityEngine
 	{
 		Keyframe[] keyList;
 
+		public AnimationCurve() : this(new Keyframe[0]) { }
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 		public Keyframe[] keys
 		{

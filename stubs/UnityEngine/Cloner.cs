@@ -39,7 +39,7 @@ namespace UnityEngine
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return SerializableType(t.GetGenericArguments()[0]);
 			if (t.IsGenericType || t.IsAbstract || t.IsInterface || typeof(Delegate).IsAssignableFrom(t)) return false;
 			if (t.IsValueType) return t.Assembly == engine || t.IsSerializable;
-			return t.IsSerializable && t.GetConstructor(Type.EmptyTypes) != null;
+			return (t.IsSerializable || t.Assembly == engine) && t.GetConstructor(Type.EmptyTypes) != null;
 		}
 
 		/// <summary>Fills null serializable fields of a new object as the engine's serializer does.</summary>

@@ -263,7 +263,7 @@ namespace UnityEngine
 					continue;
 				}
 				var cur = top.Current;
-				if (cur is IEnumerator nested) { stack.Push(nested); continue; }
+				if (cur is IEnumerator nested && !(cur is CustomYieldInstruction)) { stack.Push(nested); continue; }
 				waitFor = cur;
 				if (cur is WaitForSeconds w) waitUntil = Time.time + w.seconds;
 				else if (cur is WaitForSecondsRealtime wr) waitUntil = Time.realtimeSinceStartup + wr.waitTime;
