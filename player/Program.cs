@@ -16,6 +16,7 @@ static class Program
 		string data = args.Length > 1 ? args[1] : Path.Combine(Environment.CurrentDirectory, "PlayerData");
 		Host.Reset(data);
 		TimeServer.Start(8765);
+		LoaderBundle.ServerAddress = MapServer.Start(1, "game0", "game1", "game2", "game3", "game4", "gameSolna");
 		Host.SetScenes(Scenes.BuildList);
 		Scenes.Register();
 		SceneManager.LoadScene(Scenes.BuildList[0]);

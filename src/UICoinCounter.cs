@@ -106,6 +106,13 @@ public class UICoinCounter : MonoBehaviour
 		int exp = win ? passangers * Stats.GetBalanceExp() : 0;
 		Stats.Silver += silver;
 		Stats.Exp += exp;
+		//опыт поднимает уровень и звание на экране итогов
+		if (UtilSkill.Instance)
+		{
+			UtilSkill.Instance.Game = true;
+			UtilSkill.Instance.QuickRes(Stats.Level);
+			UtilSkill.Instance.ChangeImagePers(Stats.Level);
+		}
 		Silver.text = string.Empty + silver;
 		Exp.text = string.Empty + exp;
 		Mood.text = string.Empty + (int)Stats.MainPassMood + "%";
