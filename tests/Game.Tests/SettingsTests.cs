@@ -91,4 +91,40 @@ public class SettingsTests : EngineTest
 		panel.SetMusicVolume();
 		Assert.Equal(1f, source.volume);
 	}
+
+	[Fact]
+	public void TheControlsUnitsVoiceLightingQualityAndPrivacyLinkAreChosenAndSaved()
+	{
+		var panel = SettingsPanel();
+		var quality = new GameObject("Quality").AddComponent<Quality>();
+		quality.qualityParameters = new[] { "low", "medium", "high" };
+		quality.passangerParameters = new[] { "few", "many" };
+		quality.nowQualityText = Label("QualityText");
+		quality.nowPassangerText = Label("PassText");
+		quality.QualityTwn = Tween<TweenAlphaCanvas>("QualityTween");
+		quality.PassangerTwn = Tween<TweenAlphaCanvas>("PassTween");
+		var policy = new GameObject("Policy").AddComponent<PolicyManager>();
+		policy.PolicyBtn = new GameObject("PolicyButton");
+		Host.Step();
+		float metric = Stats.GetMetric();
+
+		panel.ChangeType(true);
+		panel.ChangeMetric(true);
+		panel.ChangeInformator(true);
+		panel.ChangeLighting(true);
+		quality.NextQuality();
+		quality.NextPass();
+		policy.OpenPolicy();
+
+		Host.SetDataFolder(DataFolder);
+		Assert.Equal(ControlManager.ControlsType.FixedSlider, Stats.GetTypeSpeed());
+		Assert.Equal(Localizator.GetString("ss_controls2"), panel.Speed.text);
+		Assert.NotEqual(metric, Stats.GetMetric());
+		Assert.Equal("male", Stats.GetInformatorVoice());
+		Assert.Equal("Dynamic", Stats.GetLightingMode());
+		Assert.Equal(0, PlayerPrefsHelper.GetInt("Quality"));
+		Assert.Equal(0, QualitySettings.GetQualityLevel());
+		Assert.Equal(0, PlayerPrefsHelper.GetInt("PassDensity"));
+		Assert.Equal(AMEvents.Policy.GetPrivacyUrl(), Application.lastOpenedURL);
+	}
 }
