@@ -227,7 +227,7 @@ public class RewardSaleCostili : MonoBehaviour
             {
                 var rentTime = Convert.ToDateTime(PlayerPrefsHelper.GetString("RentTime" + indexTrain, string.Empty));
                 var rentSpan = new TimeSpan(inAppLocker.rentHours, 0, 0);
-                var delta = rentSpan.Subtract(GetTimeNow().Subtract(rentTime)).Add(new TimeSpan(0, 0, -10));
+                var delta = rentSpan.Subtract(GetTimeNow().Subtract(rentTime));
                 foreach (var item in inappPlayButtons)
                 {
 
