@@ -173,7 +173,7 @@ public class LoaderBundle : MonoBehaviour
 	
 	void CheckErrorRequest ()
 	{
-		if (request . isHttpError || request . isNetworkError)
+		if (!errorsFound && (request . isHttpError || request . isNetworkError))
 		{
 			ShowError (request.error.ToString());
 			errorsFound = true;
