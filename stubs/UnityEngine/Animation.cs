@@ -22,12 +22,9 @@ namespace UnityEngine
 				return parameters;
 			}
 		}
-		T Get<T>(string name) { return Parameters.TryGetValue(name, out var v) && v is T t ? t : default(T); }
 
 		public void SetBool(string name, bool value) { Parameters[name] = value; }
-		public bool GetBool(string name) { return Get<bool>(name); }
 		public void SetFloat(string name, float value) { Parameters[name] = value; }
-		public float GetFloat(string name) { return Get<float>(name); }
 
 		public Vector3 pivotPosition { get { return Vector3.zero; } }
 		public Vector3 deltaPosition { get { return Vector3.zero; } }
@@ -45,15 +42,6 @@ namespace UnityEngine
 		public float value { get; set; }
 		public float inTangent { get; set; }
 		public float outTangent { get; set; }
-
-		public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-		public Keyframe(float time, float value, float inTangent, float outTangent)
-		{
-			this.time = time;
-			this.value = value;
-			this.inTangent = inTangent;
-			this.outTangent = outTangent;
-		}
 	}
 
 	public class AnimationCurve
@@ -66,17 +54,6 @@ namespace UnityEngine
 		{
 			get { return (Keyframe[])keyList.Clone(); }
 			set { keyList = (value ?? new Keyframe[0]).OrderBy(k => k.time).ToArray(); }
-		}
-		public int length { get { return keyList.Length; } }
-
-		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			float slope = timeEnd != timeStart ? (valueEnd - valueStart) / (timeEnd - timeStart) : 0f;
-			return new AnimationCurve(new Keyframe(timeStart, valueStart, slope, slope), new Keyframe(timeEnd, valueEnd, slope, slope));
-		}
-		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
 		}
 
 		public float Evaluate(float time)
@@ -111,10 +88,6 @@ namespace UnityEngine
 		public MainModule main { get { return new MainModule(this); } }
 		public EmissionModule emission { get { return new EmissionModule(this); } }
 
-		public bool isPlaying { get { Expire(); return playing && !paused; } }
-		public bool isPaused { get { Expire(); return playing && paused; } }
-		public bool isStopped { get { Expire(); return !playing; } }
-
 		void Expire()
 		{
 			if (owner != GetInstanceID()) { owner = GetInstanceID(); playing = paused = false; }
@@ -131,8 +104,6 @@ namespace UnityEngine
 			paused = false;
 		}
 		public void Stop() { Expire(); playing = paused = false; }
-		public void Pause() { Expire(); if (playing && !paused) { paused = true; pausedAt = Time.time; } }
-		public void Clear() { }
 
 		internal override void Activate() { base.Activate(); if (playOnAwake) Play(); }
 		internal override void Deactivate() { Stop(); }
@@ -142,17 +113,12 @@ namespace UnityEngine
 			readonly ParticleSystem ps;
 			internal MainModule(ParticleSystem ps) { this.ps = ps; }
 			public MinMaxGradient startColor { get { return ps.startColor; } set { ps.startColor = value.color; } }
-			public bool loop { get { return ps.loop; } set { ps.loop = value; } }
-			public float duration { get { return ps.duration; } set { ps.duration = value; } }
-			public bool playOnAwake { get { return ps.playOnAwake; } set { ps.playOnAwake = value; } }
-			public MinMaxCurve startLifetime { get { return ps.startLifetime; } set { ps.startLifetime = value.constant; } }
 		}
 
 		public struct EmissionModule
 		{
 			readonly ParticleSystem ps;
 			internal EmissionModule(ParticleSystem ps) { this.ps = ps; }
-			public bool enabled { get { return ps.emissionEnabled; } set { ps.emissionEnabled = value; } }
 			public MinMaxCurve rateOverTime { get { return ps.rateOverTime; } set { ps.rateOverTime = value; } }
 		}
 

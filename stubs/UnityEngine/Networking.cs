@@ -24,7 +24,7 @@ namespace UnityEngine.Networking
 	{
 		public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
 
-		public const string kHttpVerbGET = "GET", kHttpVerbHEAD = "HEAD", kHttpVerbPOST = "POST", kHttpVerbPUT = "PUT", kHttpVerbDELETE = "DELETE";
+		public const string kHttpVerbGET = "GET", kHttpVerbHEAD = "HEAD";
 		static readonly HttpClient client = new HttpClient { Timeout = Timeout.InfiniteTimeSpan };
 
 		readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>();
@@ -47,7 +47,6 @@ namespace UnityEngine.Networking
 		public bool isDone { get { return finished != 0; } }
 		public bool isNetworkError { get { return result == Result.ConnectionError; } }
 		public bool isHttpError { get { return result == Result.ProtocolError; } }
-		public ulong downloadedBytes { get { return (ulong)Interlocked.Read(ref received); } }
 		public float downloadProgress
 		{
 			get
@@ -61,40 +60,18 @@ namespace UnityEngine.Networking
 		}
 
 		public UnityWebRequest() { }
-		public UnityWebRequest(string url) { this.url = url; }
-		public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
 		public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
 		{
 			this.url = url; this.method = method; this.downloadHandler = downloadHandler; this.uploadHandler = uploadHandler;
 		}
 
 		public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null); }
-		public static UnityWebRequest Head(string uri) { return new UnityWebRequest(uri, kHttpVerbHEAD); }
-		public static UnityWebRequest Post(string uri, string postData)
-		{
-			var upload = new UploadHandlerRaw(Encoding.UTF8.GetBytes(WebUtility.UrlEncode(postData ?? ""))) { contentType = "application/x-www-form-urlencoded" };
-			return new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), upload);
-		}
-		public static UnityWebRequest Post(string uri, WWWForm formData)
-		{
-			var upload = new UploadHandlerRaw(formData.data) { contentType = formData.headers["Content-Type"] };
-			return new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), upload);
-		}
-		public static UnityWebRequest GetAssetBundle(string uri) { return GetAssetBundle(uri, 0u); }
-		public static UnityWebRequest GetAssetBundle(string uri, uint crc) { return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerAssetBundle(uri, crc), null); }
 		public static UnityWebRequest GetAssetBundle(string uri, uint version, uint crc) { return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerAssetBundle(uri, version, crc), null); }
 
 		static string MakeUrl(string value)
 		{
 			if (string.IsNullOrEmpty(value)) return value ?? "";
 			return value.Contains("://") ? value : "http://" + value;
-		}
-
-		public void SetRequestHeader(string name, string value)
-		{
-			if (!isModifiable) throw new InvalidOperationException("UnityWebRequest has already been sent and its request headers cannot be altered");
-			if (string.IsNullOrEmpty(name)) throw new ArgumentException("Cannot set a Request Header with a null or empty name");
-			requestHeaders[name] = value;
 		}
 
 		public UnityWebRequestAsyncOperation SendWebRequest()
@@ -225,8 +202,6 @@ namespace UnityEngine.Networking
 
 	public sealed class DownloadHandlerBuffer : DownloadHandler
 	{
-		public static string GetContent(UnityWebRequest www) { return Checked<DownloadHandlerBuffer>(www).text; }
-
 		internal static T Checked<T>(UnityWebRequest www) where T : DownloadHandler
 		{
 			if (www == null) throw new NullReferenceException("Cannot get content from a null UnityWebRequest object");
@@ -242,7 +217,6 @@ namespace UnityEngine.Networking
 		AssetBundle bundle;
 		bool made;
 
-		public DownloadHandlerAssetBundle(string url, uint crc) { }
 		public DownloadHandlerAssetBundle(string url, uint version, uint crc) { }
 
 		protected override string Completed(string url)
@@ -268,50 +242,20 @@ namespace UnityEngine.Networking
 	{
 		public byte[] data { get; protected set; }
 		public string contentType { get; set; }
-		public float progress { get { return 1f; } }
 		public virtual void Dispose() { }
-	}
-
-	public sealed class UploadHandlerRaw : UploadHandler
-	{
-		public UploadHandlerRaw(byte[] data) { this.data = data; }
 	}
 }
 
 namespace UnityEngine
 {
-	public sealed class WWWForm
-	{
-		readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-
-		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public byte[] data { get { return Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)))); } }
-		public Dictionary<string, string> headers { get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; } }
-	}
-
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		UnityWebRequest request;
 
 		public WWW(string url) { request = UnityWebRequest.Get(url); request.SendWebRequest(); }
-		public WWW(string url, WWWForm form) { request = UnityWebRequest.Post(url, form); request.SendWebRequest(); }
 
-		public string url { get { return request.url; } }
 		public bool isDone { get { return request.isDone; } }
 		public override bool keepWaiting { get { return request != null && !request.isDone; } }
-		public float progress { get { float p = request.downloadProgress; return p < 0 ? 0 : p; } }
-		public string error
-		{
-			get
-			{
-				if (!request.isDone) return null;
-				if (request.isNetworkError) return request.error;
-				if (request.responseCode >= 400) return request.error.StartsWith("HTTP/") ? request.error.Substring(request.error.IndexOf(' ') + 1) : request.error;
-				return null;
-			}
-		}
-		public byte[] bytes { get { return Ready() && !request.isNetworkError && request.downloadHandler != null ? request.downloadHandler.data : new byte[0]; } }
 		public string text { get { return Ready() && !request.isNetworkError && request.downloadHandler != null ? request.downloadHandler.text : ""; } }
 
 		bool Ready()
@@ -372,17 +316,6 @@ namespace UnityEngine
 
 		AssetBundle(List<string> scenes) { scenePaths = scenes.ToArray(); }
 
-		public bool isStreamedSceneAssetBundle { get { return scenePaths.Length > 0; } }
-		public string[] GetAllScenePaths() { return (string[])scenePaths.Clone(); }
-
-		public static AssetBundle LoadFromFile(string path)
-		{
-			if (!File.Exists(path)) { Debug.LogError("Unable to open archive file: " + path); return null; }
-			var scenes = Parse(File.ReadAllBytes(path));
-			if (scenes == null) { Debug.LogError("Failed to read data for the AssetBundle '" + path + "'."); return null; }
-			return Open(scenes, path);
-		}
-
 		public static AssetBundleCreateRequest LoadFromFileAsync(string path) { return LoadFromFileAsync(path, 0u); }
 		public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc)
 		{
@@ -398,13 +331,6 @@ namespace UnityEngine
 				request.Complete();
 			});
 			return request;
-		}
-
-		public static AssetBundle LoadFromMemory(byte[] binary)
-		{
-			var scenes = binary == null ? null : Parse(binary);
-			if (scenes == null) { Debug.LogError("Failed to read data for the AssetBundle 'memory'."); return null; }
-			return Open(scenes, "memory");
 		}
 
 		public void Unload(bool unloadAllLoadedObjects) { DestroyNow(); }

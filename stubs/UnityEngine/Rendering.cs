@@ -11,11 +11,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public static Camera main { get { return allCameras.FirstOrDefault(c => c.CompareTag("MainCamera")); } }
-		public static Camera[] allCameras { get { return FindObjectsOfType<Camera>(); } }
-
 		public float fieldOfView { get; set; } = 60f;
-		public float nearClipPlane { get; set; } = 0.3f;
 		public float farClipPlane { get; set; } = 1000f;
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
 		public bool useOcclusionCulling { get; set; } = true;
@@ -32,8 +28,6 @@ namespace UnityEngine
 		List<Material> owned = new List<Material>();
 		int ownedBy;
 
-		public bool enabled { get; set; } = true;
-
 		public Material sharedMaterial
 		{
 			get { return shared.Length > 0 ? shared[0] : null; }
@@ -44,20 +38,10 @@ namespace UnityEngine
 				shared = m;
 			}
 		}
-		public Material[] sharedMaterials
-		{
-			get { return (Material[])shared.Clone(); }
-			set { shared = value != null ? (Material[])value.Clone() : new Material[0]; }
-		}
 		public Material material
 		{
 			get { return shared.Length > 0 ? (shared = Own(shared))[0] : null; }
 			set { sharedMaterial = value; }
-		}
-		public Material[] materials
-		{
-			get { return (Material[])(shared = Own(shared)).Clone(); }
-			set { sharedMaterials = value; }
 		}
 
 		Material[] Own(Material[] list)
@@ -83,7 +67,6 @@ namespace UnityEngine
 	public sealed class MeshFilter : Component
 	{
 		public Mesh sharedMesh { get; set; }
-		public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } }
 	}
 
 	public sealed class TextMesh : Component
