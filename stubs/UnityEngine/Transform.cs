@@ -30,7 +30,6 @@ namespace UnityEngine
 			parentField?.children.Remove(this);
 			parentField = p;
 			p?.children.Add(this);
-			Host.Reparented(gameObject);
 			if (worldPositionStays)
 			{
 				position = pos; rotation = rot;
