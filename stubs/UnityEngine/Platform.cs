@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -11,32 +10,21 @@ namespace UnityEngine
 	public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Icelandic = 19, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown, Hungarian = 18 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 	public enum LogType { Error, Assert, Warning, Log, Exception }
-	public enum DeviceType { Unknown, Handheld, Console, Desktop }
 
 	public static class Application
 	{
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 		public static event LogCallback logMessageReceived;
-		public static event Action quitting;
 
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "game-data");
-		public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Data"); } }
-		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-		public static string temporaryCachePath { get { return Path.Combine(Path.GetTempPath(), "game-cache"); } }
+		public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "Data", "StreamingAssets"); } }
 		public static string version { get; set; } = "1.0";
 		public static string identifier { get; set; } = "com.game.metro";
-		public static string productName { get; set; } = "Metro";
-		public static string companyName { get; set; } = "";
-		public static string unityVersion { get { return "stand-in"; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-		public static bool isFocused { get; set; } = true;
-		public static bool runInBackground { get; set; }
-		public static int targetFrameRate { get; set; } = -1;
 		/// <summary>The last URL opened (there is no browser here).</summary>
 		public static string lastOpenedURL { get; private set; }
 
@@ -46,14 +34,12 @@ namespace UnityEngine
 			if (Host.quitRequested) return;
 			Host.quitRequested = true;
 			foreach (var b in Object.FindObjectsOfType<MonoBehaviour>()) Host.Call(b, "OnApplicationQuit");
-			quitting?.Invoke();
 			PlayerPrefs.Save();
 		}
-		internal static void ClearHandlers() { logMessageReceived = null; quitting = null; }
+		internal static void ClearHandlers() { logMessageReceived = null; }
 		internal static void RaiseLog(string message, string stack, LogType type) { logMessageReceived?.Invoke(message, stack, type); }
 
 		[Obsolete] public static int loadedLevel { get { return SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
-		[Obsolete] public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
 		[Obsolete] public static bool isLoadingLevel { get { return false; } }
 		[Obsolete] public static void LoadLevel(int index) { SceneManagement.SceneManager.LoadScene(index); }
 		[Obsolete] public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
@@ -62,7 +48,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static bool isDebugBuild { get { return false; } }
-		public static ILogger unityLogger { get; } = new Logger();
 
 		static void Write(LogType type, object message, Object context = null)
 		{
@@ -72,26 +57,18 @@ namespace UnityEngine
 		}
 		public static void Log(object message) { Write(LogType.Log, message); }
 		public static void Log(object message, Object context) { Write(LogType.Log, message, context); }
-		public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message); }
 		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message, context); }
-		public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
 		public static void LogError(object message) { Write(LogType.Error, message); }
 		public static void LogError(object message, Object context) { Write(LogType.Error, message, context); }
-		public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
 		public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
 		public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
-		public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
-		public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f, bool depthTest = true) { }
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f, bool depthTest = true) { }
-		public static void Break() { }
 	}
 
-	public interface ILogger { bool logEnabled { get; set; } }
-	public class Logger : ILogger { public bool logEnabled { get; set; } = true; }
 
 	public enum KeyCode
 	{
@@ -104,43 +81,22 @@ namespace UnityEngine
 		Mouse0 = 323, Mouse1, Mouse2
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public struct Touch
-	{
-		public int fingerId { get; set; }
-		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public TouchPhase phase { get; set; }
-	}
-
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), pendingDown = new HashSet<KeyCode>(), pendingUp = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), pendingDown = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 		public static Vector3 mousePosition { get; set; }
 		public static bool simulateMouseWithTouches { get; set; } = true;
-		public static bool multiTouchEnabled { get; set; } = true;
-		public static Vector3 acceleration { get; set; }
-		public static int touchCount { get { return 0; } }
-		public static Touch[] touches { get { return new Touch[0]; } }
-		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-		public static bool anyKey { get { return held.Count > 0; } }
-		public static bool anyKeyDown { get { return down.Count > 0; } }
 
-		internal static void Reset() { held.Clear(); pendingDown.Clear(); pendingUp.Clear(); down.Clear(); up.Clear(); mousePosition = Vector3.zero; }
+		internal static void Reset() { held.Clear(); pendingDown.Clear(); down.Clear(); mousePosition = Vector3.zero; }
 		internal static void Press(KeyCode key) { if (held.Add(key)) pendingDown.Add(key); }
-		internal static void Release(KeyCode key) { if (held.Remove(key)) pendingUp.Add(key); }
-		internal static void BeginFrame() { down.UnionWith(pendingDown); up.UnionWith(pendingUp); pendingDown.Clear(); pendingUp.Clear(); }
-		internal static void EndFrame() { down.Clear(); up.Clear(); }
+		internal static void Release(KeyCode key) { held.Remove(key); }
+		internal static void BeginFrame() { down.UnionWith(pendingDown); pendingDown.Clear(); }
+		internal static void EndFrame() { down.Clear(); }
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetKey(string name) { return Enum.TryParse(name, true, out KeyCode k) && GetKey(k); }
-		public static bool GetKeyDown(string name) { return Enum.TryParse(name, true, out KeyCode k) && GetKeyDown(k); }
 		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 		public static float GetAxis(string axisName)
 		{
 			switch (axisName)
@@ -150,27 +106,11 @@ namespace UnityEngine
 				default: return 0f;
 			}
 		}
-		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
-		public static bool GetButton(string buttonName) { return buttonName == "Jump" ? GetKey(KeyCode.Space) : buttonName == "Fire1" && GetKey(KeyCode.Mouse0); }
-		public static bool GetButtonDown(string buttonName) { return buttonName == "Jump" ? GetKeyDown(KeyCode.Space) : buttonName == "Fire1" && GetKeyDown(KeyCode.Mouse0); }
-		public static bool GetButtonUp(string buttonName) { return buttonName == "Jump" ? GetKeyUp(KeyCode.Space) : buttonName == "Fire1" && GetKeyUp(KeyCode.Mouse0); }
 	}
 
 	public static class SystemInfo
 	{
 		public static string deviceUniqueIdentifier { get; set; } = "5f1b2c3d4e5f60718293a4b5c6d7e8f9";
-		public static string deviceModel { get; set; } = "Stand-in";
-		public static string deviceName { get; set; } = Environment.MachineName;
-		public static DeviceType deviceType { get; set; } = DeviceType.Handheld;
-		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-		public static int systemMemorySize { get; set; } = 4096;
-		public static int graphicsMemorySize { get; set; } = 1024;
-		public static int processorCount { get { return Environment.ProcessorCount; } }
-		public static bool supportsVibration { get { return false; } }
 	}
 
-	public static class Handheld
-	{
-		public static void Vibrate() { }
-	}
 }
