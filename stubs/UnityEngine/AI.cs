@@ -8,7 +8,6 @@ namespace UnityEngine.AI
 	public struct OffMeshLinkData
 	{
 		public bool valid { get; internal set; }
-		public Vector3 startPos { get; internal set; }
 		public Vector3 endPos { get; internal set; }
 	}
 
@@ -18,8 +17,6 @@ namespace UnityEngine.AI
 		bool pathSet;
 
 		public float speed { get; set; } = 3.5f;
-		public float angularSpeed { get; set; } = 120f;
-		public float acceleration { get; set; } = 8f;
 		public float stoppingDistance { get; set; }
 		public float baseOffset { get; set; }
 		public int avoidancePriority { get; set; } = 50;
@@ -27,13 +24,9 @@ namespace UnityEngine.AI
 		public bool isStopped { get; set; }
 		public bool updateRotation { get; set; } = true;
 		public Vector3 velocity { get; set; }
-		public bool hasPath { get { return pathSet && isActiveAndEnabled; } }
-		public bool pathPending { get { return false; } }
-		public bool isOnNavMesh { get { return isActiveAndEnabled; } }
 		public bool isOnOffMeshLink { get { return false; } }
 		public OffMeshLinkData currentOffMeshLinkData { get { return new OffMeshLinkData(); } }
 
-		public Vector3 destination { get { return hasPath ? target : transform.position; } set { SetDestination(value); } }
 		public float remainingDistance
 		{
 			get
@@ -51,7 +44,6 @@ namespace UnityEngine.AI
 			return true;
 		}
 		public void ResetPath() { pathSet = false; velocity = Vector3.zero; }
-		public bool Warp(Vector3 newPosition) { transform.position = newPosition; ResetPath(); return true; }
 		public void CompleteOffMeshLink() { }
 
 		void Update()
@@ -74,7 +66,6 @@ namespace UnityEngine.AI
 
 	public sealed class NavMeshObstacle : Behaviour
 	{
-		public bool carving { get; set; }
 	}
 
 	public class NavMeshLink : MonoBehaviour

@@ -94,15 +94,6 @@ namespace UnityEngine
 
 namespace UnityEngine.Audio
 {
-	public class AudioMixer : Object
-	{
-		readonly Dictionary<string, float> values = new Dictionary<string, float>();
-		public bool SetFloat(string name, float value) { values[name] = value; return true; }
-		public bool GetFloat(string name, out float value) { return values.TryGetValue(name, out value); }
-	}
+	public class AudioMixer : Object { }
 
-	public class AudioMixerGroup : Object
-	{
-		public AudioMixer audioMixer { get; internal set; }
-	}
 }

@@ -6,8 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
 	public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
 
 	public class Collider : Component
@@ -16,11 +14,6 @@ namespace UnityEngine
 		public bool isTrigger { get; set; }
 		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-		public Vector3 ClosestPoint(Vector3 p)
-		{
-			Bounds b = bounds;
-			return new Vector3(Mathf.Clamp(p.x, b.min.x, b.max.x), Mathf.Clamp(p.y, b.min.y, b.max.y), Mathf.Clamp(p.z, b.min.z, b.max.z));
-		}
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit();
@@ -60,20 +53,6 @@ namespace UnityEngine
 		internal static Vector3 Abs(Vector3 v) { return new Vector3(Mathf.Abs(v.x), Mathf.Abs(v.y), Mathf.Abs(v.z)); }
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public float radius { get; set; } = 0.5f;
-		public override Bounds bounds
-		{
-			get
-			{
-				Vector3 s = BoxCollider.Abs(transform.lossyScale);
-				return new Bounds(transform.TransformPoint(center), Vector3.one * 2f * radius * Mathf.Max(s.x, Mathf.Max(s.y, s.z)));
-			}
-		}
-	}
-
 	public class CapsuleCollider : Collider
 	{
 		public Vector3 center { get; set; }
@@ -91,46 +70,15 @@ namespace UnityEngine
 		}
 	}
 
-	public class MeshCollider : Collider
-	{
-		public bool convex { get; set; }
-		public Mesh sharedMesh { get; set; }
-		public override Bounds bounds { get { return new Bounds(transform.position, BoxCollider.Abs(transform.lossyScale)); } }
-	}
-
-	public class CharacterController : Collider
-	{
-		public bool isGrounded { get { return true; } }
-		public Vector3 velocity { get; private set; }
-		public float height { get; set; } = 2f;
-		public float radius { get; set; } = 0.5f;
-		public Vector3 center { get; set; }
-		public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), new Vector3(2 * radius, height, 2 * radius)); } }
-		public CollisionFlags Move(Vector3 motion) { transform.position += motion; velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero; return CollisionFlags.None; }
-		public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return true; }
-	}
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity { get; set; }
-		public Vector3 angularVelocity { get; set; }
-		public float mass { get; set; } = 1f;
-		public float drag { get; set; }
-		public float angularDrag { get; set; } = 0.05f;
 		public bool useGravity { get; set; } = true;
 		public bool isKinematic { get; set; }
 		public bool freezeRotation { get; set; }
-		public bool detectCollisions { get; set; } = true;
-		public RigidbodyConstraints constraints { get; set; }
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public void MovePosition(Vector3 p) { transform.position = p; }
 		public void MoveRotation(Quaternion r) { transform.rotation = r; }
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { }
-		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { }
-		public void Sleep() { }
-		public void WakeUp() { }
 	}
 
 	public struct Ray
@@ -139,7 +87,6 @@ namespace UnityEngine
 		Vector3 dir;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
 		public Vector3 direction { get { return dir; } set { dir = value.normalized; } }
-		public Vector3 GetPoint(float distance) { return origin + dir * distance; }
 	}
 
 	public struct RaycastHit
@@ -148,8 +95,6 @@ namespace UnityEngine
 		public Vector3 normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider?.transform; } }
-		public Rigidbody rigidbody { get { return collider?.attachedRigidbody; } }
 	}
 
 	public struct RaycastHit2D
@@ -157,9 +102,8 @@ namespace UnityEngine
 		public Vector2 point;
 		public float distance;
 		public Collider2D collider;
-		public Transform transform { get { return collider?.transform; } }
 	}
-	public class Collider2D : Component { public bool enabled { get; set; } = true; }
+	public class Collider2D : Component { }
 
 	public static class Physics2D
 	{
@@ -168,7 +112,6 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
 		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 		static IEnumerable<Collider> All()
@@ -181,23 +124,6 @@ namespace UnityEngine
 			var box = new Bounds(center, halfExtents * 2f);
 			return All().Where(c => c.bounds.Intersects(box) && (layerMask & (1 << c.gameObject.layer)) != 0).ToArray();
 		}
-		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1, QueryTriggerInteraction query = QueryTriggerInteraction.UseGlobal)
-		{
-			return All().Where(c => (c.ClosestPoint(position) - position).sqrMagnitude <= radius * radius && (layerMask & (1 << c.gameObject.layer)) != 0).ToArray();
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = -1)
-		{
-			return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
-		}
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = -1)
-		{
-			hitInfo = new RaycastHit { distance = float.MaxValue };
-			bool any = false;
-			foreach (var c in All())
-				if ((layerMask & (1 << c.gameObject.layer)) != 0 && c.Raycast(ray, out var h, maxDistance) && h.distance < hitInfo.distance) { hitInfo = h; any = true; }
-			return any;
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = -1) { return Raycast(origin, direction, out _, maxDistance, layerMask); }
 
 		internal static void Forget(Collider c)
 		{

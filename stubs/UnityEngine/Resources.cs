@@ -16,11 +16,8 @@ namespace UnityEngine
 		public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text); }
 		internal TextAsset(byte[] bytes) { data = bytes; }
 		public string text { get { return Encoding.UTF8.GetString(data); } }
-		public byte[] bytes { get { return data; } }
 		public override string ToString() { return text; }
 	}
-
-	public class ResourceRequest : AsyncOperation { public Object asset { get; internal set; } }
 
 	public static class Resources
 	{
@@ -46,13 +43,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static ResourceRequest LoadAsync<T>(string path) where T : Object
-		{
-			var r = new ResourceRequest { asset = Load<T>(path) };
-			r.Complete();
-			return r;
-		}
-		public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
 		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
 		public static Object[] LoadAll(string path, Type type)
 		{

@@ -14,11 +14,7 @@ namespace UnityEngine.SceneManagement
 		readonly string sceneName;
 		internal Scene(string name) { sceneName = name ?? ""; }
 		public string name { get { return sceneName; } }
-		public string path { get { return "Assets/Scenes/" + sceneName + ".unity"; } }
 		public int buildIndex { get { return SceneManager.IndexOf(sceneName); } }
-		public bool isLoaded { get { return SceneManager.loaded.Contains(sceneName); } }
-		public bool IsValid() { return !string.IsNullOrEmpty(sceneName); }
-		public GameObject[] GetRootGameObjects() { var n = sceneName; return Host.Roots().Where(g => g.scene.name == n).ToArray(); }
 		public static bool operator ==(Scene a, Scene b) { return a.sceneName == b.sceneName; }
 		public static bool operator !=(Scene a, Scene b) { return a.sceneName != b.sceneName; }
 		public override bool Equals(object o) { return o is Scene s && s == this; }
@@ -35,9 +31,6 @@ namespace UnityEngine.SceneManagement
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 		public static event Action<Scene> sceneUnloaded;
 		public static event Action<Scene, Scene> activeSceneChanged;
-
-		public static int sceneCount { get { return loaded.Count; } }
-		public static int sceneCountInBuildSettings { get { return buildScenes.Count; } }
 
 		internal static void SetBuildScenes(string[] names) { buildScenes.Clear(); buildScenes.AddRange(names); }
 		internal static void Reset() { loaded.Clear(); pending.Clear(); sceneLoaded = null; sceneUnloaded = null; activeSceneChanged = null; }
@@ -58,9 +51,6 @@ namespace UnityEngine.SceneManagement
 		}
 
 		public static Scene GetActiveScene() { return new Scene(Host.ActiveSceneName); }
-		public static Scene GetSceneByName(string name) { return new Scene(loaded.Contains(name) ? name : null); }
-		public static Scene GetSceneAt(int index) { return new Scene(loaded[index]); }
-		public static bool SetActiveScene(Scene scene) { if (!scene.isLoaded) return false; Host.ActiveSceneName = scene.name; return true; }
 
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 		public static void LoadScene(int sceneBuildIndex) { string name = Resolve(sceneBuildIndex); if (name != null) LoadScene(name, LoadSceneMode.Single); }
@@ -73,7 +63,6 @@ namespace UnityEngine.SceneManagement
 			op.progress = 0.9f;
 		}
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { string name = Resolve(sceneBuildIndex); return name == null ? null : LoadSceneAsync(name, LoadSceneMode.Single); }
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
 		{
 			string name = Resolve(sceneName);
@@ -82,13 +71,6 @@ namespace UnityEngine.SceneManagement
 			pending.Add(new Pending { op = op, name = name, mode = mode });
 			return op;
 		}
-		public static AsyncOperation UnloadSceneAsync(string sceneName)
-		{
-			var op = new AsyncOperation();
-			pending.Add(new Pending { op = op, name = sceneName, unload = true });
-			return op;
-		}
-		public static AsyncOperation UnloadSceneAsync(Scene scene) { return UnloadSceneAsync(scene.name); }
 
 		/// <summary>Advances loading once a frame: progress to 0.9, then activation when allowed.</summary>
 		internal static void Step()

@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public float alpha { get; set; } = 1f;
 		public bool interactable { get; set; } = true;
-		public bool blocksRaycasts { get; set; } = true;
 		public bool ignoreParentGroups { get; set; }
 	}
 }
@@ -21,7 +20,6 @@ namespace UnityEngine.UI
 		[SerializeField] AspectMode m_AspectMode;
 		[SerializeField] float m_AspectRatio = 1f;
 
-		public AspectMode aspectMode { get { return m_AspectMode; } set { if (m_AspectMode != value) { m_AspectMode = value; UpdateRect(); } } }
 		public float aspectRatio { get { return m_AspectRatio; } set { if (m_AspectRatio != value) { m_AspectRatio = value; UpdateRect(); } } }
 
 		internal override void OnEnabled() { UpdateRect(); base.OnEnabled(); }

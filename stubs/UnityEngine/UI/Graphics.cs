@@ -19,7 +19,6 @@ namespace UnityEngine.UI
 		public virtual Material material { get { return m_Material != null ? m_Material : defaultMaterial; } set { m_Material = value; } }
 		public virtual Color color { get { return m_Color; } set { m_Color = value; } }
 		public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
-		public virtual Texture mainTexture { get { return null; } }
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
 	}
 
@@ -35,11 +34,6 @@ namespace UnityEngine.UI
 		[SerializeField] bool m_RichText = true;
 
 		public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-		public Font font { get { return m_Font; } set { m_Font = value; } }
-		public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
-		public FontStyle fontStyle { get { return m_FontStyle; } set { m_FontStyle = value; } }
-		public TextAnchor alignment { get { return m_Alignment; } set { m_Alignment = value; } }
-		public bool supportRichText { get { return m_RichText; } set { m_RichText = value; } }
 	}
 
 	public class Image : MaskableGraphic
@@ -58,12 +52,7 @@ namespace UnityEngine.UI
 
 		public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
 		public Sprite overrideSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; } set { m_OverrideSprite = value; } }
-		public Type type { get { return m_Type; } set { m_Type = value; } }
-		public FillMethod fillMethod { get { return m_FillMethod; } set { if (m_FillMethod != value) { m_FillMethod = value; m_FillOrigin = 0; } } }
 		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
-		public bool fillClockwise { get { return m_FillClockwise; } set { m_FillClockwise = value; } }
 		public int fillOrigin { get { return m_FillOrigin; } set { m_FillOrigin = value; } }
-		public bool preserveAspect { get { return m_PreserveAspect; } set { m_PreserveAspect = value; } }
-		public override Texture mainTexture { get { return overrideSprite != null ? overrideSprite.texture : null; } }
 	}
 }

@@ -13,7 +13,6 @@ namespace UnityEngine.UI
 		[SerializeField] Graphic m_TargetGraphic;
 
 		public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-		public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
 		public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
 
 		public virtual bool IsInteractable()
@@ -61,16 +60,7 @@ namespace UnityEngine.UI
 		[SerializeField] float m_Value;
 		[SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
 
-		public Direction direction { get { return m_Direction; } set { m_Direction = value; } }
-		public float minValue { get { return m_MinValue; } set { if (m_MinValue != value) { m_MinValue = value; Set(m_Value, true); } } }
-		public float maxValue { get { return m_MaxValue; } set { if (m_MaxValue != value) { m_MaxValue = value; Set(m_Value, true); } } }
-		public bool wholeNumbers { get { return m_WholeNumbers; } set { if (m_WholeNumbers != value) { m_WholeNumbers = value; Set(m_Value, true); } } }
 		public virtual float value { get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; } set { Set(value, true); } }
-		public float normalizedValue
-		{
-			get { return Mathf.Approximately(minValue, maxValue) ? 0f : Mathf.InverseLerp(minValue, maxValue, value); }
-			set { this.value = Mathf.Lerp(minValue, maxValue, value); }
-		}
 		public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 		public virtual void SetValueWithoutNotify(float input) { Set(input, false); }
 
@@ -86,41 +76,5 @@ namespace UnityEngine.UI
 		internal override void OnEnabled() { Set(m_Value, false); base.OnEnabled(); }
 	}
 
-	public class InputField : Selectable
-	{
-		[Serializable] public class SubmitEvent : UnityEvent<string> { }
-		[Serializable] public class OnChangeEvent : UnityEvent<string> { }
-
-		[SerializeField] Text m_TextComponent;
-		[SerializeField] Graphic m_Placeholder;
-		[SerializeField] int m_CharacterLimit;
-		[SerializeField] string m_Text = "";
-		[SerializeField] SubmitEvent m_OnEndEdit = new SubmitEvent();
-		[SerializeField] OnChangeEvent m_OnValueChanged = new OnChangeEvent();
-
-		public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
-		public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; UpdateLabel(); } }
-		public int characterLimit { get { return m_CharacterLimit; } set { m_CharacterLimit = Math.Max(0, value); } }
-		public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
-		public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-		public string text
-		{
-			get { return m_Text; }
-			set
-			{
-				if (m_Text == value) return;
-				value = (value ?? "").Replace("\0", "");
-				if (m_CharacterLimit > 0 && value.Length > m_CharacterLimit) value = value.Substring(0, m_CharacterLimit);
-				m_Text = value;
-				m_OnValueChanged.Invoke(m_Text);
-				UpdateLabel();
-			}
-		}
-
-		void UpdateLabel()
-		{
-			if (m_TextComponent != null) m_TextComponent.text = m_Text;
-			if (m_Placeholder != null) m_Placeholder.enabled = string.IsNullOrEmpty(m_Text);
-		}
-	}
+	public class InputField : Selectable { }
 }
