@@ -76,36 +76,17 @@ namespace UnityEngine
 
 	public sealed class ParticleSystem : Component
 	{
-		bool playing, paused;
-		float playedAt, pausedAt;
-		int owner;
+		bool playing;
 		Color startColor = Color.white;
-		bool loop = true, playOnAwake = true;
-		float duration = 5f, startLifetime = 5f;
-		bool emissionEnabled = true;
 		MinMaxCurve rateOverTime = 10f;
 
 		public MainModule main { get { return new MainModule(this); } }
 		public EmissionModule emission { get { return new EmissionModule(this); } }
 
-		void Expire()
-		{
-			if (owner != GetInstanceID()) { owner = GetInstanceID(); playing = paused = false; }
-			if (playing && !paused && !loop && Time.time - playedAt >= duration + startLifetime) playing = false;
-		}
+		public void Play() { if (go != null && go.activeInHierarchy) playing = true; }
+		public void Stop() { playing = false; }
 
-		public void Play()
-		{
-			Expire();
-			if (go == null || !go.activeInHierarchy) return;
-			if (!playing) playedAt = Time.time;
-			else if (paused) playedAt += Time.time - pausedAt;
-			playing = true;
-			paused = false;
-		}
-		public void Stop() { Expire(); playing = paused = false; }
-
-		internal override void Activate() { base.Activate(); if (playOnAwake) Play(); }
+		internal override void Activate() { base.Activate(); Play(); }
 		internal override void Deactivate() { Stop(); }
 
 		public struct MainModule

@@ -41,6 +41,5 @@ namespace UnityEngine.EventSystems
 
 		public Vector2 position { get; set; }
 		public InputButton button { get; set; }
-		GameObject press;
 	}
 }

@@ -159,7 +159,6 @@ namespace UnityEngine
 		internal static void AddObject(GameObject go) { objects.Add(go); }
 		internal static void RemoveObject(GameObject go) { objects.Remove(go); }
 		internal static void Register(MonoBehaviour b) { if (!behaviours.Contains(b)) behaviours.Add(b); }
-		internal static int RootIndex(GameObject go) { return objects.Where(g => g.transform.parent == null).ToList().IndexOf(go); }
 		internal static IEnumerable<GameObject> LiveObjects() { return objects.Where(g => !g.destroyed && !g.isAsset).ToArray(); }
 		internal static IEnumerable<GameObject> Roots() { return LiveObjects().Where(g => g.transform.parent == null); }
 

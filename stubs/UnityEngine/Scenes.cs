@@ -25,7 +25,7 @@ namespace UnityEngine.SceneManagement
 	{
 		static readonly List<string> buildScenes = new List<string>();
 		internal static readonly List<string> loaded = new List<string>();
-		class Pending { public AsyncOperation op; public string name; public LoadSceneMode mode; public bool unload; }
+		class Pending { public AsyncOperation op; public string name; public LoadSceneMode mode; }
 		static readonly List<Pending> pending = new List<Pending>();
 
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
@@ -80,16 +80,9 @@ namespace UnityEngine.SceneManagement
 				if (p.op.progress < 0.9f) { p.op.progress = Mathf.Min(0.9f, p.op.progress + 0.3f); continue; }
 				if (!p.op.allowSceneActivation) continue;
 				pending.Remove(p);
-				if (p.unload) Unload(p.name); else Activate(p.name, p.mode);
+				Activate(p.name, p.mode);
 				p.op.Complete();
 			}
-		}
-
-		static void Unload(string name)
-		{
-			foreach (var g in Host.Roots().Where(g => !g.keepOnLoad && g.sceneName == name).ToList()) g.DestroyNow();
-			loaded.Remove(name);
-			sceneUnloaded?.Invoke(new Scene(name));
 		}
 
 		static void Activate(string name, LoadSceneMode mode)

@@ -27,28 +27,16 @@ namespace UnityEngine.UI
 	public class Text : MaskableGraphic
 	{
 		[SerializeField] string m_Text = "";
-		[SerializeField] Font m_Font;
-		[SerializeField] int m_FontSize = 14;
-		[SerializeField] FontStyle m_FontStyle;
-		[SerializeField] TextAnchor m_Alignment;
-		[SerializeField] bool m_RichText = true;
 
 		public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
 	}
 
 	public class Image : MaskableGraphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
-		public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
-
 		[SerializeField] Sprite m_Sprite;
 		[System.NonSerialized] Sprite m_OverrideSprite;
-		[SerializeField] Type m_Type;
-		[SerializeField] FillMethod m_FillMethod = FillMethod.Radial360;
 		[SerializeField] float m_FillAmount = 1f;
-		[SerializeField] bool m_FillClockwise = true;
 		[SerializeField] int m_FillOrigin;
-		[SerializeField] bool m_PreserveAspect;
 
 		public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
 		public Sprite overrideSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; } set { m_OverrideSprite = value; } }

@@ -50,24 +50,18 @@ namespace UnityEngine.UI
 
 	public class Slider : Selectable
 	{
-		public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
 		[Serializable] public class SliderEvent : UnityEvent<float> { }
 
-		[SerializeField] Direction m_Direction;
-		[SerializeField] float m_MinValue;
-		[SerializeField] float m_MaxValue = 1f;
-		[SerializeField] bool m_WholeNumbers;
 		[SerializeField] float m_Value;
 		[SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
 
-		public virtual float value { get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; } set { Set(value, true); } }
+		public virtual float value { get { return m_Value; } set { Set(value, true); } }
 		public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 		public virtual void SetValueWithoutNotify(float input) { Set(input, false); }
 
 		protected virtual void Set(float input, bool sendCallback)
 		{
-			float v = Mathf.Clamp(input, m_MinValue, m_MaxValue);
-			if (m_WholeNumbers) v = Mathf.Round(v);
+			float v = Mathf.Clamp01(input);
 			if (m_Value == v) return;
 			m_Value = v;
 			if (sendCallback) m_OnValueChanged.Invoke(v);
