@@ -60,6 +60,7 @@ public static class Scenes
 		var bar = canvas.AddComponent<LoadProgressBar>();
 		bar.Timer = Add<Text>("Timer", canvas.transform);
 		bar.loadIm = Add<Image>("LoadBar", canvas.transform);
+		bar.loadIm.fillAmount = 0f;
 		bar.Clock = Add<Image>("Clock", canvas.transform);
 		bar.Girl = Add<Image>("Girl", canvas.transform);
 		bar.StartScreen = Add<Image>("StartScreen", canvas.transform);
@@ -119,6 +120,7 @@ public static class Scenes
 		daily.gt = GetTime.Instance;
 		daily.Missions = spawner;
 		daily.MissionsWindow = new GameObject("MissionsWindow");
+		daily.MissionsWindow.SetActive(false);
 		var manager = connect.AddComponent<ConnectManager>();
 		manager.LoadScreen = BuildLoadingScreen().gameObject;
 		manager.db = daily;

@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 // Грузит сцену асинхронно и держит её до разрешения активации:
-// сцену активирует LoadProgressBar, когда заполнит полосу.
+// показывает экран загрузки сцены (в меню - ConnectManager.LoadScreen), и сцену активирует
+// его LoadProgressBar, когда заполнит полосу; без экрана загрузки сцена активируется сразу.
 public class CustomLevelLoader : MonoBehaviour
 {
     public static CustomLevelLoader Instance;
@@ -51,6 +52,10 @@ public class CustomLevelLoader : MonoBehaviour
 
         Debug.Log("CustomLevelLoader: загрузка сцены " + nameScene);
         Instance.levelAsync = SceneManager.LoadSceneAsync(nameScene);
-        Instance.levelAsync.allowSceneActivation = false;
+        if (ConnectManager.Instance)
+        {
+            ConnectManager.Instance.LoadScreen.SetActive(true);
+        }
+        Instance.levelAsync.allowSceneActivation = !FindObjectOfType<LoadProgressBar>();
     }
 }

@@ -110,7 +110,6 @@ public class BundleTests : EngineTest
 		Assert.Equal("Cannot connect to destination host", errorCode.text);
 		Assert.Equal("loadingAsset", SceneManager.GetActiveScene().name);
 		Host.RunSeconds(6);
-		CustomLevelLoader.Instance.levelAsync.allowSceneActivation = true;
 		Assert.True(Host.StepUntil(() => SceneManager.GetActiveScene().name == "menu", 10));
 	}
 }

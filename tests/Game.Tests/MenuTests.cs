@@ -196,7 +196,6 @@ public class MenuTests : EngineTest
 	static string Loading()
 	{
 		var loading = CustomLevelLoader.Instance.levelAsync;
-		loading.allowSceneActivation = true;
 		Host.StepUntil(() => loading.isDone, 10);
 		return SceneManager.GetActiveScene().name;
 	}

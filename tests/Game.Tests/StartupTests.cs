@@ -27,6 +27,7 @@ public class StartupTests : EngineTest
 			Start();
 			var bar = Object.FindObjectOfType<LoadProgressBar>();
 			Host.Step();
+			Assert.True(bar.loadIm.fillAmount < 0.1f);
 			Assert.Equal("start", SceneManager.GetActiveScene().name);
 
 			Assert.True(Host.StepUntil(() => SceneManager.GetActiveScene().name == "menu", 1000));
@@ -35,6 +36,10 @@ public class StartupTests : EngineTest
 			Assert.False(ConnectManager.Instance.LoadScreen.activeSelf);
 			for (int i = 0; i < 500 && !PlayerPrefsHelper.HasKey("Today"); i++) { Host.Step(); Thread.Sleep(5); }
 			Assert.Equal(System.DateTime.UtcNow.Day, PlayerPrefsHelper.GetInt("Today"));
+
+			CustomLevelLoader.LoadLevel("loadingAsset");
+			Assert.True(ConnectManager.Instance.LoadScreen.activeSelf);
+			Assert.True(Host.StepUntil(() => SceneManager.GetActiveScene().name == "loadingAsset", 1000));
 		}
 		finally
 		{

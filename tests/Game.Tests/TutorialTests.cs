@@ -206,7 +206,6 @@ public class TutorialTests : EngineTest
 			Assert.True(exam.EndGameObject.activeSelf);
 
 			s.toMenu.onClick.Invoke();
-			CustomLevelLoader.Instance.levelAsync.allowSceneActivation = true;
 			Assert.True(Host.StepUntil(() => SceneManager.GetActiveScene().name == "menu", 10));
 			Assert.Equal(1, ads);
 		}
