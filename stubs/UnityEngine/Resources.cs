@@ -52,7 +52,7 @@ namespace UnityEngine
 		}
 		public static void UnloadAsset(Object assetToUnload)
 		{
-			if (assetToUnload is GameObject || assetToUnload is Component)
+			if (assetToUnload && (assetToUnload is GameObject || assetToUnload is Component))
 				throw new ArgumentException("Unload Assets may only be used on individual assets and can not be used on GameObject's / Components / AssetBundles or GameManagers");
 		}
 		public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }

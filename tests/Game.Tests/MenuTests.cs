@@ -202,6 +202,7 @@ public class MenuTests : EngineTest
 
 	void OpenMap()
 	{
+		PlayerPrefsHelper.SetBool("TutorialStarted", true);
 		menu.PlayBtn();
 		Host.RunSeconds(1.8f);
 		menu.GoToMapSelect();
@@ -240,6 +241,7 @@ public class MenuTests : EngineTest
 		ButtonOn(menu.SelectWindow, menu.SelectMode).onClick.Invoke();
 
 		Assert.Equal("game0", Loading());
+		Assert.False(menu);
 		Assert.Equal("81-717.2M", Stats.GetGameTrain());
 		NoErrors();
 	}
