@@ -41,6 +41,13 @@ public class EndGameNextButton : MonoBehaviour
 		}
 	}
 
+	//кнопка гудка в кабине: звук гудка и событие для задания на гудки
+	public void Horn()
+	{
+		SoundPlayer.Instance.Play("horn");
+		EventAgregator.Invoke("Horn");
+	}
+
 	public void OffSkip()
 	{
 		SkipBtn.SetActive(false);

@@ -246,7 +246,7 @@ public class DailyTests : EngineTest
 	class Trip
 	{
 		public MissionsInteface missions;
-		public Button watch, toDepot;
+		public Button watch, toDepot, horn;
 	}
 
 	// The driving scene's missions window with its double-by-video button.
@@ -254,7 +254,7 @@ public class DailyTests : EngineTest
 	{
 		var t = new Trip();
 		Part<NGameMenu>(null, "Menu");
-		Part<EndGameNextButton>(null, "Hud", h => h.tutor = false);
+		t.horn = Btn(new GameObject("Horn"), Part<EndGameNextButton>(null, "Hud", h => h.tutor = false).Horn);
 		var video = Part<Button>(null, "Video").gameObject.AddComponent<RewardGameplay>();
 		t.watch = Btn(video.gameObject, video.GetReward);
 		t.missions = Part<MissionsInteface>(null, "Missions", m => m.reward = video);
@@ -309,14 +309,14 @@ public class DailyTests : EngineTest
 		Host.SceneBuilders["game"] = () => trip = MissionsTrip();
 		SceneManager.LoadScene("game");
 		Host.Step(2);
-		EventAgregator.Invoke("Horn");
+		trip.horn.onClick.Invoke();
 		trip.toDepot.onClick.Invoke();
 		SceneManager.LoadScene("game");
 		Host.Step(2);
-		EventAgregator.Invoke("Horn");
+		trip.horn.onClick.Invoke();
 		Assert.False(horn.Done);
 		int gold = Stats.Gold;
-		EventAgregator.Invoke("Horn");
+		trip.horn.onClick.Invoke();
 		Assert.True(horn.Done);
 		Assert.Equal(gold + 10, Stats.Gold);
 		trip.toDepot.onClick.Invoke();
