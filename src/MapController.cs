@@ -275,6 +275,8 @@ public class MapController : MonoBehaviour
 		//Сохраняем имя выбранного поезда
 		Stats.SetGameTrain(TrainsManagerInterface.Instance.NameTrain);
 		Stats.LevelAsset=nameScene;
+		TrainSpawnManager.currentSpawner=NumLine;
+		TrainSpawnManager.currentPrefab=TrainUISpawner.Instance.CurTrain;
 		//Загружаем сцену турбо-фаст методом
 		CustomLevelLoader.LoadLevel("loadingAsset");
 	}

@@ -341,6 +341,8 @@ public class MenuController : MonoBehaviour
         NYMusic.Instance.game = true;
 
         Stats.SetGameTrain(TrainsManagerInterface.Instance.NameTrain);
+        TrainSpawnManager.currentSpawner = MapSelect;
+        TrainSpawnManager.currentPrefab = TrainUISpawner.Instance.CurTrain;
 
         if (nameScene == "game0")
         {

@@ -51,7 +51,7 @@ public class NYMusic : MonoBehaviour
         SceneManager.sceneLoaded -= OnSceneLoaded;
     }
 
-    //Вернулись в меню - снова музыка меню
+    //Вернулись в меню - снова музыка меню; в уровне - игровая, если старт её ещё не включил
     void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
         if (game && scene.name == "menu")
@@ -59,6 +59,10 @@ public class NYMusic : MonoBehaviour
             game = false;
             special = false;
             PlayClip(MenuClip);
+        }
+        else if (game)
+        {
+            CheckTrainBeforeStart();
         }
     }
 

@@ -22,6 +22,7 @@ public class MenuTests : EngineTest
 	StatisticPlayer profile;
 	LogosTrains logos;
 	LvlUpView levelUp;
+	NYMusic music;
 	Action<Transform> extra = root => { };
 
 	// Fills every empty engine/UI/tween reference as the inspector holds one: a child object per field.
@@ -108,7 +109,8 @@ public class MenuTests : EngineTest
 		var store = Part<PELLATORStoreManager>(root.transform);
 		store.nonconsumables = new[] { "noads", "t1", "t2", "t3", "t4", "t5", "t6", "t7", "AllTrainsPack", "vip", "FlagsPack" }.Select(Item).ToArray();
 		Part<SoundPlayer>(root.transform);
-		Part<NYMusic>(root.transform);
+		music = new GameObject("NYMusic").AddComponent<NYMusic>();
+		music.GameClip = AudioClip.Create("game", 44100, 1, 44100, false);
 		var skill = Part<UtilSkill>(root.transform);
 		skill.IntervalMain = Enumerable.Range(0, 60).Select(i => 100f * i).ToArray();
 		profile = Part<StatisticPlayer>(root.transform);
@@ -217,6 +219,7 @@ public class MenuTests : EngineTest
 	public void PlayGoesThroughTrainsMapAndModeToTheLevelAndBackReturns()
 	{
 		PlayerPrefsHelper.SetBool("TutorialStarted", true);
+		TrainSpawnManager.currentSpawner = TrainSpawnManager.currentPrefab = -1;
 		Open();
 		var play = ButtonOn(menu.StartBtns[0], menu.PlayBtn);
 		var next = ButtonOn(menu.NextButton, menu.GoToMapSelect);
@@ -242,6 +245,8 @@ public class MenuTests : EngineTest
 
 		Assert.Equal("game0", Loading());
 		Assert.False(menu);
+		Assert.Same(music.GameClip, music.GetComponent<AudioSource>().clip);
+		Assert.Equal(new[] { 0, 0 }, new[] { TrainSpawnManager.currentSpawner, TrainSpawnManager.currentPrefab });
 		Assert.Equal("81-717.2M", Stats.GetGameTrain());
 		NoErrors();
 	}
@@ -275,6 +280,7 @@ public class MenuTests : EngineTest
 		ButtonOn(map.AccessButton, map.StartGame).onClick.Invoke();
 		Assert.Equal("loadingAsset", Loading());
 		Assert.Equal(Names[1], Stats.GetGameTrain());
+		Assert.Equal(1, TrainSpawnManager.currentPrefab);
 		NoErrors();
 	}
 
@@ -353,6 +359,7 @@ public class MenuTests : EngineTest
 		ButtonOn(map.AccessButton, map.StartGame).onClick.Invoke();
 		Assert.Equal("loadingAsset", Loading());
 		Assert.Equal("game1", Stats.LevelAsset);
+		Assert.Equal(1, TrainSpawnManager.currentSpawner);
 		NoErrors();
 	}
 
