@@ -30,6 +30,7 @@ public class ItemPrizeCard : MonoBehaviour {
     }
 
     public void SetPrize() {
+        if (Finish) return;
         Finish = true;
         DailyRandom.Instance.SetRandomPrize();
 

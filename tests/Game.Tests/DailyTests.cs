@@ -157,6 +157,7 @@ public class DailyTests : EngineTest
 			Assert.Equal("" + (day + 1), m.todayGold.text.text);
 			int gold = Stats.Gold, silver = Stats.Silver;
 			m.prizeCard.onClick.Invoke();
+			m.prizeCard.onClick.Invoke();
 			Assert.True(Stats.Gold - gold == day + 1 && Stats.Silver == silver || Stats.Silver - silver == 10 * (day + 1) && Stats.Gold == gold);
 			m.take.onClick.Invoke();
 		}
