@@ -53,6 +53,7 @@ public class RewardSaleCostili : MonoBehaviour
         podpiska = false;
         AMEvents.Ad.RewardedVideo.Success -= FinishReward;
         AMEvents.Ad.RewardedVideo.Closed -= InitReward;
+        AMEvents.Ad.RewardedVideo.Closed -= CloseReward;
         AMEvents.Ad.RewardedVideo.Impression -= Podpiska;
     }
 

@@ -422,6 +422,10 @@ public class DailyTests : EngineTest
 		watch.onClick.Invoke();
 		Assert.True(rent.gameObject.activeSelf && !watch.gameObject.activeSelf);
 		Assert.True(Stats.IsTrainBuyed("T1"));
+		Time.timeScale = 0f;
+		AMEvents.Ad.RewardedVideo.Show();
+		Assert.Equal(0f, Time.timeScale);
+		Time.timeScale = 1f;
 
 		rent.onClick.Invoke();
 		Host.Step();
