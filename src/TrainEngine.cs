@@ -129,7 +129,7 @@ public class TrainEngine : MonoBehaviour
 	public void ChangeSpeed(float input)
 	{
 		vertical = input;
-		speed = Mathf.Lerp(speed, maxSpeed * input, Time.deltaTime * acceleration);
+		speed = Mathf.Lerp(_speed, maxSpeed * input, Time.deltaTime * acceleration);
 	}
 
 	public void FixedUpdate()

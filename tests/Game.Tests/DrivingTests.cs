@@ -309,6 +309,10 @@ public class DrivingTests : EngineTest
 		Host.RunSeconds(1);
 		Assert.Equal(z, player.transform.position.z);
 		Assert.Equal("0", s.speedometer.Speed.text);
+
+		s.lever.slider.value = 0.3f;
+		Host.RunSeconds(2);
+		Assert.True(player.transform.position.z > z);
 	}
 
 	[Fact]
