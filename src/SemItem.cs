@@ -104,16 +104,16 @@ public class SemItem : MonoBehaviour
             case State.Green:
                 Orange.SetActive(false);
                 Red.SetActive(false);
-                Green.SetActive(!Green.activeSelf);
+                Green.SetActive(true);
                 break;
             case State.Orange:
-                Orange.SetActive(!Orange.activeSelf);
+                Orange.SetActive(true);
                 Red.SetActive(false);
                 Green.SetActive(false);
                 break;
             case State.Red:
                 Orange.SetActive(false);
-                Red.SetActive(!Red.activeSelf);
+                Red.SetActive(true);
                 Green.SetActive(false);
                 break;
             default:

@@ -457,6 +457,8 @@ public class DrivingTests : EngineTest
 		Assert.True(Host.StepUntil(() => signal.stateSem != SemItem.State.Orange, 5000));
 		Assert.Equal(SemItem.State.Green, signal.stateSem);
 		Assert.True(signal.Green.activeSelf);
+		Assert.True(Host.StepUntil(() => s.signals[2].stateSem == SemItem.State.Orange, 5000));
+		Assert.True(signal.Green.activeSelf);
 	}
 
 	[Fact]
