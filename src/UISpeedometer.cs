@@ -41,7 +41,7 @@ public class UISpeedometer : MonoBehaviour
 			SetKMH();
 	}
 
-	void OnDisable()
+	void OnDestroy()
 	{
 		EventAgregator.RemoveListener("KphActive", SetKMH);
 		EventAgregator.RemoveListener("MphActive", SetMPH);

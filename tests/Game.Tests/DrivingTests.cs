@@ -302,6 +302,8 @@ public class DrivingTests : EngineTest
 		Assert.InRange(player.transform.position.z - player.vagons[0].transform.position.z, 19f, 21f);
 		Assert.InRange(int.Parse(s.speedometer.Speed.text), speed * 3.6f / 1.65f - 1, speed * 3.6f / 1.65f + 1);
 		Assert.Equal("mph", s.speedometer.speedMark.text);
+		EventAgregator.Invoke("KphActive");
+		Assert.Equal(Localizator.GetString("KPHLoc"), s.speedometer.speedMark.text);
 
 		s.lever.slider.value = 0;
 		Assert.True(Host.StepUntil(() => player.trainController.speed == 0, 1000));
