@@ -73,6 +73,12 @@ public class UICoinCounter : MonoBehaviour
 	{
 		GameController.Instance.tickets = 0;
 		UITickets.Instance.Tickets.text = "0/" + GameController.Instance.maxTickets;
+		//окно прячем кадром позже: RewardGameplay после этого вызова ещё запускает на нём счёт монет
+		Invoke("HideRewardContainer", 0f);
+	}
+
+	private void HideRewardContainer()
+	{
 		RewardContainer.SetActive(false);
 	}
 

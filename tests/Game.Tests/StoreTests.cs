@@ -219,6 +219,9 @@ public class StoreTests : EngineTest
 			Assert.True(t.results.RewardContainer.activeSelf);
 			t.watchVideo.onClick.Invoke();
 			Assert.Equal(0, t.game.tickets);
+			Host.Step();
+			Assert.False(t.results.RewardContainer.activeSelf);
+			Assert.DoesNotContain(log, m => m.StartsWith("Coroutine"));
 			t.game.passangersTransfered = 60;
 			Stats.MainPassMood = 75;
 			int silver = Stats.Silver;
