@@ -18,10 +18,10 @@ public class AutopilotController : MonoBehaviour
 
 	private float stopTime;
 
-	private void Start()
+	private void Awake()
 	{
 		train = GetComponent<MainTrain>();
-		//поезд ушёл со станции: точку остановки забываем
+		//поезд ушёл со станции: точку остановки забываем (и выключенный автопилот)
 		train.trainState.onStateChange += delegate(TrainState.State state)
 		{
 			if (state == TrainState.State.inTunnel)

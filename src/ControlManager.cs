@@ -36,6 +36,8 @@ public class ControlManager : MonoBehaviour
 				leveler = EndGameNextButton.Instance.GameCanvas.GetComponentInChildren<UISpeedLeveler>(true);
 			}
 			GameSettingPanel.onChangeControlls += OnChangeControlls;
+			//автопилот есть с начала (выключен): станция передаёт ему точку остановки и тогда, когда его включат после въезда
+			base.gameObject.AddComponent<AutopilotController>().enabled = false;
 			SetControlsType(PlayerPrefsHelper.GetInt("Autopilot", 0) == 1 ? ControlsType.Autopilot : Stats.GetTypeSpeed());
 		}
 		else

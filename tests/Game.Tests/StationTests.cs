@@ -237,6 +237,10 @@ public class StationTests : EngineTest
 		Host.StepUntil(() => train.trainState.GetCurentState() == TrainState.State.onStationEnter);
 		Assert.True(miniGame.panel.activeSelf);
 		Assert.NotEmpty(s0.passangers);
+		train.controlManager.SetControlsType(ControlManager.ControlsType.Autopilot);
+		Assert.True(Host.StepUntil(() => train.trainController.speed == 0, 2000));
+		Assert.InRange(arrive0.Target.position.z - Front, 0f, 1f);
+		train.controlManager.SetControlsType(ControlManager.ControlsType.StandartSlider);
 		StopAt(arrive0);
 
 		Assert.False(miniGame.panel.activeSelf);
