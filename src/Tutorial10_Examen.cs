@@ -19,6 +19,7 @@ public class Tutorial10_Examen : baseTutorial
 		EventAgregator.RemoveListener ("MiniGameStop_Bad", Restart);
 		EventAgregator.RemoveListener ("MiniGameStop_VeryBad", Restart);
 		EventAgregator.RemoveListener ("ExitStation", Restart);
+		EventAgregator.RemoveListener ("EnterStation", Podpiski);
 	}
 
 	public override void Activate() {

@@ -216,6 +216,9 @@ public class TutorialTests : EngineTest
 	[Fact]
 	public void AFailedExamStopRestartsTheExamUntilAGoodStop()
 	{
+		Build(9);
+		SceneManager.LoadScene("menu");
+		Host.Step();
 		var s = Build(9);
 		var exam = s.Step<Tutorial10_Examen>(9);
 
