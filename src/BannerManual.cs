@@ -17,6 +17,7 @@ public class BannerManual : MonoBehaviour {
         // Added in OnEnable and removed in OnDisable, so each enabled instance reports a closed ad
         // once.
         AMEvents.Ad.Interstitial.Closed += AnalyticsGame.VideoWatched;
+        AMEvents.Ad.Interstitial.Closed += OnCross;
     }
 
     void OnDisable()
