@@ -58,6 +58,11 @@ public class TrainSpawner : MonoBehaviour
 		TrainSpawnManager manager = TrainSpawnManager.Instance;
 		Train train = SpawnTrain(lastTrain.isPlayer ? manager.mainPrefab : manager.mainBotPrefab, manager.vagonPrefab);
 		train.canMove = lastTrain.canMove;
+		//настроение пассажиров и кнопка микрофона следят за остановками нового состава игрока
+		if (lastTrain.isPlayer && (bool)MoodManager.Instance)
+		{
+			train.trainState.onStateChange += MoodManager.Instance.ActionOnStation;
+		}
 		foreach (Train vagon in lastTrain.vagons)
 		{
 			Destroy(vagon.gameObject);

@@ -144,6 +144,9 @@ public class RoutePointTests : EngineTest
 		cab.spawner.route = line;
 		cab.spawner.startPoint = line.points[0];
 		cab.spawner.forward = false;
+		Part<MoodManager>("mood");
+		Part<StationStopTrain_MiniGame>("stopGame");
+		var voice = Part<VoiceManager>("voice").VoiceButton;
 		var train = Spawn();
 
 		DriveTo(32);
@@ -161,6 +164,8 @@ public class RoutePointTests : EngineTest
 		back.trainController.speed = 10;
 		Assert.True(Host.StepUntil(() => Front < 14, 1000));
 		Assert.True(back.transform.position.z < 40);
+		back.trainState.SetState(TrainState.State.onStationStay);
+		Assert.True(voice.activeSelf);
 	}
 
 	static T Zone<T>(float z) where T : Component
