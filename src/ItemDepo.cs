@@ -25,14 +25,13 @@ public class ItemDepo : IRouteActivate
         }
     }
 
-    public void Deactivate(object speedObj)
+    public override void Deactivate(MainTrain train)
     {
-        float speed=(float)speedObj;
-        if (speed > 15)
+        if (train.isPlayer)
         {
             StopAllCoroutines();
             UICoinCounter.Instance.DeactivateExitButtonInDepo();
-            EventAgregator.RemoveListener("TrainStoped", CheckStopTrain);
+            train.trainController.trainStoped -= CheckStopTrain;
         }
 
     }

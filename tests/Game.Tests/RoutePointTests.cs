@@ -113,7 +113,14 @@ public class RoutePointTests : EngineTest
 		exit.onClick.AddListener(results.ExitInDepo);
 		At<ItemDepo>(line, 20).forward = false;
 		At<ItemDepo>(line, 30).forward = true;
-		var train = Spawn();
+		At<ItemDepo>(line, 100).forward = true;
+		var car = new GameObject("car").AddComponent<VagonTrain>();
+		car.backLink = car.transform;
+		car.gameObject.AddComponent<VagonEngine>();
+		car.gameObject.AddComponent<Rigidbody>();
+		Host.RegisterResource("GamePrefabs/PlayerVagons/Vagon_" + Stats.GetGameTrain(), car.gameObject);
+		GameController.Instance.vagonCount = 1;
+		var train = Spawn(t => t.vagonLink = StationTests.Add<Transform>(t.gameObject, "vagonLink", new Vector3(0, 0, -20)));
 
 		DriveTo(25);
 		Assert.Equal(TrainState.State.inTunnel, train.trainState.GetCurentState());
@@ -125,6 +132,14 @@ public class RoutePointTests : EngineTest
 		Assert.True(exit.gameObject.activeSelf);
 		Assert.Equal(0, GameController.Instance.tickets);
 
+		DriveTo(70);
+		train.trainController.speed = 0;
+		Host.RunSeconds(1);
+		Assert.False(exit.gameObject.activeSelf);
+		DriveTo(102);
+		train.trainController.speed = 0;
+		Host.RunSeconds(1);
+		Assert.True(exit.gameObject.activeSelf);
 		exit.onClick.Invoke();
 		Assert.True(results.WinWindow.activeSelf);
 		Assert.Equal(NGameMenu.NGameMenuState.Win, NGameMenu.Instance.State);
