@@ -14,7 +14,7 @@ public class TrainUserControls : MonoBehaviour
 
 	public GameObject[] CamObjects;
 
-	public bool canSwitchCamera;
+	public bool canSwitchCamera = true;
 
 	public static bool CanMove;
 
@@ -76,6 +76,8 @@ public class TrainUserControls : MonoBehaviour
 	{
 		camInside.gameObject.SetActive(true);
 		camInside.gameObject.GetComponent<Camera>().enabled = true;
+		EnableOtherCams(false);
+		camIndex = 0;
 		if ((bool)train.currentStation)
 		{
 			train.currentStation.stationCamera.SetActive(false);
@@ -115,6 +117,10 @@ public class TrainUserControls : MonoBehaviour
 
 	public void ChangeCam()
 	{
+		if (!canSwitchCamera)
+		{
+			return;
+		}
 		SoundPlayer.Instance.Play("tumbler", 1f);
 		AnalyticsGame.ControlCamera();
 		camIndex++;

@@ -251,6 +251,9 @@ public class RoutePointTests : EngineTest
 		Assert.False(rain.activeSelf);
 		Assert.False(controls.canSwitchCamera);
 		Assert.True(controls.camInside.gameObject.activeSelf);
+		Assert.False(controls.CamObjects[1].activeSelf);
+		CameraButton.Instance.ButtonClick();
+		Assert.False(controls.CamObjects[1].activeSelf);
 	}
 
 	// The crash mini-game: its controller and the hidden countdown view with its animator and time text.
