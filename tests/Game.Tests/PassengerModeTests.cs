@@ -16,7 +16,7 @@ public class PassengerModeTests : EngineTest
 
 	// The passenger scene: UI, two stations with a bot train's route, the player standing on the first
 	// platform facing the track, a bot train that can be boarded, a pop-up panel, a death zone on the line
-	// (harmless to a rider) and one on the track past the second platform.
+	// (harmless to a rider) that also covers the track past the second platform.
 	[Fact]
 	public void APassengerBoardsATrainRidesToTheNextStationGetsOffAndDiesOnTheTrack()
 	{
@@ -27,7 +27,10 @@ public class PassengerModeTests : EngineTest
 		var popUp = StationTests.Part<PassangerPopUp>("popUp", p => p.NameStations = new[] { "S0", "S1" });
 		var route = StationTests.Line(out Station s0, out Station s1);
 		KillZone(new Vector3(0, 0, 60), new Vector3(4, 4, 4));
-		KillZone(new Vector3(7, 0, 120), new Vector3(2, 3, 60));
+		var track = Object.FindObjectOfType<ItemKill>().gameObject.AddComponent<BoxCollider>();
+		track.isTrigger = true;
+		track.center = new Vector3(7, 0, 60);
+		track.size = new Vector3(2, 3, 60);
 
 		var player = new GameObject("player");
 		player.SetActive(false);
