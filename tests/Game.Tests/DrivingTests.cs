@@ -302,6 +302,8 @@ public class DrivingTests : EngineTest
 		Assert.InRange(player.transform.position.z - player.vagons[0].transform.position.z, 19f, 21f);
 		Assert.InRange(int.Parse(s.speedometer.Speed.text), speed * 3.6f / 1.65f - 1, speed * 3.6f / 1.65f + 1);
 		Assert.Equal("mph", s.speedometer.speedMark.text);
+		EventAgregator.Invoke("KphActive");
+		Assert.Equal(Localizator.GetString("KPHLoc"), s.speedometer.speedMark.text);
 
 		s.lever.slider.value = 0;
 		Assert.True(Host.StepUntil(() => player.trainController.speed == 0, 1000));
@@ -309,6 +311,10 @@ public class DrivingTests : EngineTest
 		Host.RunSeconds(1);
 		Assert.Equal(z, player.transform.position.z);
 		Assert.Equal("0", s.speedometer.Speed.text);
+
+		s.lever.slider.value = 0.3f;
+		Host.RunSeconds(2);
+		Assert.True(player.transform.position.z > z);
 	}
 
 	[Fact]
@@ -452,6 +458,8 @@ public class DrivingTests : EngineTest
 		Assert.Equal(SemItem.State.Red, s.signals[1].stateSem);
 		Assert.True(Host.StepUntil(() => signal.stateSem != SemItem.State.Orange, 5000));
 		Assert.Equal(SemItem.State.Green, signal.stateSem);
+		Assert.True(signal.Green.activeSelf);
+		Assert.True(Host.StepUntil(() => s.signals[2].stateSem == SemItem.State.Orange, 5000));
 		Assert.True(signal.Green.activeSelf);
 	}
 
