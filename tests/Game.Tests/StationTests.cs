@@ -84,6 +84,7 @@ public class StationTests : EngineTest
 		st.rightDoors = true;
 		st.arrived = Add<AudioSource>(go, "arrived", Vector3.zero);
 		st.arrived.clip = Clip("arrived");
+		st.arrived.playOnAwake = false;
 		st.ambience = Add<AudioSource>(go, "ambience", Vector3.zero);
 		st.stationCamera = new GameObject("stationCamera");
 		st.stationCamera.transform.SetParent(go.transform);

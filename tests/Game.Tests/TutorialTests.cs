@@ -86,7 +86,7 @@ public class TutorialTests : EngineTest
 		State<Tutorial2_CutScene>(s, t => t.TutorUI = Obj("T2UI", false));
 		State<Tutorial3_Light>(s, t => { t.lightCabine = Btn("LightCabine"); t.lightExterior = Btn("LightExterior"); t.clickLight1 = Obj("Hint1", false); t.clickLight2 = Obj("Hint2", false); });
 		State<Tutorial4_RightPanel>(s, t => { t.informator = Btn("Informator"); t.gudok = Btn("Horn"); t.clickInformator = Obj("HintInf", false); t.clickGudok = Obj("HintHorn", false); });
-		State<Tutorial5_HandleSlider>(s, t => t.slider = Obj("Handle").AddComponent<Slider>());
+		State<Tutorial5_HandleSlider>(s, t => { t.slider = Obj("Handle").AddComponent<Slider>(); t.enabled = new[] { Obj("HintHandle", false) }; });
 		State<Tutorial6_RouteLine>(s, t => { t.RouteLine = Obj("RouteLine", false); t.tutorUI = Obj("T6UI", false); t.nextButton = Btn("T6Next"); });
 		State<Tutorial7_SwitchCamera>(s, t => { t.tutorUI = Obj("T7UI", false); t.cameraButton = Btn("Camera", false); t.cameraLightUI = Obj("CameraLight", false); });
 		State<Tutorial8_Semaphores>(s, t => { t.SemaphoresUI = Obj("Semaphores", false); t.tutorUI = Obj("T8UI", false); t.nextButton = Btn("T8Next"); });
@@ -162,6 +162,7 @@ public class TutorialTests : EngineTest
 
 			var route = s.Step<Tutorial6_RouteLine>(5);
 			Host.RunSeconds(10);
+			Assert.False(s.Step<Tutorial5_HandleSlider>(4).enabled[0].activeSelf);
 			Assert.True(route.tutorUI.activeSelf);
 			Assert.Equal(0f, Time.timeScale);
 			route.nextButton.onClick.Invoke();
