@@ -223,7 +223,7 @@ public class TrainEngine : MonoBehaviour
 			if (maxSpeed - num >= 20f)
 			{
 				Debug.Log("SetDamage");
-				maxSpeed -= Stats.GetDamageTrain(TrainSpawnManager.NameTrain);
+				maxSpeed -= num;
 				Stats.SetSpeedTrain(TrainSpawnManager.NameTrain);
 				if (maxSpeed <= 40f)
 				{

@@ -564,6 +564,7 @@ public class DrivingTests : EngineTest
 	{
 		Host.SetScenes("menu", "game");
 		TrainSpawnManager.currentSpawner = 0;
+		Stats.SetDamageTrain(Stats.GetGameTrain(), 10);
 		var s = Started();
 		s.game.passangersTransfered = 10;
 		TrainSpeedControlManager.Instance.TicketForOutStation(s.player);
@@ -587,6 +588,7 @@ public class DrivingTests : EngineTest
 		Assert.False(s.fails.items[0].gameObject.activeSelf);
 		Assert.True(s.fails.items[1].gameObject.activeSelf);
 		Assert.Equal("You missed the station!", s.fails.items[1].GetComponent<Text>().text);
+		Assert.Equal(50 / 3.6f, s.player.trainController.maxSpeed, 3);
 
 		s.toMenu.onClick.Invoke();
 		Host.Step(2);
