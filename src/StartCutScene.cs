@@ -144,7 +144,7 @@ public class StartCutScene : MonoBehaviour {
                 item.SetActive(true);
             }
         }
-        if (TrainSpawnManager.currentPrefab != 6) {
+        if (SwitchCabine.Instance != null && TrainSpawnManager.currentPrefab != 6) {
             SwitchCabine.Instance.StartLightCab();
         }
         this.Go();

@@ -269,8 +269,6 @@ public class DrivingTests : EngineTest
 	public void SkippingTheIntroStartsTheGameAtOnce()
 	{
 		var s = Build();
-		Add<SwitchCabine>("SwitchCabine");
-		Host.Step(2);
 
 		s.skip.onClick.Invoke();
 		Host.Step(2);
