@@ -382,5 +382,18 @@ public class StationTests : EngineTest
 		Assert.False(s0.stationCamera.activeSelf);
 		Assert.True(inside.activeSelf);
 		Assert.True(button.gameObject.activeSelf);
+
+		// a drag across its screen area turns the outside camera
+		var orbit = new GameObject("orbit").AddComponent<TCamera>();
+		orbit.tBase = orbit.transform;
+		orbit.pivot = Add<Transform>(orbit.gameObject, "pivot", Vector3.zero);
+		orbit.sense = 100;
+		orbit.mRect = new Rect(0, 0, 1, 1);
+		Input.mousePosition = new Vector3(500, 500);
+		Host.PressKey(KeyCode.Mouse0);
+		Host.Step();
+		Input.mousePosition = new Vector3(700, 500);
+		Host.Step();
+		Assert.InRange(orbit.transform.eulerAngles.y, 10f, 30f);
 	}
 }
