@@ -35,6 +35,7 @@ public class VagonController : MonoBehaviour
 
 	public bool bot;
 
+	[SerializeField]
 	private Slider SpeedSlider;
 
 	public float speed
