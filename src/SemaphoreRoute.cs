@@ -83,7 +83,7 @@ public class SemaphoreRoute : MonoBehaviour {
                         }
                     }
                     
-                    s.semItem.pointsZone.AddRange(points.GetRange(i + 1, x-i+1));
+                    s.semItem.pointsZone.AddRange(points.GetRange(i + 1, Mathf.Min(x-i+1, points.Count-i-1)));
                 }
             }
             Debug.LogError("Update Semaphore Points Success");

@@ -481,6 +481,20 @@ public class DrivingTests : EngineTest
 	}
 
 	[Fact]
+	public void SettingUpARoutesSignalsGivesEachTheZoneUpToTheNextOneAndTheLastNone()
+	{
+		var setup = Go("Signals").AddComponent<SemaphoreRoute>();
+		setup.route = Go("Route").AddComponent<Route>();
+		setup.route.points = Enumerable.Range(0, 4).Select(i => Go("p" + i, setup.route.transform, i * 20).AddComponent<itemRoute>()).ToList();
+		setup.Items = new[] { Add<SemItem>("Signal0"), Add<SemItem>("Signal1", setup.route.points[3].transform) };
+		setup.forward = true;
+		setup.UpdateSemaphorePoints();
+		Assert.Equal(setup.route.points.Skip(1), setup.Items[0].pointsZone);
+		Assert.Empty(setup.Items[1].pointsZone);
+		Assert.Same(setup.Items[1], setup.route.points[3].GetComponent<SemaphorPoint>().semItem);
+	}
+
+	[Fact]
 	public void TheAutopilotKeepsTheLimitAndStopsAtTheStationByItself()
 	{
 		var s = Started();
