@@ -56,7 +56,7 @@ public class AICharacterControl : MonoBehaviour
         }
         else
         {
-            target.position = transform.position;
+            targetPos = transform.position;
         }
     }
     public void SetTarget(Transform target)
