@@ -54,9 +54,10 @@ public class Route : MonoBehaviour
 
     public void SortPoints()
     {
+        Vector3 first = points[0].transform.position;
         points.Sort(delegate(itemRoute t1, itemRoute t2)
         {
-            return Vector3.Distance(t1.transform.position, points[0].transform.position).CompareTo(Vector3.Distance(t2.transform.position, points[0].transform.position));
+            return Vector3.Distance(t1.transform.position, first).CompareTo(Vector3.Distance(t2.transform.position, first));
         });
         for (int i = 0; i < points.Count; i++)
         {
@@ -95,7 +96,7 @@ public class Route : MonoBehaviour
     public static Route GetNearestRoute(Vector3 pos)
     {
         Debug.LogError("GetNearestRoute");
-        if (TotalRoutes == null)
+        if (TotalRoutes == null || TotalRoutes.Exists(r => r == null))
             TotalRoutes = new List<Route>(FindObjectsOfType<Route>());
 
         var TotalTransforms = new List<Transform>();
