@@ -17,7 +17,7 @@ public static class Utils
         {
             float dist1 = (this.position - x.position).sqrMagnitude;
             float dist2 = (this.position - y.position).sqrMagnitude;
-            return Mathf.CeilToInt(dist1 - dist2);
+            return dist1.CompareTo(dist2);
         }
     }
 
