@@ -60,6 +60,11 @@ public class TrainUserControls : MonoBehaviour
 		}
 	}
 
+	private void OnDestroy()
+	{
+		evtCam.RemoveListener(EnableOtherCams);
+	}
+
 	public void EnableOtherCams(bool input)
 	{
 		if (!input)
