@@ -38,7 +38,7 @@ public class Tutorial10_Examen : baseTutorial
 		tutorUI.SetActive (true);
 		tutorUI.GetComponent<Button> ().onClick.AddListener (AfterTutor);
 		Time.timeScale = 0;
-		StartCoroutine (StopMiniGame ());
+		StartCoroutine ("StopMiniGame");
 	}
 
 	void AfterTutor()
@@ -70,7 +70,7 @@ public class Tutorial10_Examen : baseTutorial
 		looseUI.SetActive (true);
 		looseUI.GetComponent<Button> ().onClick.AddListener (AfterLoose);
 		StartCoroutine (RestartCostil ());
-		StopCoroutine (StopMiniGame ());
+		StopCoroutine ("StopMiniGame");
 	}
 
 	void AfterLoose()
