@@ -7,13 +7,13 @@ public class WorkerController : MonoBehaviour {
 	public Transform[] points;
 	int num;
 	void Start(){
-		num = (int)Random.Range (0f,points.Length);
+		num = Random.Range (0,points.Length);
 		worker.SetDestination (points [num].position);
 	}
 	void Update(){
-		animControl.SetFloat ("Forward", worker.speed);
+		animControl.SetFloat ("Forward", worker.velocity.magnitude);
 		if (worker.remainingDistance < 1f) {
-			num = (int)Random.Range (0f,points.Length);
+			num = Random.Range (0,points.Length);
 			worker.SetDestination (points [num].position);
 		}
 	}
