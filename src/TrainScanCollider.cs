@@ -9,8 +9,8 @@ public class TrainScanCollider : MonoBehaviour
 		var colliders = new List<Collider>();
 		
 		var boxCollider = GetComponent<BoxCollider>();
-		var position = boxCollider.transform.position + boxCollider.center;
-		var extents = new Vector3((boxCollider.size.x / 2), (boxCollider.size.y / 2), (boxCollider.size.z / 2));
+		var position = boxCollider.transform.TransformPoint(boxCollider.center);
+		var extents = Vector3.Scale(new Vector3((boxCollider.size.x / 2), (boxCollider.size.y / 2), (boxCollider.size.z / 2)), boxCollider.transform.lossyScale);
 		ExtDebug.DrawBox(position, extents, boxCollider.transform.rotation, Color.white);
 		var overlaps = Physics.OverlapBox(position, extents, boxCollider.transform.rotation);
 
