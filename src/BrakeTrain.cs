@@ -106,7 +106,7 @@ public class BrakeTrain : MonoBehaviour
             {
                 vol = 2 * spd * UserSettings.SoundVolume;
                 if (!BrakeSound.isPlaying) break;
-                param = (until - Time.time) / 0.1f;
+                param = (until - Time.time) / 0.2f;
                 param = 1.0f - param;
                 BrakeSound.volume = Mathf.Lerp(0, vol, param);
                 yield return null;
