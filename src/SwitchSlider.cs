@@ -142,5 +142,6 @@ public class SwitchSlider : MonoBehaviour
 	{
 		SpeedState = StateSpeed.T2;
 		view.currentSwitch = -2;
+		view.CheckColor();
 	}
 }

@@ -28,7 +28,7 @@ public class SwitchSliderView : MonoBehaviour
 		tween.PlayReverse();
 	}
 
-	private void CheckColor()
+	public void CheckColor()
 	{
 		if (currentSwitch > 0)
 		{
