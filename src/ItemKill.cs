@@ -19,8 +19,8 @@ public class ItemKill : MonoBehaviour
     {
         if (col.gameObject.CompareTag("CharacterMode") && !Checked)
         {
-            //проезд в поезде через зону TrainKill/AmperageKill её не расходует
-            Checked = (StateDeath != TypeDeath.TrainKill && StateDeath != TypeDeath.AmperageKill) || col.gameObject.GetComponent<FPSController>().currentTrain == null;
+            //проезд в поезде через зону её не расходует (AwayDepo срабатывает и в поезде)
+            Checked = StateDeath == TypeDeath.AwayDepo || col.gameObject.GetComponent<FPSController>().currentTrain == null;
             if (!col.gameObject.GetComponent<PlayerPassanger>().isDead)
             {
                 switch (StateDeath)
