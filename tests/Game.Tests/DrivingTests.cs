@@ -269,8 +269,6 @@ public class DrivingTests : EngineTest
 	public void SkippingTheIntroStartsTheGameAtOnce()
 	{
 		var s = Build();
-		Add<SwitchCabine>("SwitchCabine");
-		Host.Step(2);
 
 		s.skip.onClick.Invoke();
 		Host.Step(2);
@@ -483,6 +481,20 @@ public class DrivingTests : EngineTest
 	}
 
 	[Fact]
+	public void SettingUpARoutesSignalsGivesEachTheZoneUpToTheNextOneAndTheLastNone()
+	{
+		var setup = Go("Signals").AddComponent<SemaphoreRoute>();
+		setup.route = Go("Route").AddComponent<Route>();
+		setup.route.points = Enumerable.Range(0, 4).Select(i => Go("p" + i, setup.route.transform, i * 20).AddComponent<itemRoute>()).ToList();
+		setup.Items = new[] { Add<SemItem>("Signal0"), Add<SemItem>("Signal1", setup.route.points[3].transform) };
+		setup.forward = true;
+		setup.UpdateSemaphorePoints();
+		Assert.Equal(setup.route.points.Skip(1), setup.Items[0].pointsZone);
+		Assert.Empty(setup.Items[1].pointsZone);
+		Assert.Same(setup.Items[1], setup.route.points[3].GetComponent<SemaphorPoint>().semItem);
+	}
+
+	[Fact]
 	public void TheAutopilotKeepsTheLimitAndStopsAtTheStationByItself()
 	{
 		var s = Started();
@@ -564,6 +576,7 @@ public class DrivingTests : EngineTest
 	{
 		Host.SetScenes("menu", "game");
 		TrainSpawnManager.currentSpawner = 0;
+		Stats.SetDamageTrain(Stats.GetGameTrain(), 10);
 		var s = Started();
 		s.game.passangersTransfered = 10;
 		TrainSpeedControlManager.Instance.TicketForOutStation(s.player);
@@ -587,6 +600,7 @@ public class DrivingTests : EngineTest
 		Assert.False(s.fails.items[0].gameObject.activeSelf);
 		Assert.True(s.fails.items[1].gameObject.activeSelf);
 		Assert.Equal("You missed the station!", s.fails.items[1].GetComponent<Text>().text);
+		Assert.Equal(50 / 3.6f, s.player.trainController.maxSpeed, 3);
 
 		s.toMenu.onClick.Invoke();
 		Host.Step(2);
