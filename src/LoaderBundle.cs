@@ -138,6 +138,7 @@ public class LoaderBundle : MonoBehaviour
 			AssetBundle loadFromWeb = DownloadHandlerAssetBundle . GetContent (request);
 			SceneManager . LoadScene (nameBundle);
 		}
+		request . Dispose ();
 	}
 	IEnumerator GetVersionFromServer ()
 	{
@@ -164,7 +165,7 @@ public class LoaderBundle : MonoBehaviour
 		}
 		if (BundleContainer.Instance)
 		{
-			LoadOffline();
+			DownloadOrCache();
 		}
 		else SceneManager.LoadScene("Menu");
 		TcpClientEvent . Instance . ShowUpdatingPopup.Invoke(0);

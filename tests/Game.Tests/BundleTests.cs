@@ -93,23 +93,38 @@ public class BundleTests : EngineTest
 	}
 
 	[Fact]
-	public void WithTheServerDownNothingLoadsAndOfflineTheLoadingScreenSaysSoAndReturnsToTheMenu()
+	public void AServerVersionNoNewerThanTheStoredOneOpensTheLineFromItsDownload()
 	{
+		Scenes(MapServer.Start(1, "game2"));
+		ChooseLine("game2");
+
+		Assert.True(Wait(() => SceneManager.GetActiveScene().name == "game2"));
+		Assert.Equal(0, popup);
+		Assert.True(BundleContainer.Instance.AssetScene != null);
+	}
+
+	[Fact]
+	public void WithTheServerDownOrOfflineNothingLoadsTheLoadingScreenSaysSoAndReturnsToTheMenu()
+	{
+		int exceptions = 0;
+		Application.logMessageReceived += (message, stack, type) => exceptions += type == LogType.Exception ? 1 : 0;
 		string address = MapServer.Start(2, "game2");
 		MapServer.Stop();
 		Scenes(address);
 		ChooseLine("game2");
 		Assert.True(Wait(() => popup == 0));
-		Host.Step(5);
+		Assert.True(Wait(() => errorWindow.activeSelf));
 		Assert.Equal("loadingAsset", SceneManager.GetActiveScene().name);
 		Assert.False(BundleContainer.Instance.AssetScene != null);
 
 		Application.internetReachability = NetworkReachability.NotReachable;
 		SceneManager.LoadScene("loadingAsset");
+		Host.Step();
 		Assert.True(Wait(() => errorWindow.activeSelf));
 		Assert.Equal("Cannot connect to destination host", errorCode.text);
 		Assert.Equal("loadingAsset", SceneManager.GetActiveScene().name);
 		Host.RunSeconds(6);
 		Assert.True(Host.StepUntil(() => SceneManager.GetActiveScene().name == "menu", 10));
+		Assert.Equal(0, exceptions);
 	}
 }
