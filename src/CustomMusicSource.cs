@@ -39,6 +39,7 @@ public class CustomMusicSource : MonoBehaviour {
         UserSettings.MusicVolumeChanged += HandleMusicVolumeChanged;
 
 		if (MusicPlayer.Instance) {
+			HandleMusicVolumeChanged();
 			if (!UserSettings.MusicEnabled) {
 				if(fader) {
 					Destroy(fader);
@@ -56,8 +57,6 @@ public class CustomMusicSource : MonoBehaviour {
 			if (MusicPlayer.Instance.OnEndStop) {
 				SafeAnalytics.EndEvent += HandleEndEvent;
 			}
-
-			HandleMusicVolumeChanged();
 		}
 		s.Play();
     }
@@ -108,7 +107,7 @@ public class CustomMusicSource : MonoBehaviour {
                     Resume();
                 }
             }
-        } else {
+        } else if (Wait && UserSettings.MusicEnabled) {
             Resume();
         }
 
@@ -169,8 +168,8 @@ public class CustomMusicSource : MonoBehaviour {
                 Destroy(gameObject);
             }
         }
-        // While NMenu exists, the volume is re-read every frame.
-        if (NMenu.Instance) {
+        // While NMenu exists, the volume is re-read every frame, except during a fade or while waiting.
+        if (NMenu.Instance && !fader && !Wait) {
             s.volume = MaxVolume = UserSettings.MusicVolume*MusicPlayer.Instance.Volume;
         } 
     }	

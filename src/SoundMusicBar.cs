@@ -21,6 +21,12 @@ public class SoundMusicBar : MonoBehaviour
         UserSettings.SoundChanged += HandleSoundChanged;
     }
 
+    void OnDestroy()
+    {
+        UserSettings.MusicChanged -= HandleMusicChanged;
+        UserSettings.SoundChanged -= HandleSoundChanged;
+    }
+
     private void HandleMusicChanged()
     {
         if (UserSettings.MusicEnabled)

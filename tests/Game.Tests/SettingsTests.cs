@@ -93,6 +93,54 @@ public class SettingsTests : EngineTest
 	}
 
 	[Fact]
+	public void TheOlderMusicTrackInTheMenuStaysSilentWhileMusicIsOff()
+	{
+		UserSettings.SetMusicEnabled(false);
+		new GameObject("Menu").AddComponent<NMenu>();
+		var track = new GameObject("Track", typeof(CustomMusicSource));
+		track.GetComponent<CustomMusicSource>().Fade = false;
+		Host.MakePrefab(track);
+		var player = new GameObject("Music").AddComponent<MusicPlayer>();
+		player.CustomMode = true;
+		player.TrackPrefab = track;
+		player.Play(AudioClip.Create("menu", 44100 * 60, 1, 44100, false));
+		Host.Step(3);
+		var source = player.current_track.GetComponent<AudioSource>();
+		Assert.True(source.isPlaying);
+		Assert.Equal(0f, source.volume);
+
+		UserSettings.SetMusicEnabled(true);
+		Host.Step();
+		Assert.Equal(1f, source.volume);
+		UserSettings.SetMusicEnabled(false);
+		Host.Step();
+		Assert.Equal(0f, source.volume);
+	}
+
+	[Fact]
+	public void VolumeBarsAndTheLogOfADestroyedScreenNoLongerFollowTheSwitches()
+	{
+		var slider = new GameObject("Volume").AddComponent<Slider>();
+		slider.gameObject.AddComponent<MusicVolumeBar>();
+		var old = new GameObject("OldVolume");
+		var bar = old.AddComponent<UIProgressBar>();
+		bar.foregroundWidget = old.AddComponent<UIWidget>();
+		old.AddComponent<SoundMusicBar>().additionalBar = bar;
+		var log = new GameObject("Log").AddComponent<Text>();
+		log.gameObject.AddComponent<logger>();
+		Host.Step();
+		foreach (var go in new[] { slider.gameObject, old, log.gameObject }) Object.Destroy(go);
+		Host.Step();
+
+		UserSettings.SetMusicEnabled(false);
+		UserSettings.SetSoundEnabled(false);
+		Debug.Log("after");
+		Assert.Equal(1f, UserSettings.MusicVolume);
+		Assert.Equal(1f, UserSettings.SoundVolume);
+		Assert.DoesNotContain("after", log.text);
+	}
+
+	[Fact]
 	public void TheControlsUnitsVoiceLightingQualityAndPrivacyLinkAreChosenAndSaved()
 	{
 		var panel = SettingsPanel();
