@@ -58,6 +58,8 @@ public class LocUI : MonoBehaviour
                         break;
  
                     case SystemLanguage.Chinese:
+                    case SystemLanguage.ChineseSimplified:
+                    case SystemLanguage.ChineseTraditional:
                         for (int i = 0; i < ItemLocalize.Length; i++)
                         {
                             ItemLocalize[i].sprite = ZH[i];

@@ -41,4 +41,17 @@ public class LanguageTests : EngineTest
 		Assert.Equal("Trips", Localizator.GetString("ShareTrips"));
 		Assert.Equal("no_such_key", Localizator.GetString("no_such_key"));
 	}
+
+	[Fact]
+	public void ADeviceInSimplifiedChineseGetsTheChineseSprites()
+	{
+		Application.systemLanguage = SystemLanguage.ChineseSimplified;
+		var loc = new GameObject("Loc").AddComponent<LocUI>();
+		loc.ItemLocalize = new[] { loc.gameObject.AddComponent<Image>() };
+		loc.EN = new[] { Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero) };
+		loc.ZH = new[] { Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero) };
+		Host.Step();
+		Application.systemLanguage = SystemLanguage.English;
+		Assert.Same(loc.ZH[0], loc.ItemLocalize[0].sprite);
+	}
 }
