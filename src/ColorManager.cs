@@ -25,7 +25,7 @@ public class ColorManager : MonoBehaviour
 		ColorDust = ColorParticle.GetComponent<ParticleSystem> ();
 	}
 
-	private void OnDisable ()
+	private void OnDestroy ()
 	{
 		EventAgregator.RemoveListener ("ColoredActive", On);
 		EventAgregator.RemoveListener ("NoneColored", Off);

@@ -10,6 +10,7 @@ public class PlatformChecker : MonoBehaviour {
 	private UnityEvent iosEvents;
 	
 	void Awake() {
-		androidEvents.Invoke();
+		if (Application.platform == RuntimePlatform.IPhonePlayer) iosEvents.Invoke();
+		else androidEvents.Invoke();
 	}
 }

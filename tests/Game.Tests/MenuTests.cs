@@ -581,4 +581,64 @@ public class MenuTests : EngineTest
 		Assert.Equal(new float[] { 0, 0, 0, 0, 0, 0, 3 }, bars());
 		Assert.Equal(DateTime.Today.AddDays(-6), DateTime.Parse(PlayerPrefsHelper.GetString("FIRSTGRAPHDAY")));
 	}
+
+	public class SwipeLog : MonoBehaviour
+	{
+		public string Got = "";
+		void Up() { Got += "U"; }
+		void Down() { Got += "D"; }
+		void Right() { Got += "R"; }
+		void Left() { Got += "L"; }
+	}
+
+	[Fact]
+	public void SwipesUpAndDownRunTheirOwnCallbacks()
+	{
+		var swipe = new GameObject("Swipe").AddComponent<SwipeUI>();
+		swipe.LenghtSwipe = 50;
+		var got = swipe.gameObject.AddComponent<SwipeLog>();
+		swipe.onFinishedUp.Add(new EventDelegate(got, "Up"));
+		swipe.onFinishedDown.Add(new EventDelegate(got, "Down"));
+		swipe.onFinishedRight.Add(new EventDelegate(got, "Right"));
+		swipe.onFinishedLeft.Add(new EventDelegate(got, "Left"));
+		foreach (var (from, to) in new[] { (100, 0), (0, 100) })
+		{
+			swipe.OnPointerDown(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(0, from) });
+			swipe.OnPointerUp(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(0, to) });
+		}
+		Assert.Equal("UD", got.Got);
+	}
+
+	[Fact]
+	public void TheColourPanelFollowsTheTrainAfterItsScreenIsHiddenAndShownAgain()
+	{
+		var go = new GameObject("Colors");
+		go.SetActive(false);
+		var colors = go.AddComponent<ColorManager>();
+		colors.ColorParticle = new GameObject("Dust", typeof(ParticleSystem));
+		colors.ColorContainer = new GameObject("Container");
+		go.SetActive(true);
+		go.SetActive(false);
+		go.SetActive(true);
+
+		EventAgregator.Invoke("NoneColored");
+		Assert.False(colors.ColorContainer.activeSelf);
+		EventAgregator.Invoke("ColoredActive");
+		Assert.True(colors.ColorContainer.activeSelf);
+	}
+
+	[Fact]
+	public void OnIOSThePlatformCheckerRunsOnlyTheIOSEvents()
+	{
+		string ran = "";
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		var go = new GameObject("Platform");
+		go.SetActive(false);
+		var checker = go.AddComponent<PlatformChecker>();
+		foreach (var name in new[] { "androidEvents", "iosEvents" })
+			((UnityEngine.Events.UnityEvent)typeof(PlatformChecker).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(checker)).AddListener(() => ran += name);
+		go.SetActive(true);
+		Application.platform = RuntimePlatform.LinuxPlayer;
+		Assert.Equal("iosEvents", ran);
+	}
 }
