@@ -25,7 +25,7 @@ public class MovementArrowDirect : MonoBehaviour {
 	        }
 	        else
 	        {
-	            StepMove -= Time.fixedDeltaTime*CoefStep;
+	            StepMove -= Time.deltaTime*CoefStep;
 	        }
 	        gameObject.GetComponent<Image>().material.SetTextureOffset("_MainTex", new Vector2(0, StepMove));
 	    }

@@ -20,7 +20,8 @@ public class SimpleFpsCounter : MonoBehaviour
 	void Awake ()
 	{
 		infoRect = ConvertRect(InfoRect);
-		style.fontSize = 32;
+		style.fontSize = (int)FontSize;
+		style.normal.textColor = FontColor;
 		style.fontStyle = FontStyle.Bold;
 	}
 

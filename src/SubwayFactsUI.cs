@@ -65,5 +65,7 @@ public class SubwayFactsUI : MonoBehaviour
             Main.color = Color32.Lerp(initial, finalMain, lerpTime);
             yield return null;
         }
+        Fact.color = finalFact;
+        Main.color = finalMain;
     }
 }
