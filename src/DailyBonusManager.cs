@@ -44,7 +44,7 @@ public class DailyBonusManager : MonoBehaviour
     public void CheckBonus()
     {
         if (PlayerPrefsHelper.HasKey("Today")) {
-            if (PlayerPrefsHelper.GetInt("Today", 0) == System.DateTime.Now.Day)
+            if (PlayerPrefsHelper.GetInt("Today", 0) == (int)(System.DateTime.UtcNow.Ticks / TimeSpan.TicksPerDay))
             {
                 ConnectManager.Instance.Close();
                 this.Missions.LoadMissions();
@@ -76,7 +76,7 @@ public class DailyBonusManager : MonoBehaviour
                 ConnectDone = true;
                 RealDateTime = obj;
                 Debug.Log("Коннект есть");
-                PlayerPrefsHelper.SetInt("Today", this.RealDateTime.Day);
+                PlayerPrefsHelper.SetInt("Today", (int)(this.RealDateTime.Ticks / TimeSpan.TicksPerDay));
                 ConnectManager.Instance.Close();
                 this.CheckStreak();
             }, () =>

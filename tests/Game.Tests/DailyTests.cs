@@ -141,7 +141,7 @@ public class DailyTests : EngineTest
 	{
 		Menu m = null;
 		Host.SceneBuilders["menu"] = () => m = DailyMenu();
-		void Launch(int day)
+		void Launch(double day)
 		{
 			TimeServer.Offset = TimeSpan.FromDays(day);
 			SceneManager.LoadScene("menu");
@@ -162,6 +162,8 @@ public class DailyTests : EngineTest
 			m.take.onClick.Invoke();
 		}
 
+		Launch((DateTime.Now.AddYears(-1) - DateTime.UtcNow).TotalDays);
+		TakePrize(0);
 		Launch(-3);
 		TakePrize(0);
 		Host.RunSeconds(0.5f);

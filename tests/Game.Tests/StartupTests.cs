@@ -35,7 +35,7 @@ public class StartupTests : EngineTest
 			Assert.False(bar);
 			Assert.False(ConnectManager.Instance.LoadScreen.activeSelf);
 			for (int i = 0; i < 500 && !PlayerPrefsHelper.HasKey("Today"); i++) { Host.Step(); Thread.Sleep(5); }
-			Assert.Equal(System.DateTime.UtcNow.Day, PlayerPrefsHelper.GetInt("Today"));
+			Assert.Equal((int)(System.DateTime.UtcNow.Ticks / System.TimeSpan.TicksPerDay), PlayerPrefsHelper.GetInt("Today"));
 
 			CustomLevelLoader.LoadLevel("loadingAsset");
 			Assert.True(ConnectManager.Instance.LoadScreen.activeSelf);
