@@ -140,6 +140,7 @@ public class GraphsManager : MonoBehaviour
             {
                 DataGraphManager.Instance.Reset("Trips", 0);
                 newDate = DateTime.Now;
+                PlayerPrefsHelper.SetString(FirstDayGraph, newDate.ToString());
                 foreach (var var in Dates)
                 {
                     var.text = string.Empty + newDate.Day.ToString("00") + "." + newDate.Month.ToString("00");
@@ -158,8 +159,8 @@ public class GraphsManager : MonoBehaviour
         else
         {
             newDate = DateTime.Now;
-            PlayerPrefsHelper.SetString(FirstDayGraph, newDate.ToString());
             DataGraphManager.Instance.Reset("Trips", 0);
+            PlayerPrefsHelper.SetString(FirstDayGraph, newDate.ToString());
         }
     }
     #endregion

@@ -580,5 +580,14 @@ public class MenuTests : EngineTest
 		week.SetToday("DayTrips", 1);
 		Assert.Equal(new float[] { 0, 0, 0, 0, 0, 0, 3 }, bars());
 		Assert.Equal(DateTime.Today.AddDays(-6), DateTime.Parse(PlayerPrefsHelper.GetString("FIRSTGRAPHDAY")));
+
+		// The graph page reset after 13 days away, or never opened before, keeps today as the first day.
+		foreach (string first in new[] { daysAgo(13), null })
+		{
+			if (first == null) PlayerPrefsHelper.DeleteKey("FIRSTGRAPHDAY"); else PlayerPrefsHelper.SetString("FIRSTGRAPHDAY", first);
+			new GameObject("GraphPage").AddComponent<GraphsManager>().Dates = new Text[0];
+			Host.Step();
+			Assert.Equal(DateTime.Today, DateTime.Parse(PlayerPrefsHelper.GetString("FIRSTGRAPHDAY")).Date);
+		}
 	}
 }
