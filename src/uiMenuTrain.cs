@@ -8,9 +8,9 @@ public class uiMenuTrain : MonoBehaviour {
 
     void OnEnable()
     {
-        TrainUISpawner.Instance.eventSelect.AddListener(OnClickResult);
         if(TrainUISpawner.Instance!=null)
         {
+            TrainUISpawner.Instance.eventSelect.AddListener(OnClickResult);
             OnClickResult(TrainUISpawner.Instance.CurTrain);
         }
       
@@ -18,7 +18,7 @@ public class uiMenuTrain : MonoBehaviour {
 
     void OnDisable()
     {
-        TrainUISpawner.Instance.eventSelect.RemoveListener(OnClickResult);
+        if(TrainUISpawner.Instance!=null) TrainUISpawner.Instance.eventSelect.RemoveListener(OnClickResult);
     }
 
     public void Click()

@@ -263,6 +263,8 @@ public class MenuTests : EngineTest
 	public void ChoosingTheNextTrainShowsItsNameStatsAndLogoAndStartingSavesIt()
 	{
 		Stats.BuyTrain(Names[1]);
+		TrainUISpawner.Instance = null;
+		extra = root => new GameObject("ItemBeforeList").AddComponent<uiMenuTrain>();
 		Open();
 		ButtonOn(new GameObject("Next"), spawner.NextTrain).onClick.Invoke();
 		Host.RunSeconds(1.1f);
