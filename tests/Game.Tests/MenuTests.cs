@@ -420,6 +420,12 @@ public class MenuTests : EngineTest
 		Assert.Equal(2, Stats.Level);
 		Assert.Equal(17, Stats.Gold);
 		Assert.Equal(20, Stats.Silver);
+
+		Stats.Exp = 280;
+		profile.ResultReward();
+		Assert.Equal("4", levelUp.ToLevel.text);
+		Assert.Equal(20, Stats.Gold);
+		Assert.Equal(50, Stats.Silver);
 		NoErrors();
 	}
 
