@@ -317,6 +317,7 @@ public class DailyTests : EngineTest
 		SceneManager.LoadScene("game");
 		Host.Step(2);
 		trip.horn.onClick.Invoke();
+		EventAgregator.Invoke("MicMission");
 		Assert.False(horn.Done);
 		int gold = Stats.Gold;
 		trip.horn.onClick.Invoke();
@@ -339,7 +340,27 @@ public class DailyTests : EngineTest
 		spawner.SpawnNewTasks();
 		Assert.False(horn.Done);
 		Assert.Equal(0, horn.NumHorns);
+		Assert.Equal(0, ((MicrophoneTask)missions.AllTasks[2]).NumVoices);
 		Assert.Equal("3", spawner.NumTasks.text);
+	}
+
+	[Fact]
+	public void EachNewDayPicksDifferentTasksAndFewerSavedTasksThanADaysCountAllShow()
+	{
+		var missions = Missions();
+		var spawner = TaskList(2, out _);
+		UnityEngine.Random.InitState(1);
+		for (int day = 0; day < 8; day++)
+		{
+			spawner.SpawnNewTasks();
+			Assert.Equal(2, missions.CurrentTasks.Distinct().Count());
+		}
+		Host.RunSeconds(0.5f);
+
+		TaskList(3, out var list).LoadMissions();
+		Host.RunSeconds(0.5f);
+		Assert.Equal(2, list.childCount);
+		Assert.DoesNotContain(log, l => l.Contains("Exception"));
 	}
 
 	// The menu's free-gold video: the button on the main screen, its cooldown timer and the video window.
