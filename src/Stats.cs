@@ -374,7 +374,9 @@ public static class Stats {
 		}
 		set { 
 			PlayerPrefsHelper.SetString ("namePlayer", value);
-			StatisticPlayer.Instance.user.name = value;
+			if (StatisticPlayer.Instance) {
+				StatisticPlayer.Instance.user.name = value;
+			}
 		}
 	}
 

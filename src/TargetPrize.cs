@@ -89,7 +89,7 @@ public class TargetPrize : MonoBehaviour
         float randomResult = Random.Range(0, 100);
         ResultGold = 0;
         
-        if ((randomResult > 0) && (randomResult <= 5))
+        if ((randomResult >= 0) && (randomResult <= 5))
         {
             ResultSilver = 250;
             Description.text = "250 " + Localizator.GetString("silxw");
