@@ -263,6 +263,8 @@ public class MenuTests : EngineTest
 	public void ChoosingTheNextTrainShowsItsNameStatsAndLogoAndStartingSavesIt()
 	{
 		Stats.BuyTrain(Names[1]);
+		TrainUISpawner.Instance = null;
+		extra = root => new GameObject("ItemBeforeList").AddComponent<uiMenuTrain>();
 		Open();
 		ButtonOn(new GameObject("Next"), spawner.NextTrain).onClick.Invoke();
 		Host.RunSeconds(1.1f);
@@ -418,6 +420,12 @@ public class MenuTests : EngineTest
 		Assert.Equal(2, Stats.Level);
 		Assert.Equal(17, Stats.Gold);
 		Assert.Equal(20, Stats.Silver);
+
+		Stats.Exp = 280;
+		profile.ResultReward();
+		Assert.Equal("4", levelUp.ToLevel.text);
+		Assert.Equal(20, Stats.Gold);
+		Assert.Equal(50, Stats.Silver);
 		NoErrors();
 	}
 
@@ -580,6 +588,15 @@ public class MenuTests : EngineTest
 		week.SetToday("DayTrips", 1);
 		Assert.Equal(new float[] { 0, 0, 0, 0, 0, 0, 3 }, bars());
 		Assert.Equal(DateTime.Today.AddDays(-6), DateTime.Parse(PlayerPrefsHelper.GetString("FIRSTGRAPHDAY")));
+
+		// The graph page reset after 13 days away, or never opened before, keeps today as the first day.
+		foreach (string first in new[] { daysAgo(13), null })
+		{
+			if (first == null) PlayerPrefsHelper.DeleteKey("FIRSTGRAPHDAY"); else PlayerPrefsHelper.SetString("FIRSTGRAPHDAY", first);
+			new GameObject("GraphPage").AddComponent<GraphsManager>().Dates = new Text[0];
+			Host.Step();
+			Assert.Equal(DateTime.Today, DateTime.Parse(PlayerPrefsHelper.GetString("FIRSTGRAPHDAY")).Date);
+		}
 	}
 
 	public class SwipeLog : MonoBehaviour
