@@ -28,6 +28,7 @@ public class RewardSaleCostili : MonoBehaviour
     private void OnDisable()
     {
         EventAgregator.RemoveListener("SetTrain", OnTrainSet);
+        AMEvents.Ad.RewardedVideo.Closed -= InitReward;
         CancelInvoke("InitReward");
     }
 
@@ -52,7 +53,6 @@ public class RewardSaleCostili : MonoBehaviour
     {
         podpiska = false;
         AMEvents.Ad.RewardedVideo.Success -= FinishReward;
-        AMEvents.Ad.RewardedVideo.Closed -= InitReward;
         AMEvents.Ad.RewardedVideo.Closed -= CloseReward;
         AMEvents.Ad.RewardedVideo.Impression -= Podpiska;
     }

@@ -402,7 +402,8 @@ public class DailyTests : EngineTest
 		Part<TrainsManagerInterface>(null, "Trains");
 		Part<RepairManager>(null, "Repair");
 		Button Make(string name, List<Button> list) { var b = Part<Button>(null, name); Part<Text>(b.transform, "Text"); list.Add(b); return b; }
-		var sale = Part<RewardSaleCostili>(null, "VideoTrain", r => r.countRewardText.Add(new GameObject("Count").AddComponent<Text>()));
+		var online = new GameObject("Online");
+		var sale = Part<RewardSaleCostili>(null, "VideoTrain", r => { r.countRewardText.Add(new GameObject("Count").AddComponent<Text>()); r.connectContainers.Add(online); });
 		var toRent = Btn(Make("WatchToRent", sale.yellowRentButtons).gameObject, sale.GetReward);
 		var watch = Btn(Make("Watch", sale.showRewardButtons).gameObject, sale.GetReward);
 		var rent = Btn(Make("Rent", sale.rentButtons).gameObject, sale.RentTrain);
@@ -413,6 +414,11 @@ public class DailyTests : EngineTest
 		Host.Step(2);
 		Assert.True(toRent.gameObject.activeSelf && !watch.gameObject.activeSelf && !rent.gameObject.activeSelf);
 		Assert.Equal("0/3", sale.countRewardText[0].text);
+		sale.gameObject.SetActive(false);
+		online.SetActive(false);
+		AMEvents.Ad.RewardedVideo.Show();
+		Assert.False(online.activeSelf);
+		sale.gameObject.SetActive(true);
 
 		toRent.onClick.Invoke();
 		Assert.True(watch.gameObject.activeSelf && !toRent.gameObject.activeSelf);
