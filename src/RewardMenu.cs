@@ -48,6 +48,12 @@ public class RewardMenu : MonoBehaviour {
             }
           
         }
+        else
+        {
+            InvokeRepeating("CheckStatus", 0, 1);
+            if (!AccessBonus)
+                StartCoroutine(RemaningTimeBtn(TimerText));
+        }
     }
     void OnDisable() {
         CancelInvoke("CheckStatus");
@@ -71,9 +77,6 @@ public class RewardMenu : MonoBehaviour {
             {
                 AccessBonus = true;
             }
-            InvokeRepeating("CheckStatus", 0, 1);
-            if (!AccessBonus)
-                StartCoroutine(RemaningTimeBtn(TimerText));
         }
     }
 

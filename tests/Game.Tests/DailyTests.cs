@@ -240,6 +240,8 @@ public class DailyTests : EngineTest
 		Host.RunSeconds(1.1f);
 		Assert.True(buttons.TimerBtn.activeSelf && !buttons.StartBonusBtn.activeSelf);
 		Assert.StartsWith("00 : 5", buttons.TimerText.text);
+		buttons.gameObject.SetActive(false);
+		buttons.gameObject.SetActive(true);
 		Host.RunSeconds(60);
 		Assert.True(buttons.StartBonusBtn.activeSelf && !buttons.TimerBtn.activeSelf);
 	}
