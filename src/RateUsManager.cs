@@ -23,7 +23,7 @@ public class RateUsManager : MonoBehaviour
 			StarsContainer.SetActive (false);
 			return;
 		} else {
-			StarsContainer.SetActive (false);
+			StarsContainer.SetActive (true);
 		}
 
 	}

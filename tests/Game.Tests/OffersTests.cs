@@ -96,6 +96,7 @@ public class OffersTests : EngineTest
 			r.GPTarget = true;
 			r.urlGooglePlay = "market://details?id=com.game.metro";
 		});
+		Assert.True(rate.StarsContainer.activeSelf);
 		var later = Btn(new GameObject("Later"), promo.Later);
 		var fiveStars = Btn(new GameObject("FiveStars"), () => rate.SetStar(5));
 		int Visits(int n)
@@ -120,6 +121,8 @@ public class OffersTests : EngineTest
 		Assert.Equal(rate.urlGooglePlay, Application.lastOpenedURL);
 		Assert.True(rate.Stars.All(s => s.activeSelf));
 		Assert.True(PlayerPrefsHelper.GetBool("Rated"));
+		Reopen(rate);
+		Assert.False(rate.StarsContainer.activeSelf);
 		Assert.Equal(0, Visits(6));
 	}
 
