@@ -117,6 +117,15 @@ public class AdsTests : EngineTest
 	}
 
 	[Fact]
+	public void ClosingAManualAdPausesAnUnfinishedLevel()
+	{
+		var s = Build();
+		new GameObject("Game").AddComponent<GameController>();
+		new GameObject("Banner").AddComponent<BannerManual>().ShowBanner();
+		Assert.Equal(NGameMenu.NGameMenuState.Pause, s.menu.State);
+	}
+
+	[Fact]
 	public void ManualStationsCountButShowNothingAnEndWindowHoldsTheAdAndADeclinedPurchaseKeepsAds()
 	{
 		var s = Build();
