@@ -13,7 +13,7 @@ public class HPRemove : MonoBehaviour
 	
     public void Check()
     {
-        if(RemoveBtn.activeSelf == true)
+        if(RemoveBtn.activeSelf == true || NoInet.activeSelf == true)
         {
             if (PELLATORStoreManager.Instance != null)
             {
@@ -22,6 +22,11 @@ public class HPRemove : MonoBehaviour
                     if (PELLATORStoreManager.Instance.nonconsumables[0].bought )
                     {
                         RemoveBtn.SetActive(false);
+                        NoInet.SetActive(false);
+                    }
+                    else
+                    {
+                        RemoveBtn.SetActive(true);
                         NoInet.SetActive(false);
                     }
                 }
