@@ -32,14 +32,15 @@ public class PromoSale : MonoBehaviour
     {
         int promoId = PlayerPrefsHelper.GetInt("CurPromoIndex", 0);
 
-        for (int i = promoId; i < AllPromos.Length; i++)
+        for (int n = promoId; n < promoId + AllPromos.Length; n++)
         {
+            int i = n % AllPromos.Length;
             if (!AllPromos[i].IsBought())
             {
                 AllPromos[i].WindowPromo.SetActive(true);
                 if(i < AllPromos.Length - 1)
                 {
-                    promoId = promoId + 1;
+                    promoId = i + 1;
                     PlayerPrefsHelper.SetInt("CurPromoIndex", promoId);
                 }
                 else
