@@ -118,6 +118,10 @@ public class ShopSubway : MonoBehaviour {
         CancelInvoke("UpdatePrices");
         CancelInvoke("CheckVIP");
     }
+    void OnDestroy()
+    {
+        PELLATORStoreManager.onRestorePurchases -= OnRestorePurchase;
+    }
     public void OpenShop()
     {
         MyInjectClass.hideChilden(ShopWindow, new string[]{"RemoveAds"});
