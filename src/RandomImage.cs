@@ -42,9 +42,9 @@ public class RandomImage : MonoBehaviour {
                     Debug.Log("Inapp "+ PELLATORStoreManager.Instance.nonconsumables[i].id);
                 }
             }
-            if (aa.Count > 1)
+            if (aa.Count > 0)
             {
-                int bb = aa[UnityEngine.Random.Range(0, aa.Count - 1)];
+                int bb = aa[UnityEngine.Random.Range(0, aa.Count)];
                 Debug.Log("S = "+ bb);
                 TraiIcn.GetComponent<Image>().sprite = Trains[bb - 1];
                 TraiIcn.SetActive(true);
