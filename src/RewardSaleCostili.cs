@@ -23,6 +23,7 @@ public class RewardSaleCostili : MonoBehaviour
     {
         EventAgregator.AddListener("SetTrain", OnTrainSet);
         AMEvents.Ad.RewardedVideo.Closed += InitReward;
+        InvokeRepeating("InitReward", 0, 1);
     }
 
     private void OnDisable()
@@ -30,11 +31,6 @@ public class RewardSaleCostili : MonoBehaviour
         EventAgregator.RemoveListener("SetTrain", OnTrainSet);
         AMEvents.Ad.RewardedVideo.Closed -= InitReward;
         CancelInvoke("InitReward");
-    }
-
-    private void Start()
-    {
-        InvokeRepeating("InitReward", 0, 1);
     }
 
     private DateTime GetTimeNow()
