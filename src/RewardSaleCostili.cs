@@ -23,17 +23,14 @@ public class RewardSaleCostili : MonoBehaviour
     {
         EventAgregator.AddListener("SetTrain", OnTrainSet);
         AMEvents.Ad.RewardedVideo.Closed += InitReward;
+        InvokeRepeating("InitReward", 0, 1);
     }
 
     private void OnDisable()
     {
         EventAgregator.RemoveListener("SetTrain", OnTrainSet);
+        AMEvents.Ad.RewardedVideo.Closed -= InitReward;
         CancelInvoke("InitReward");
-    }
-
-    private void Start()
-    {
-        InvokeRepeating("InitReward", 0, 1);
     }
 
     private DateTime GetTimeNow()
@@ -52,7 +49,6 @@ public class RewardSaleCostili : MonoBehaviour
     {
         podpiska = false;
         AMEvents.Ad.RewardedVideo.Success -= FinishReward;
-        AMEvents.Ad.RewardedVideo.Closed -= InitReward;
         AMEvents.Ad.RewardedVideo.Closed -= CloseReward;
         AMEvents.Ad.RewardedVideo.Impression -= Podpiska;
     }

@@ -242,6 +242,8 @@ public class DailyTests : EngineTest
 		Host.RunSeconds(1.1f);
 		Assert.True(buttons.TimerBtn.activeSelf && !buttons.StartBonusBtn.activeSelf);
 		Assert.StartsWith("00 : 5", buttons.TimerText.text);
+		buttons.gameObject.SetActive(false);
+		buttons.gameObject.SetActive(true);
 		Host.RunSeconds(60);
 		Assert.True(buttons.StartBonusBtn.activeSelf && !buttons.TimerBtn.activeSelf);
 	}
@@ -425,7 +427,8 @@ public class DailyTests : EngineTest
 		Part<TrainsManagerInterface>(null, "Trains");
 		Part<RepairManager>(null, "Repair");
 		Button Make(string name, List<Button> list) { var b = Part<Button>(null, name); Part<Text>(b.transform, "Text"); list.Add(b); return b; }
-		var sale = Part<RewardSaleCostili>(null, "VideoTrain", r => r.countRewardText.Add(new GameObject("Count").AddComponent<Text>()));
+		var online = new GameObject("Online");
+		var sale = Part<RewardSaleCostili>(null, "VideoTrain", r => { r.countRewardText.Add(new GameObject("Count").AddComponent<Text>()); r.connectContainers.Add(online); });
 		var toRent = Btn(Make("WatchToRent", sale.yellowRentButtons).gameObject, sale.GetReward);
 		var watch = Btn(Make("Watch", sale.showRewardButtons).gameObject, sale.GetReward);
 		var rent = Btn(Make("Rent", sale.rentButtons).gameObject, sale.RentTrain);
@@ -436,6 +439,11 @@ public class DailyTests : EngineTest
 		Host.Step(2);
 		Assert.True(toRent.gameObject.activeSelf && !watch.gameObject.activeSelf && !rent.gameObject.activeSelf);
 		Assert.Equal("0/3", sale.countRewardText[0].text);
+		sale.gameObject.SetActive(false);
+		online.SetActive(false);
+		AMEvents.Ad.RewardedVideo.Show();
+		Assert.False(online.activeSelf);
+		sale.gameObject.SetActive(true);
 
 		toRent.onClick.Invoke();
 		Assert.True(watch.gameObject.activeSelf && !toRent.gameObject.activeSelf);
