@@ -60,7 +60,7 @@ public class DailyReward : MonoBehaviour
             curRewardNumber = 0;
         }
 
-        for (int Off = 0; Off < ButtonsImage.Length; Off++)
+        for (int day = 0; day < ButtonsImage.Length; day++)
         {
 
             int coins = 0;
@@ -68,33 +68,33 @@ public class DailyReward : MonoBehaviour
 
             if (scores == 0)
             {
-                ButtonsImage[Off].sprite = RewardTypeSprites[0];
-                RewardText[Off].text = "+" + coins.ToString() + "S";
+                ButtonsImage[day].sprite = RewardTypeSprites[0];
+                RewardText[day].text = "+" + coins.ToString() + "S";
             }
             else if (coins == 0)
             {
-                ButtonsImage[Off].sprite = RewardTypeSprites[1];
-                RewardText[Off].text = "+" + scores.ToString() + "G";
+                ButtonsImage[day].sprite = RewardTypeSprites[1];
+                RewardText[day].text = "+" + scores.ToString() + "G";
             }
             else
             {
-                ButtonsImage[Off].sprite = RewardTypeSprites[2];
-                RewardText[Off].text = "+" + coins.ToString() + "S" + "  " + "+" + scores.ToString() + "G";
+                ButtonsImage[day].sprite = RewardTypeSprites[2];
+                RewardText[day].text = "+" + coins.ToString() + "S" + "  " + "+" + scores.ToString() + "G";
             }
 
         }
 
-        for (int Off = 0; Off < curRewardNumber; Off++)
+        for (int day = 0; day < curRewardNumber; day++)
         {
-            ActiveHeadImage[Off].enabled = false;
-            HeadTexts[Off].color = Color.white;
-            Dash[Off].enabled = true;
+            ActiveHeadImage[day].enabled = false;
+            HeadTexts[day].color = Color.white;
+            Dash[day].enabled = true;
         }
 
-        for (int Off = curRewardNumber + 1; Off < ButtonsImage.Length; Off++)
+        for (int day = curRewardNumber + 1; day < ButtonsImage.Length; day++)
         {
-            ActiveHeadImage[Off].enabled = false;
-            HeadTexts[Off].color = Color.white;
+            ActiveHeadImage[day].enabled = false;
+            HeadTexts[day].color = Color.white;
         }
 
 

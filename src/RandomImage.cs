@@ -30,7 +30,7 @@ public class RandomImage : MonoBehaviour {
     {
         if (PELLATORStoreManager.Instance != null)
         {
-            List<int> aa = new List<int>();
+            List<int> unboughtTrains = new List<int>();
 
             for (int i = 1; i < PELLATORStoreManager.Instance.nonconsumables.Length-1; i++)
             {
@@ -38,15 +38,15 @@ public class RandomImage : MonoBehaviour {
                 if (PELLATORStoreManager.Instance.nonconsumables[i].bought == false)
                 {
                     
-                    aa.Add(i);
+                    unboughtTrains.Add(i);
                     Debug.Log("Inapp "+ PELLATORStoreManager.Instance.nonconsumables[i].id);
                 }
             }
-            if (aa.Count > 0)
+            if (unboughtTrains.Count > 0)
             {
-                int bb = aa[UnityEngine.Random.Range(0, aa.Count)];
-                Debug.Log("S = "+ bb);
-                TraiIcn.GetComponent<Image>().sprite = Trains[bb - 1];
+                int trainIndex = unboughtTrains[UnityEngine.Random.Range(0, unboughtTrains.Count)];
+                Debug.Log("S = "+ trainIndex);
+                TraiIcn.GetComponent<Image>().sprite = Trains[trainIndex - 1];
                 TraiIcn.SetActive(true);
                 TraiIcn.GetComponent<Image>().enabled = true;
                 SpecialIcn.SetActive(false);

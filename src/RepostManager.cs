@@ -43,9 +43,9 @@ public class RepostManager : MonoBehaviour
 		CurTrips = CurTrips.ToUpper ();
 		TotalTrips.text = string.Empty + CurTrips + " : <color=#ffa500ff>" + Stats.Trips + "</color>";
 
-		foreach (var var in Pers_Images)
+		foreach (var persImage in Pers_Images)
 		{
-			var.SetActive (false);
+			persImage.SetActive (false);
 		}
 		Pers_Images [PlayerPrefsHelper.GetInt ("persImage", 0)].SetActive (true);
         Invoke("Open", 1f);

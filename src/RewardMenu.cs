@@ -110,8 +110,8 @@ public class RewardMenu : MonoBehaviour {
             {
 
                 DateTime latestDateTime = Convert.ToDateTime(PlayerPrefsHelper.GetString(LASTPRIZEGAME, string.Empty));
-                TimeSpan Minute_10 = new TimeSpan(0, TimeWaitMin, 0);
-                TimeSpan timer = Minute_10.Subtract(Now().Subtract(latestDateTime));
+                TimeSpan waitTime = new TimeSpan(0, TimeWaitMin, 0);
+                TimeSpan timer = waitTime.Subtract(Now().Subtract(latestDateTime));
 
                 text.text = string.Empty + timer.Minutes.ToString("00") + " : " + timer.Seconds.ToString("00");
 

@@ -32,10 +32,10 @@ public class VipEndGame : MonoBehaviour
         // Silver.text must hold a plain integer or Convert throws. The bonus is 10%: 250 adds 25
         // and shows 275; 255 gives 25.5, so 25 is added and 280 shown.
         int current_silver = Convert.ToInt32(Silver.text);
-        float this_set = (current_silver/100f) * 10;
-        float full_silver = current_silver + this_set;
+        float bonus_silver = (current_silver/100f) * 10;
+        float full_silver = current_silver + bonus_silver;
 
-        Stats.Silver += (int)this_set;
+        Stats.Silver += (int)bonus_silver;
         // Mood rises by 40, capped at 100, so 75 ends at 100.
         Stats.MainPassMood += 40;
         if (Stats.MainPassMood > 100)
