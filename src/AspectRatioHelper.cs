@@ -14,9 +14,7 @@ public class AspectRatioHelper : MonoBehaviour {
 		fitter = GetComponent<AspectRatioFitter> ();
 		img = GetComponent<Image> ();
 		if (img.sprite != null) {
-			float a;
-			a = img.sprite.rect.width / img.sprite.rect.height;
-			fitter.aspectRatio = a;
+			fitter.aspectRatio = img.sprite.rect.width / img.sprite.rect.height;
 		}
 	}
 	

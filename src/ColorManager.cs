@@ -75,9 +75,8 @@ public class ColorManager : MonoBehaviour
 	public void SetEffect (Color32 CurColor)
 	{
 		ColorParticle.SetActive(true);
-		Color32 color = CurColor;
 		ParticleSystem.MainModule settings = ColorDust.main;
-		settings.startColor = new ParticleSystem.MinMaxGradient(color);
+		settings.startColor = new ParticleSystem.MinMaxGradient(CurColor);
 		ColorDust.Play ();
 		SoundPlayer.Instance.Play("colorSelect", 1.5f);
 	}

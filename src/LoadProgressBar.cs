@@ -70,7 +70,7 @@ public class LoadProgressBar : MonoBehaviour
 
         if ((CustomLevelLoader.Progress >= 0.9) && (CustomLevelLoader.Progress <= 1.0))
         {
-            loadIm.fillAmount = (float) CustomLevelLoader.Progress;
+            loadIm.fillAmount = CustomLevelLoader.Progress;
         }
     }
 
@@ -112,7 +112,7 @@ public class LoadProgressBar : MonoBehaviour
         {
             t = (finishTime - Time.time)/durationGirl;
             t = 1.0f - t;
-            Girl.color = Color32.Lerp(Girl.color, Color.white, (float) t);
+            Girl.color = Color32.Lerp(Girl.color, Color.white, t);
             yield return null;
         }
     }

@@ -81,8 +81,7 @@ public class LoaderBundle : MonoBehaviour
 		{
 			Caching . ClearCache ();
 		}
-		int lastVersion = PlayerPrefsHelper . GetInt ("LastVersion_" + currentPlatformBundle, 1);
-		versionFromServer = lastVersion;
+		versionFromServer = PlayerPrefsHelper . GetInt ("LastVersion_" + currentPlatformBundle, 1);
 		urlGetVersion = ServerAddress + platformUrl + "/" + currentPlatformBundle + "/Version/CurrentVersion.txt";
 	}
 

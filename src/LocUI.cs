@@ -36,9 +36,8 @@ public class LocUI : MonoBehaviour
     {
         // Uses the operating system's language directly, not Localizator.defaultLanguage as
         // LocText does.
-        SystemLanguage value = Application.systemLanguage;
  
-                switch (value)
+                switch (Application.systemLanguage)
                 {
  
                     // Every case runs the same loop over a different array, so adding a language

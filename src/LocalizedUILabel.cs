@@ -28,8 +28,7 @@ public class LocalizedUILabel : UILabel {
 		// Set before translating so Update stops retrying.
 		inited = true;
 		if (Localizator.defaultLanguage == SystemLanguage.Korean) {
-			var font = Resources.Load("Fonts/font") as Font;
-			trueTypeFont = font;
+			trueTypeFont = Resources.Load("Fonts/font") as Font;
 		}
 		return Localizator.Localize(source);
 	}

@@ -147,7 +147,7 @@ public class MusicPlayer : MonoBehaviour
 
 	private void PlayClip (AudioClip clip)
 	{
-		GameObject newTrack = Instantiate (TrackPrefab, transform.position, transform.rotation)as GameObject;
+		GameObject newTrack = Instantiate (TrackPrefab, transform.position, transform.rotation);
 		newTrack.transform.parent = transform;
 		newTrack.name = clip.name;
 		current_track = newTrack.GetComponent<CustomMusicSource> ();

@@ -37,7 +37,7 @@ public class TrainUISpawner : MonoBehaviour
 		if (prefab == null) {
 			Debug.LogError ("Ошибка загрузки из Resources = " + i);
 		}
-		prefab = Instantiate (prefab) as GameObject;
+		prefab = Instantiate (prefab);
 		if (prefab.GetComponent<uiMenuTrain> ()) {
 			prefab.GetComponent<uiMenuTrain> ().Index = i - 1;
 			prefab.transform.SetParent (target.transform, false);

@@ -90,7 +90,7 @@ public class UICoinCounter : MonoBehaviour
 		}
 		endStat = true;
 		Time.timeScale = 1f;
-		if ((bool)Train.player)
+		if (Train.player)
 		{
 			Train.player.canMove = false;
 		}
@@ -126,12 +126,12 @@ public class UICoinCounter : MonoBehaviour
 
 		FailContainer.Instance.ShowFails();
 		TimeGame timeGame = FindObjectOfType<TimeGame>();
-		if ((bool)timeGame)
+		if (timeGame)
 		{
 			timeGame.SaveTime(win);
 		}
 		(win ? WinWindow : LossWindow).SetActive(true);
-		if ((bool)StarsLevel.Instance)
+		if (StarsLevel.Instance)
 		{
 			StarsLevel.Instance.GetFinalStars(passangers);
 		}
