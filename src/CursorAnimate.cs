@@ -67,15 +67,15 @@ public class CursorAnimate : MonoBehaviour {
         GraphsManager.Instance.SelectPage(input);
     }
 
-    public void OpenPage(int num)
+    public void OpenPage(int page)
     {
         foreach (Text RT in Pages)
         {
             RT.color = NonActive;
         }
 
-        Pages[num].color = TopColor;
-        if (num == 1)
+        Pages[page].color = TopColor;
+        if (page == 1)
         {
             ClickCursor(curCursor);
         }

@@ -1,1 +1,1 @@
-public delegate void EventHandlerArg(object obj);
+public delegate void EventHandlerArg(object arg);

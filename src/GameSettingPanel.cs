@@ -203,34 +203,34 @@ public class GameSettingPanel : MonoBehaviour
 
     public void ChangeType(bool next)
     {
-        int nums = PlayerPrefsHelper.GetInt("curSpeedTypeNum", 0);
+        int typeNum = PlayerPrefsHelper.GetInt("curSpeedTypeNum", 0);
         if (next)
         {
-            if (nums < 2)
+            if (typeNum < 2)
             {
-                nums += 1;
-                SetType(nums);
+                typeNum += 1;
+                SetType(typeNum);
             }
             else
             {
-                nums = 0;
-                SetType(nums);
+                typeNum = 0;
+                SetType(typeNum);
             }
         }
         else
         {
-            if (nums > 0)
+            if (typeNum > 0)
             {
-                nums -= 1;
-                SetType(nums);
+                typeNum -= 1;
+                SetType(typeNum);
             }
             else
             {
-                nums = 2;
-                SetType(nums);
+                typeNum = 2;
+                SetType(typeNum);
             }
         }
-        PlayerPrefsHelper.SetInt("curSpeedTypeNum", nums);
+        PlayerPrefsHelper.SetInt("curSpeedTypeNum", typeNum);
     }
 
     public void ChangeMetric(bool change)

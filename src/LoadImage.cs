@@ -20,8 +20,8 @@ public class LoadImage : MonoBehaviour
 
         if (ShowSpecial)
         {
-            int Num = Random.Range(0, 60);
-            if (Num > 45)
+            int roll = Random.Range(0, 60);
+            if (roll > 45)
             {
                 SpecialBack.SetActive(true);
                 UsualBack.SetActive(false);

@@ -44,17 +44,17 @@ public class UIFade : MonoBehaviour
 
         var t = Time.unscaledTime + 1f;
         var color = widget.color;
-        Color tmpColor;
+        Color targetColor;
         if (enter)
-            tmpColor = Color.clear;
+            targetColor = Color.clear;
         else
-            tmpColor = Color.white;
+            targetColor = Color.white;
 
         while (Time.unscaledTime < t)
         {
-            float i = (t - Time.unscaledTime) / 1f;
-            i = 1f - i;
-            widget.color = Color.Lerp(color, tmpColor, i);
+            float progress = (t - Time.unscaledTime) / 1f;
+            progress = 1f - progress;
+            widget.color = Color.Lerp(color, targetColor, progress);
             yield return null;
         }
     }

@@ -17,10 +17,10 @@ public class UIPassangersCount : MonoBehaviour
 
 	public void SignalPassengers()
 	{
-        foreach(var i in colorPassangers)
+        foreach(var tween in colorPassangers)
         {
-            i.ResetToBeginning();
-            i.PlayForward();
+            tween.ResetToBeginning();
+            tween.PlayForward();
         }
 
         if (GameController.Instance.passangersInTrain < 0)

@@ -17,9 +17,9 @@ public class UISpeedLeveler : MonoBehaviour
         recomendedSlider.value = MpsToSliderValue(Train.player.trainSpeedLimits.GetCurrentLimit());
     }
 
-    float MpsToSliderValue(float i)
+    float MpsToSliderValue(float mps)
     {
-        return i / Train.player.trainController.maxSpeed;
+        return mps / Train.player.trainController.maxSpeed;
     }
 
     public void OnChange()

@@ -20,10 +20,10 @@ public class UITickets : MonoBehaviour
     public void AlarmTicket()
     {
         SoundPlayer.Instance.Play("ticket_negative", 1f);
-        foreach(var i in AlarmTweens)
+        foreach(var tween in AlarmTweens)
         {
-            i.ResetToBeginning();
-            i.PlayForward();
+            tween.ResetToBeginning();
+            tween.PlayForward();
         }
         Tickets.text = GameController.Instance.tickets + "/" + GameController.Instance.maxTickets;
         if (VipManager.Instance != null && VipManager.Instance.VipStatus)

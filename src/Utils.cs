@@ -42,8 +42,8 @@ public static class Utils
         Vector3 center = test.bounds.center;
         Vector3 direction = center - point;
         Ray ray = new Ray(point, direction);
-        RaycastHit blah;
-        bool didIntersect = test.Raycast(ray, out blah, direction.magnitude);
+        RaycastHit hit;
+        bool didIntersect = test.Raycast(ray, out hit, direction.magnitude);
         return !didIntersect;
     }
     public static Vector3 GetRandomPositionInsideCollider(Collider col)
