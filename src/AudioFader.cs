@@ -8,13 +8,13 @@ public class AudioFader : MonoBehaviour
 	public bool StopOnEnd;
 	public float From, To;
 
-	private AudioSource s;
+	private AudioSource source;
 	private float timer;
 
 	private void Start()
 	{
-		s	   = GetComponent<AudioSource>();
-		s.volume = From;
+		source	   = GetComponent<AudioSource>();
+		source.volume = From;
 		enabled  = true;
 	}
 
@@ -27,10 +27,10 @@ public class AudioFader : MonoBehaviour
 	{
 		if (timer > FadeTime)
 		{
-			s.volume = To;
+			source.volume = To;
 			if (StopOnEnd)
 			{
-				s.Stop();
+				source.Stop();
 			}
 
 			if (DestroyOnEnd)
@@ -44,7 +44,7 @@ public class AudioFader : MonoBehaviour
 		}
 		else
 		{
-			s.volume = Mathf.Lerp(From, To, timer / FadeTime);
+			source.volume = Mathf.Lerp(From, To, timer / FadeTime);
 			timer += delta;
 		}
 	}

@@ -18,7 +18,7 @@ public class CustomMusicSource : MonoBehaviour {
     public float FadeTime = 1.5f;
     public AudioClip Clip;
 
-    private AudioSource s;
+    private AudioSource source;
     private AudioFader fader;
 
     /// <summary>
@@ -44,7 +44,7 @@ public class CustomMusicSource : MonoBehaviour {
 				if(fader) {
 					Destroy(fader);
 				}
-				s.volume = 0;
+				source.volume = 0;
 				// Wait keeps Update from destroying the silent track, and it lets
 				// HandleMusicChanged resume the track once music is turned on.
 				Wait = true;
@@ -58,7 +58,7 @@ public class CustomMusicSource : MonoBehaviour {
 				SafeAnalytics.EndEvent += HandleEndEvent;
 			}
 		}
-		s.Play();
+		source.Play();
     }
 
     /// <summary>
@@ -66,7 +66,7 @@ public class CustomMusicSource : MonoBehaviour {
     /// MaxVolume is kept equal so later fade-ins target it.
     /// </summary>
     void HandleMusicVolumeChanged() {
-        s.volume = MaxVolume = UserSettings.MusicVolume*MusicPlayer.Instance.Volume;
+        source.volume = MaxVolume = UserSettings.MusicVolume*MusicPlayer.Instance.Volume;
     }
 
 
@@ -102,7 +102,7 @@ public class CustomMusicSource : MonoBehaviour {
             if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.PreGame) {
                 // Entering the pre-game state refreshes the volume and resumes only a track that
                 // is currently waiting.
-                s.volume = MaxVolume = UserSettings.MusicVolume*MusicPlayer.Instance.Volume;
+                source.volume = MaxVolume = UserSettings.MusicVolume*MusicPlayer.Instance.Volume;
                 if (Wait) {
                     Resume();
                 }
@@ -135,8 +135,8 @@ public class CustomMusicSource : MonoBehaviour {
     }
 
     void SetSource() {
-        s = GetComponent<AudioSource>();
-        s.clip = Clip;
+        source = GetComponent<AudioSource>();
+        source.clip = Clip;
     }
 
     void SetStartFade() {
@@ -145,7 +145,7 @@ public class CustomMusicSource : MonoBehaviour {
             SetFader(0, MaxVolume, false);
 
         } else {
-            s.volume = MaxVolume;
+            source.volume = MaxVolume;
         }		
     }
 
@@ -154,12 +154,12 @@ public class CustomMusicSource : MonoBehaviour {
             // This check runs only while no fader is attached. With Fade on, the end fade starts
             // FadeTime before the clip ends: a 60 s clip with a 1.5 s fade starts fading after
             // 58.5 s.
-            if (s.time > Clip.length - (Fade? FadeTime:0)) {
+            if (source.time > Clip.length - (Fade? FadeTime:0)) {
                 SetEndFade();
             }
         }
         // A stopped source that is not waiting means the track is over.
-        if (!s.isPlaying) {
+        if (!source.isPlaying) {
             if (!Wait) {
                 if (DebugMode) CDebug.Log("CMS " + gameObject.name + ": End play " + gameObject.name);
                 if (MusicPlayer.Instance) {
@@ -170,18 +170,18 @@ public class CustomMusicSource : MonoBehaviour {
         }
         // While NMenu exists, the volume is re-read every frame, except during a fade or while waiting.
         if (NMenu.Instance && !fader && !Wait) {
-            s.volume = MaxVolume = UserSettings.MusicVolume*MusicPlayer.Instance.Volume;
+            source.volume = MaxVolume = UserSettings.MusicVolume*MusicPlayer.Instance.Volume;
         } 
     }	
 
     void SetEndFade() {
         if (DebugMode) CDebug.Log("CMS " + gameObject.name + ": End Fade " + gameObject.name);
         if (Fade) {
-            SetFader(s.volume, 0, true);
+            SetFader(source.volume, 0, true);
 
         } else {
-            s.volume = 0;
-            s.Stop();
+            source.volume = 0;
+            source.Stop();
         }
     }
     void SetFader(float from, float to, bool stop = false) {
@@ -192,7 +192,7 @@ public class CustomMusicSource : MonoBehaviour {
         // Equal endpoints need no fader, so a requested stop happens immediately.
         if (from == to) {
             if (stop) {
-                s.Stop();
+                source.Stop();
             }
             return;
         }
@@ -213,13 +213,13 @@ public class CustomMusicSource : MonoBehaviour {
         if (stop) return;
         if (DebugMode) CDebug.Log("CMS " + gameObject.name + ": Pause " + gameObject.name);
         if (Fade) {
-            SetFader(s.volume, 0, false);
+            SetFader(source.volume, 0, false);
             // The source keeps playing while silent, so resuming returns to where the fade-out
             // ended. Pausing at 10 s with a 1.5 s fade resumes at 11.5 s.
-            wait_time = s.time + FadeTime;
+            wait_time = source.time + FadeTime;
         } else {
-            s.volume = 0;
-            wait_time = s.time;
+            source.volume = 0;
+            wait_time = source.time;
         }
         Wait = true;
     }
@@ -231,10 +231,10 @@ public class CustomMusicSource : MonoBehaviour {
         if (Fade) {
             SetFader(0, MaxVolume, false);
         } else {
-            s.volume = MaxVolume;
+            source.volume = MaxVolume;
         }
 
-        s.time = wait_time;
+        source.time = wait_time;
         Wait = false;
     }
 
@@ -244,8 +244,8 @@ public class CustomMusicSource : MonoBehaviour {
     void ForceResume() {
         if (stop) return;
         if (DebugMode) CDebug.Log("CMS " + gameObject.name + ": ForceResume " + gameObject.name);
-        s.volume = MaxVolume;
-        s.time = wait_time;
+        source.volume = MaxVolume;
+        source.time = wait_time;
         Wait = false;
     }
 

@@ -13,27 +13,27 @@ public class ParticleLoop : MonoBehaviour
 	/// <summary>
 	/// Flips sign each tick, so the 1st, 3rd and later odd ticks may burst and even ticks silence.
 	/// </summary>
-	int i=-1;
+	int sign=-1;
 	private ParticleSystem.EmissionModule emissionModule;
-	private ParticleSystem.MinMaxCurve ts;
+	private ParticleSystem.MinMaxCurve rate;
 	void Start(){
 		// First tick comes after one second, then every timeRate seconds.
 		InvokeRepeating ("Repeat",1,timeRate);
 	}
 	void Repeat(){
-		i*=-1;
-		if (i<0) {
+		sign*=-1;
+		if (sign<0) {
 			foreach(ParticleSystem it in items){
 				emissionModule = it.emission;
-				ts.constant = 0;
-				emissionModule.rateOverTime = ts;
+				rate.constant = 0;
+				emissionModule.rateOverTime = rate;
 			}
 		}else {
 			if(show == true){
 				foreach(ParticleSystem it in items){
 					emissionModule = it.emission;
-					ts.constant = 50;
-					emissionModule.rateOverTime = ts;
+					rate.constant = 50;
+					emissionModule.rateOverTime = rate;
 					Invoke("ClosePart",1.5f);
 				}
 			}
@@ -43,8 +43,8 @@ public class ParticleLoop : MonoBehaviour
 	public void ClosePart(){
 		foreach (ParticleSystem it in items) {
 			emissionModule = it.emission;
-			ts.constant = 0;
-			emissionModule.rateOverTime = ts;
+			rate.constant = 0;
+			emissionModule.rateOverTime = rate;
 		}
 	}
 

@@ -2,10 +2,10 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class logger : MonoBehaviour {
-	Text t;
+	Text text;
 
 	void Awake(){
-		t = GetComponent<Text> ();
+		text = GetComponent<Text> ();
 		Application.logMessageReceived += Application_logMessageReceived;
 	}
 
@@ -15,10 +15,10 @@ public class logger : MonoBehaviour {
 
 	void Application_logMessageReceived (string condition, string stackTrace, LogType type)
 	{
-		t.text += "[" + Time.realtimeSinceStartup +"]" + "[" + type + "]" + ": " + condition + "\n";
+		text.text += "[" + Time.realtimeSinceStartup +"]" + "[" + type + "]" + ": " + condition + "\n";
 	}
 
 	public void Clear(){
-		t.text = string.Empty;
+		text.text = string.Empty;
 	}
 }
