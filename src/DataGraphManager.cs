@@ -77,22 +77,22 @@ public class DataGraphManager : MonoBehaviour
             if (diff >= 1)
             {
                 PlayerPrefsHelper.SetString(LastDayGraph, Now().ToString());
-                int N = PlayerPrefsHelper.GetInt("GraphCount", 0);
-                N = N + (int)diff;
-                if (N < 7)
+                int dayIndex = PlayerPrefsHelper.GetInt("GraphCount", 0);
+                dayIndex = dayIndex + (int)diff;
+                if (dayIndex < 7)
                 {
-                    PlayerPrefsHelper.SetInt("GraphCount", N);
+                    PlayerPrefsHelper.SetInt("GraphCount", dayIndex);
                     Stats.SetDayGraph(Type, PlayerPrefsHelper.GetInt("GraphCount", 0), value);
                     SetDates(false);
                 }
 
-                if (N >= 7 && N < 12)
+                if (dayIndex >= 7 && dayIndex < 12)
                 {
                     PlayerPrefsHelper.SetInt("GraphCount", 6);
-                    Resort(N, value, Type);
+                    Resort(dayIndex, value, Type);
                 }  
 
-                if (N >= 12)
+                if (dayIndex >= 12)
                 {
                     Reset(Type, value);
                 }
@@ -121,21 +121,21 @@ public class DataGraphManager : MonoBehaviour
         PlayerPrefsHelper.SetInt("GraphCount", 0);
     }
 
-    public void Resort(int N, float value, string typeName)
+    public void Resort(int dayIndex, float value, string typeName)
     {
-        int B = N - 6;
-        int A = 6 - B;
-        ResortDate(B);
-        for (int i = 0; i <= A; i++)
+        int shift = dayIndex - 6;
+        int lastKept = 6 - shift;
+        ResortDate(shift);
+        for (int i = 0; i <= lastKept; i++)
         {
-            float f = Stats.GetDayGraph("DayMood", i + B);       
-            Stats.ResetDayGraph("DayMood", i, f);
+            float mood = Stats.GetDayGraph("DayMood", i + shift);       
+            Stats.ResetDayGraph("DayMood", i, mood);
 
-            float y = Stats.GetDayGraph("DayTrips", i + B);        
-            Stats.ResetDayGraph("DayTrips", i, y);
+            float trips = Stats.GetDayGraph("DayTrips", i + shift);        
+            Stats.ResetDayGraph("DayTrips", i, trips);
 
-            float q = Stats.GetDayGraph("DayTickets", i + B);    
-            Stats.ResetDayGraph("DayTickets", i, q);
+            float tickets = Stats.GetDayGraph("DayTickets", i + shift);    
+            Stats.ResetDayGraph("DayTickets", i, tickets);
         }
         Stats.ResetDayGraph(typeName, 6, value);
 
@@ -148,7 +148,7 @@ public class DataGraphManager : MonoBehaviour
 
         if (diff > 2) // больше двух дней
         {
-            for (int i = 5; i > 6 - B; i--)
+            for (int i = 5; i > 6 - shift; i--)
             {
                 Stats.ResetDayGraph("DayTrips", i, 0);
                 Stats.ResetDayGraph("DayMood", i, 0);
@@ -190,9 +190,9 @@ public class DataGraphManager : MonoBehaviour
     {
         if (SceneManager.GetActiveScene().name == "menu")
         {
-            foreach (Text var in GraphsManager.Instance.Dates)
+            foreach (Text dateText in GraphsManager.Instance.Dates)
             {
-                var.text = string.Empty + inputDate.Day.ToString("00") + "." + inputDate.Month.ToString("00");
+                dateText.text = string.Empty + inputDate.Day.ToString("00") + "." + inputDate.Month.ToString("00");
                 inputDate = inputDate.AddDays(1);
             }    
         }

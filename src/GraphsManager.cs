@@ -36,60 +36,60 @@ public class GraphsManager : MonoBehaviour
         ReadDates();
     }   
 		
-    public void SelectPage(int num)
+    public void SelectPage(int page)
     {
-        numPage = num;
+        numPage = page;
         if (numPage != 1)
         {
             RepostManager.Instance.SetBtn(false);
         }
-        if (num == 0)
+        if (page == 0)
         {
-            foreach (var var in MoodContainer)
+            foreach (var container in MoodContainer)
             {
-                var.SetActive(true);
+                container.SetActive(true);
             }
-            foreach (var var in TripsContainer)
+            foreach (var container in TripsContainer)
             {
-                var.SetActive(false);
+                container.SetActive(false);
             }
-            foreach (var var in TicketsContainer)
+            foreach (var container in TicketsContainer)
             {
-                var.SetActive(false);
+                container.SetActive(false);
             }   
             LoadMood();
         }
 
-        if (num == 1)
+        if (page == 1)
         {
-            foreach (var var in MoodContainer)
+            foreach (var container in MoodContainer)
             {
-                var.SetActive(false);
+                container.SetActive(false);
             }
-            foreach (var var in TripsContainer)
+            foreach (var container in TripsContainer)
             {
-                var.SetActive(true);
+                container.SetActive(true);
             }
-            foreach (var var in TicketsContainer)
+            foreach (var container in TicketsContainer)
             {
-                var.SetActive(false);
+                container.SetActive(false);
             }   
             LoadTrips();    
         }
 
-        if (num == 2)
+        if (page == 2)
         {
-            foreach (var var in MoodContainer)
+            foreach (var container in MoodContainer)
             {
-                var.SetActive(false);
+                container.SetActive(false);
             }
-            foreach (var var in TripsContainer)
+            foreach (var container in TripsContainer)
             {
-                var.SetActive(false);
+                container.SetActive(false);
             }
-            foreach (var var in TicketsContainer)
+            foreach (var container in TicketsContainer)
             {
-                var.SetActive(true);
+                container.SetActive(true);
             }   
             LoadTickets();     
         }
@@ -101,9 +101,9 @@ public class GraphsManager : MonoBehaviour
         float max = Stats.MaxWeek(1);
         MaxGraph.text = string.Empty + max;
 
-        foreach (var var in Sliders)
+        foreach (var slider in Sliders)
         {          
-            var.GetComponent<ItemData>().SetData(max, string.Empty, "DayTrips");
+            slider.GetComponent<ItemData>().SetData(max, string.Empty, "DayTrips");
         }
     }
 
@@ -112,9 +112,9 @@ public class GraphsManager : MonoBehaviour
         float max = Stats.MaxWeek(0);
         MaxGraph.text = string.Empty + max;
 
-        foreach (var var in Sliders)
+        foreach (var slider in Sliders)
         {
-            var.GetComponent<ItemData>().SetData(max, "%", "DayMood");
+            slider.GetComponent<ItemData>().SetData(max, "%", "DayMood");
         }
     }
 
@@ -123,9 +123,9 @@ public class GraphsManager : MonoBehaviour
         float max = Stats.MaxWeek(2);
         MaxGraph.text = string.Empty + max;
 
-        foreach (var var in Sliders)
+        foreach (var slider in Sliders)
         {
-            var.GetComponent<ItemData>().SetData(max, string.Empty, "DayTickets");
+            slider.GetComponent<ItemData>().SetData(max, string.Empty, "DayTickets");
         }
     }
 
@@ -141,17 +141,17 @@ public class GraphsManager : MonoBehaviour
                 DataGraphManager.Instance.Reset("Trips", 0);
                 newDate = DateTime.Now;
                 PlayerPrefsHelper.SetString(FirstDayGraph, newDate.ToString());
-                foreach (var var in Dates)
+                foreach (var dateText in Dates)
                 {
-                    var.text = string.Empty + newDate.Day.ToString("00") + "." + newDate.Month.ToString("00");
+                    dateText.text = string.Empty + newDate.Day.ToString("00") + "." + newDate.Month.ToString("00");
                     newDate = newDate.AddDays(1);
                 }
             }
             else
             {
-                foreach (var var in Dates)
+                foreach (var dateText in Dates)
                 {
-                    var.text = string.Empty + newDate.Day.ToString("00") + "." + newDate.Month.ToString("00");
+                    dateText.text = string.Empty + newDate.Day.ToString("00") + "." + newDate.Month.ToString("00");
                     newDate = newDate.AddDays(1);
                 }
             }

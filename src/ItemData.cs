@@ -19,7 +19,7 @@ public class ItemData : MonoBehaviour
     private Color32 targetColor;
 
     public float Duration = 1f;
-    private String koef = "%";
+    private String unit = "%";
 
     private IEnumerator Lerp()
     {
@@ -32,13 +32,13 @@ public class ItemData : MonoBehaviour
             float timer = (finishTime - Time.unscaledTime) / Duration;
             timer = 1 - timer;
 
-            HandleData.text = string.Empty + (int)Mathf.Lerp(0, start, timer) + koef;
+            HandleData.text = string.Empty + (int)Mathf.Lerp(0, start, timer) + unit;
             SliderData.value = Mathf.Lerp(0, targetSlider, timer);
             HandleColor.color = Color.Lerp(HandleColor.color, targetColor, timer);
             yield return null;
         }
 
-        HandleData.text = string.Empty + (int)start + koef;
+        HandleData.text = string.Empty + (int)start + unit;
         if (targetData < 1)
         {
             HandleData.enabled = false;         
@@ -50,11 +50,11 @@ public class ItemData : MonoBehaviour
         }
     }
 
-    public void SetData(float max, String inputKoef, string type)
+    public void SetData(float max, String inputUnit, string type)
     {
-        GraphsManager.Instance.MaxGraph.text = string.Empty + max + string.Empty + inputKoef;
+        GraphsManager.Instance.MaxGraph.text = string.Empty + max + string.Empty + inputUnit;
         targetData = Stats.GetDayGraph(type, Day);
-        koef = inputKoef;
+        unit = inputUnit;
         if (max == 0)
         {
             max = 1;
