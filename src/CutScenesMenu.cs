@@ -14,21 +14,21 @@ public class CutScenesMenu : MonoBehaviour {
         Instance = this;
     }
 
-    public void SelectTrainCut(int num) {
+    public void SelectTrainCut(int trainIndex) {
         this.MainCam.SetActive(false);
         this.watchAuto = true;
-        SelectCam(num);
+        SelectCam(trainIndex);
     }
 
-    public void SelectCam(int num) {
-        this.numCut = num;
+    public void SelectCam(int trainIndex) {
+        this.numCut = trainIndex;
         foreach (GameObject item in TrainsCut) {
             item.SetActive(false);
         }
         if (this.watchAuto) {
             CancelInvoke("SelectNewCam");
-            TrainsCut[num].SetActive(true);
-            cameraItems[num].SelectRandomCam();
+            TrainsCut[trainIndex].SetActive(true);
+            cameraItems[trainIndex].SelectRandomCam();
             InvokeRepeating("SelectNewCam", 5, 5);
         }
     }

@@ -71,10 +71,10 @@ public class DailyBonusManager : MonoBehaviour
         this.ConnectNeedDone();
         if (GarraRo.AMNetwork.IsConnected())
         {
-            this.gt.GetRealTime(obj =>
+            this.gt.GetRealTime(onlineTime =>
             {
                 ConnectDone = true;
-                RealDateTime = obj;
+                RealDateTime = onlineTime;
                 Debug.Log("Коннект есть");
                 PlayerPrefsHelper.SetInt("Today", (int)(this.RealDateTime.Ticks / TimeSpan.TicksPerDay));
                 ConnectManager.Instance.Close();

@@ -39,11 +39,11 @@ public class LvlUpController : MonoBehaviour
         EventAgregator.RemoveListener("LevelUp", LevelUpListener);
     }
  
-    private void LevelUpListener(object obj)
+    private void LevelUpListener(object levelsGained)
     {
-        // obj is the number of levels just gained. Level 5 after gaining 2 gives old 3 and
+        // levelsGained is the number of levels just gained. Level 5 after gaining 2 gives old 3 and
         // LvlUp(4, 6), which sums lvlPrizes[4] and lvlPrizes[5].
-        int oldLevel = Stats.Level - (int)obj ;
+        int oldLevel = Stats.Level - (int)levelsGained ;
         int nowLevel = Stats.Level ;
  
         Debug.Log("oldLevel = "+ oldLevel);
@@ -61,11 +61,11 @@ public class LvlUpController : MonoBehaviour
             {
                 // Entries with the same prize are merged. A copy is stored, so the += below never
                 // changes counts in the model asset.
-                LvlUpModel.LvlPrizes.Prize test = prizes.Find(delegate(LvlUpModel.LvlPrizes.Prize pr)
+                LvlUpModel.LvlPrizes.Prize existing = prizes.Find(delegate(LvlUpModel.LvlPrizes.Prize pr)
                 {
                     return (pr.prize == p.prize);
                 });
-                if (test == null)
+                if (existing == null)
                 {
                     LvlUpModel.LvlPrizes.Prize newPrice = new LvlUpModel.LvlPrizes.Prize();
                     newPrice.prize = p.prize;
@@ -74,7 +74,7 @@ public class LvlUpController : MonoBehaviour
                 }
                 else
                 {
-                    test.count += p.count;
+                    existing.count += p.count;
                 }
             }
         }

@@ -204,26 +204,26 @@ public class MapController : MonoBehaviour
 		{
 			if (plus)
 			{
-				float temp=MapContainerTween.to.x;
-				float from=temp;
-				temp+=Koef;
-				if (temp<=MaxScale)
+				float scale=MapContainerTween.to.x;
+				float from=scale;
+				scale+=Koef;
+				if (scale<=MaxScale)
 				{
 					Working=true;
-					MapContainerTween.to=new Vector3(temp,temp,temp);
+					MapContainerTween.to=new Vector3(scale,scale,scale);
 					MapContainerTween.from=new Vector3(from,from,from);
 					MapContainerTween.ResetToBeginning();
 					MapContainerTween.PlayForward();
 				}
 			}else
 			{
-				float temp=MapContainerTween.to.x;
-				float from=temp;
-				temp-=Koef;
-				if (temp>=MinScale)
+				float scale=MapContainerTween.to.x;
+				float from=scale;
+				scale-=Koef;
+				if (scale>=MinScale)
 				{
 					Working=true;
-					MapContainerTween.to=new Vector3(temp,temp,temp);
+					MapContainerTween.to=new Vector3(scale,scale,scale);
 					MapContainerTween.from=new Vector3(from,from,from);
 					MapContainerTween.ResetToBeginning();
 					MapContainerTween.PlayForward();
@@ -243,11 +243,11 @@ public class MapController : MonoBehaviour
 		AccessContainer.SetActive(true);
 		BuyRoutePanel.SetActive(false);
 
-		int temp=Stats.Level;
+		int level=Stats.Level;
 		//Разблокировка линий
 		for(int i=1;i<6;i++)
 		{
-			if (temp>=LinesInfo[i].TargetLevel)
+			if (level>=LinesInfo[i].TargetLevel)
 			{
 				ActiveLines[i-1].SetActive(true);
 				NonActiveLines[i-1].SetActive(false);

@@ -63,11 +63,11 @@ public class MissionsInteface : MonoBehaviour
     {
         Stats.Gold += reward.nowCoins;
         SoundPlayer.Instance.Play("cashier", 0.8f);
-        float tme = Time.unscaledTime + 2f;
+        float finishTime = Time.unscaledTime + 2f;
 
-        while (Time.unscaledTime < tme)
+        while (Time.unscaledTime < finishTime)
         {
-            float progress = (tme - Time.unscaledTime) / 2f;
+            float progress = (finishTime - Time.unscaledTime) / 2f;
             progress = 1 - progress;
             Gold.text = "+" + (int)Mathf.Lerp(reward.nowCoins, coins, progress);
 

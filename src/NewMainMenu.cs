@@ -42,25 +42,25 @@ public class NewMainMenu : MonoBehaviour {
         screen.SetActive(true);
     }
 
-    public void EnableTrain(int num)
+    public void EnableTrain(int trainIndex)
     {
-        currentTrain = num;
+        currentTrain = trainIndex;
         for(int i = 0; i < trains.Length; i++)
         {
-            trains[i].SetActive(i == num);
+            trains[i].SetActive(i == trainIndex);
         }
 
-        depo.ChooseTrain(num);
+        depo.ChooseTrain(trainIndex);
     }
-	 public void EnableMap(int num)
+	 public void EnableMap(int mapIndex)
     {
-		currentLevel = num;
+		currentLevel = mapIndex;
         for(int i = 0; i < maps.Length; i++)
         {
-            maps[i].SetActive(i == num);
+            maps[i].SetActive(i == mapIndex);
         }
 
-		depo.ChooseLevel(num);
+		depo.ChooseLevel(mapIndex);
 	}
 
 	// Update is called once per frame

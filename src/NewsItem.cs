@@ -46,15 +46,15 @@ public class NewsItem : MonoBehaviour {
         Rated=true;
 
         //Ставим в аналитику
-        string temp;
+        string reaction;
         if (inputLike)
         {
-          temp="like";
+          reaction="like";
         }else
         {
-          temp="dislike";
+          reaction="dislike";
         }
-        RateNews(idNews,temp);       
+        RateNews(idNews,reaction);       
     }
 
     //Ставим в аналитику

@@ -50,15 +50,15 @@ public class StarsLevel : MonoBehaviour
 		}
 	}
 
-	private void CheckNumbers (int timeP, int[] levelNeed)
+	private void CheckNumbers (int winNum, int[] levelNeed)
 	{
-		if (timeP >= levelNeed [0]) {
+		if (winNum >= levelNeed [0]) {
 			
 			TweenStar (Star [0]);
-			if (timeP >= levelNeed [1]) {
+			if (winNum >= levelNeed [1]) {
 				
 				TweenStar (Star [1]);
-				if (timeP >= levelNeed [2]) {
+				if (winNum >= levelNeed [2]) {
 					
 					TweenStar (Star [2]);
 				}

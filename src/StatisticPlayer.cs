@@ -290,9 +290,9 @@ public class StatisticPlayer : MonoBehaviour {
     }
 
 	public float CountNum(float value, float n) {
-		float num = 2 * n / n;
+		float step = 2 * n / n;
 		if (value < n) {
-			value += num;
+			value += step;
 			return value;
 		}
 		else {

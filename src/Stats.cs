@@ -301,11 +301,11 @@ public static class Stats {
 		PlayerPrefsHelper.SetFloat ("maxSpeedFill" + NameTrain, someSpeed);
 	}
 
-	public static void SetDamaged (string i, bool choice) {
+	public static void SetDamaged (string NameTrain, bool choice) {
 		if(choice)
-			PlayerPrefsHelper.SetInt ("damagedTrain"+i, 1);
+			PlayerPrefsHelper.SetInt ("damagedTrain"+NameTrain, 1);
 		else
-			PlayerPrefsHelper.SetInt ("damagedTrain"+i, 0);
+			PlayerPrefsHelper.SetInt ("damagedTrain"+NameTrain, 0);
 	}
 	
 	public static bool GetDamaged (string NameTrain) {
@@ -464,9 +464,9 @@ public static class Stats {
 		if (type == "DayMood") {
 			ResetDayGraph (type, numDay, value);
 		} else {
-			float fl = PlayerPrefsHelper.GetFloat (type + string.Empty + numDay, 0);
-			fl += value;
-			PlayerPrefsHelper.SetFloat (type + string.Empty + numDay, fl);
+			float total = PlayerPrefsHelper.GetFloat (type + string.Empty + numDay, 0);
+			total += value;
+			PlayerPrefsHelper.SetFloat (type + string.Empty + numDay, total);
 		}
 	}
 	public static void ResetDayGraph (string type, int numDay, float value) {

@@ -37,10 +37,10 @@ public class TrainModelSpawner : MonoBehaviour
         {
             Debug.LogError("Ошибка загрузки из Resources = " + i);
         }
-        var levelObject = Instantiate(prefab);
-        levelObject.GetComponent<MenuTrain>().Index = i;
-        levelObject.transform.SetParent(PointSpawn.transform, false);
-        MenuTrains.Add(levelObject);
+        var menuTrain = Instantiate(prefab);
+        menuTrain.GetComponent<MenuTrain>().Index = i;
+        menuTrain.transform.SetParent(PointSpawn.transform, false);
+        MenuTrains.Add(menuTrain);
     }
 
     void OnDestroy()

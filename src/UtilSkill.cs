@@ -72,12 +72,12 @@ public class UtilSkill : MonoBehaviour
     }
     void Res(int a, int b, int intervalA, int intervalB)
     {
-        float num = 0;
+        float step = 0;
 
         for (int i = a; i < b; i++)
         {
-            num++;
-            lvlCur[i] = Mathf.Lerp(intervalA, intervalB, (num) * 1 / (b - a));
+            step++;
+            lvlCur[i] = Mathf.Lerp(intervalA, intervalB, (step) * 1 / (b - a));
         }
     }
 
