@@ -63,7 +63,7 @@ public class DepoController : MonoBehaviour {
                 DestroyImmediate(currentTrain.gameObject);
             if (currentVagon)
                 DestroyImmediate(currentVagon.gameObject);
-            currentTrain = Instantiate(trainPrefabs[i], new Vector3(transform.position.x, transform.position.y + .38f, transform.position.z), transform.rotation) as Train;
+            currentTrain = Instantiate(trainPrefabs[i], new Vector3(transform.position.x, transform.position.y + .38f, transform.position.z), transform.rotation);
             currentTrain.enabled = false;
             currentTrain.GetComponent<RouteFollower>().enabled = false;
             currentTrain.GetComponentInChildren<TrainUserControls>().enabled = false;
@@ -72,7 +72,7 @@ public class DepoController : MonoBehaviour {
             currentTrain.GetComponentInChildren<Camera>().gameObject.SetActive(false);
             currentTrain.GetComponentInChildren<TrainLights>().gameObject.SetActive(false);
             if(spawnVagons) {
-                currentVagon = Instantiate(vagonPrefabs[i], currentTrain.vagonLink.position, currentTrain.vagonLink.rotation) as Train;
+                currentVagon = Instantiate(vagonPrefabs[i], currentTrain.vagonLink.position, currentTrain.vagonLink.rotation);
                 currentVagon.enabled = false;
                 currentVagon.GetComponent<RouteFollower>().enabled = false;
                 currentVagon.GetComponentInChildren<TrainEngine>().enabled = false;

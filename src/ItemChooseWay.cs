@@ -15,7 +15,7 @@ public class ItemChooseWay : IRouteActivate {
         if (view == null)
         { 
             view= Resources.Load<ChooseWayView>("InterfacePrefabs/ChooseWayView");        
-            view = Instantiate(view) as ChooseWayView;
+            view = Instantiate(view);
         }
         
 	}

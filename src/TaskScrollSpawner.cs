@@ -26,7 +26,7 @@ public class TaskScrollSpawner : MonoBehaviour {
 
     public void SpawnItem(BaseTask inputItem, int i)
     {       
-        GameObject ins = Instantiate(TaskPrefab) as GameObject;
+        GameObject ins = Instantiate(TaskPrefab);
         ins.transform.SetParent(Target.transform, false);
         ins.GetComponent<itemInterfaceTask>().SetInformation(inputItem, i);
     }

@@ -41,10 +41,10 @@ public class TrainStatistic : MonoBehaviour {
 		while (Time.time < finishTime) {
 			var factor = (finishTime - Time.time) / duration;
 			factor = 1f - factor;
-			trainStat [1].fillAmount = Mathf.Lerp (trainStat [1].fillAmount, (float)(Speed / MaxSpeed), factor);
-			trainStat [0].fillAmount = Mathf.Lerp (trainStat [0].fillAmount, (float)(Power / MaxPower), factor);
-			trainStat [2].fillAmount = Mathf.Lerp (trainStat [2].fillAmount, (float)(Weight / MaxWeight), factor);
-			trainStat [3].fillAmount = Mathf.Lerp (trainStat [3].fillAmount, (float)(Capacity / MaxCapacity), factor);
+			trainStat [1].fillAmount = Mathf.Lerp (trainStat [1].fillAmount, Speed / MaxSpeed, factor);
+			trainStat [0].fillAmount = Mathf.Lerp (trainStat [0].fillAmount, Power / MaxPower, factor);
+			trainStat [2].fillAmount = Mathf.Lerp (trainStat [2].fillAmount, Weight / MaxWeight, factor);
+			trainStat [3].fillAmount = Mathf.Lerp (trainStat [3].fillAmount, Capacity / MaxCapacity, factor);
 			yield return null;
 		}
 	}
