@@ -74,8 +74,7 @@ public abstract class BaseTask : MonoBehaviour {
 
     public virtual void SetMissionParams()
     {
-        int koef = Random.Range(from, to);
-        Koef = koef;
+        Koef = Random.Range(from, to);
 
         if (AMConfigsParser.AMBuildParamsInside.build_type == "screenshot")
         {

@@ -271,8 +271,7 @@ public class StatisticPlayer : MonoBehaviour {
 		#endregion
 		#region Main Image Set in Statistics
 		if (curLevel < 58) {
-			int add = UtilSkill.Instance.HowNextRank(curLevel);
-			PlayerPrefsHelper.SetInt ("howNext",add);
+			PlayerPrefsHelper.SetInt ("howNext",UtilSkill.Instance.HowNextRank(curLevel));
 		}
 		#endregion
         if (curLevel < 58)

@@ -21,8 +21,7 @@ public class TopPagesSelector : MonoBehaviour
 
     void OnOpenPage(object param)
     {
-        int index = (int)param;
-        OpenPage(index);
+        OpenPage((int)param);
     }
     public void OpenPage(int input)
     {
