@@ -16,13 +16,13 @@ public class FrontCamera : MonoBehaviour {
 
     public void ChangePosFront()
     {
-        int Num = 0;
+        int posIndex = 0;
     }
 
     public void SetFrontCam()
     {
         CutScenesMenu.Instance.OffCams();
-        int Num = 0;
+        int posIndex = 0;
 
         FrontCamT.from = new Vector3
         (FrontCam.transform.localPosition.x,
@@ -30,9 +30,9 @@ public class FrontCamera : MonoBehaviour {
         FrontCam.transform.localPosition.z);
 
         FrontCamT.to = new Vector3
-        (frontCamPos[Num].localPosition.x,
-        frontCamPos[Num].localPosition.y,
-        frontCamPos[Num].localPosition.z);
+        (frontCamPos[posIndex].localPosition.x,
+        frontCamPos[posIndex].localPosition.y,
+        frontCamPos[posIndex].localPosition.z);
 
 
         FrontCamT.ResetToBeginning();

@@ -119,10 +119,10 @@ public class PassangerController : MonoBehaviour
         {
             if (state == TrainState.State.onStationStay)
             {
-                List<Train> train = new List<Train>();
-                train.Add(curentTrain);
-                train.AddRange(curentTrain.vagons);
-                StartCoroutine(GoInside(train));
+                List<Train> trains = new List<Train>();
+                trains.Add(curentTrain);
+                trains.AddRange(curentTrain.vagons);
+                StartCoroutine(GoInside(trains));
             }
             if (state == TrainState.State.onStationExit)
             {

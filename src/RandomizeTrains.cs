@@ -10,9 +10,9 @@ public class RandomizeTrains : MonoBehaviour
             Train = GetComponent<TrainColor>();
         }
 
-        int Num = Random.Range(0, 4);
+        int slotIndex = Random.Range(0, 4);
 
         Train.LoadSlots(5);
-        Train.ChangeColor(Train.savedSlots[Num]);
+        Train.ChangeColor(Train.savedSlots[slotIndex]);
     }
 }

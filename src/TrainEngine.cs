@@ -207,35 +207,35 @@ public class TrainEngine : MonoBehaviour
 
 	private void SetWear(object param)
 	{
-		bool flag = (bool)param;
+		bool heavyCrash = (bool)param;
 		if (!unbreakable)
 		{
 			maxSpeed *= 3.6f;
-			float num;
-			if (flag)
+			float speedLoss;
+			if (heavyCrash)
 			{
-				num = 100f;
+				speedLoss = 100f;
 			}
 			else
 			{
-				num = 20f;
+				speedLoss = 20f;
 			}
-			if (maxSpeed - num >= 20f)
+			if (maxSpeed - speedLoss >= 20f)
 			{
 				Debug.Log("SetDamage");
-				maxSpeed -= num;
+				maxSpeed -= speedLoss;
 				Stats.SetSpeedTrain(TrainSpawnManager.NameTrain);
 				if (maxSpeed <= 40f)
 				{
 					Stats.SetDamaged(TrainSpawnManager.NameTrain, true);
 				}
-				Stats.SetDamageTrain(TrainSpawnManager.NameTrain, num);
+				Stats.SetDamageTrain(TrainSpawnManager.NameTrain, speedLoss);
 			}
 			else
 			{
 				Stats.SetSpeedTrain(TrainSpawnManager.NameTrain);
 				Stats.SetDamaged(TrainSpawnManager.NameTrain, true);
-				Stats.SetDamageTrain(TrainSpawnManager.NameTrain, num);
+				Stats.SetDamageTrain(TrainSpawnManager.NameTrain, speedLoss);
 			}
 			maxSpeed /= 3.6f;
 		}

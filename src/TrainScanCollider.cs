@@ -16,10 +16,10 @@ public class TrainScanCollider : MonoBehaviour
 
 		foreach (var overlap in overlaps)
 		{
-			var track = overlap.GetComponentInParent<Train>();
-			if (track != null && !trains.Contains(track))
+			var train = overlap.GetComponentInParent<Train>();
+			if (train != null && !trains.Contains(train))
 			{
-				trains.Add(track);
+				trains.Add(train);
 			}
 		}
 		return trains;

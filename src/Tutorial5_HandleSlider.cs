@@ -41,7 +41,7 @@ public class Tutorial5_HandleSlider : baseTutorial
 		base.Deactivate();
 	}
 
-	void OnValueChange(float arg0)
+	void OnValueChange(float value)
 	{
 		Deactivate();
 	}

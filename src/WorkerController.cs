@@ -5,16 +5,16 @@ public class WorkerController : MonoBehaviour {
 	public Animator animControl;
 	public NavMeshAgent worker;
 	public Transform[] points;
-	int num;
+	int pointIndex;
 	void Start(){
-		num = Random.Range (0,points.Length);
-		worker.SetDestination (points [num].position);
+		pointIndex = Random.Range (0,points.Length);
+		worker.SetDestination (points [pointIndex].position);
 	}
 	void Update(){
 		animControl.SetFloat ("Forward", worker.velocity.magnitude);
 		if (worker.remainingDistance < 1f) {
-			num = Random.Range (0,points.Length);
-			worker.SetDestination (points [num].position);
+			pointIndex = Random.Range (0,points.Length);
+			worker.SetDestination (points [pointIndex].position);
 		}
 	}
 }

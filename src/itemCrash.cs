@@ -11,8 +11,8 @@ public class itemCrash : IRouteActivate
 
             foreach (var vagon in mainTrain.vagons)
             {
-                var VagonTrain = (VagonTrain)vagon;
-                VagonTrain.vagonController.enabled = false;
+                var vagonTrain = (VagonTrain)vagon;
+                vagonTrain.vagonController.enabled = false;
             }
         }
     }
