@@ -30,8 +30,7 @@ public class ItemCam : MonoBehaviour {
 
 	void ChangeEffect(object Skybox)
 	{
-		bool frameWind = (bool)Skybox;
-		if (frameWind) {
+		if ((bool)Skybox) {
 			cam.clearFlags = CameraClearFlags.Skybox;
 			cam.farClipPlane =800;
             StopCoroutine("LerpLights");
@@ -75,7 +74,6 @@ public class ItemCam : MonoBehaviour {
 
     void ChangeOcclusion(object param)
 	{
-		bool param2 = (bool)param;
-		cam.useOcclusionCulling = param2;
+		cam.useOcclusionCulling = (bool)param;
 	}
 }

@@ -387,9 +387,7 @@ public class PassangerController : MonoBehaviour
 
     private Vector3 GetTargetPosition()
     {
-        Vector3 result = default(Vector3);
-        result = Utils.GetRandomPositionInsideCollider(stayCollider);
-        return result;
+        return Utils.GetRandomPositionInsideCollider(stayCollider);
     }
 
     private IEnumerator MoveNavLink()

@@ -31,10 +31,9 @@ public class TrainUserControls : MonoBehaviour
 		train = GetComponent<MainTrain>();
 		if (train.isPlayer)
 		{
-			GameObject[] camObjects = CamObjects;
-			foreach (GameObject gameObject in camObjects)
+			foreach (GameObject camObject in CamObjects)
 			{
-				gameObject.SetActive(false);
+				camObject.SetActive(false);
 			}
 		}
 	}
@@ -69,10 +68,9 @@ public class TrainUserControls : MonoBehaviour
 	{
 		if (!input)
 		{
-			GameObject[] camObjects = CamObjects;
-			foreach (GameObject gameObject in camObjects)
+			foreach (GameObject camObject in CamObjects)
 			{
-				gameObject.SetActive(false);
+				camObject.SetActive(false);
 			}
 		}
 	}
@@ -102,10 +100,9 @@ public class TrainUserControls : MonoBehaviour
 		if (state == TrainState.State.onStationEnter)
 		{
 			camInside.gameObject.SetActive(true);
-			GameObject[] camObjects = CamObjects;
-			foreach (GameObject gameObject in camObjects)
+			foreach (GameObject camObject in CamObjects)
 			{
-				gameObject.SetActive(false);
+				camObject.SetActive(false);
 			}
 		}
 	}
@@ -133,10 +130,9 @@ public class TrainUserControls : MonoBehaviour
 		{
 			camIndex = 0;
 		}
-		GameObject[] camObjects = CamObjects;
-		foreach (GameObject gameObject in camObjects)
+		foreach (GameObject camObject in CamObjects)
 		{
-			gameObject.SetActive(false);
+			camObject.SetActive(false);
 		}
 		if (camIndex != 0)
 		{

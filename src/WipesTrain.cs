@@ -29,7 +29,6 @@ public class WipesTrain : MonoBehaviour
 
     void SetWipes(object param)
     {
-        var enable = (bool)param;
-        WipesAnimation.enabled = enable;
+        WipesAnimation.enabled = (bool)param;
     }
 }
