@@ -39,7 +39,7 @@ public class AutopilotController : MonoBehaviour
 		}
 		TrainEngine engine = train.trainController;
 		float target = Mathf.Min(train.trainSpeedLimits.GetCurrentLimit(), engine.maxSpeed);
-		if ((bool)stationStopPoint)
+		if (stationStopPoint)
 		{
 			float distance = Vector3.Dot(stationStopPoint.position - train.PointFront.position, base.transform.forward);
 			if (distance > 1f)

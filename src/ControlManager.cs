@@ -31,7 +31,7 @@ public class ControlManager : MonoBehaviour
 		if (train.isPlayer)
 		{
 			//ползунок лежит в игровом интерфейсе, который до старта выключен
-			if ((bool)EndGameNextButton.Instance)
+			if (EndGameNextButton.Instance)
 			{
 				leveler = EndGameNextButton.Instance.GameCanvas.GetComponentInChildren<UISpeedLeveler>(true);
 			}
@@ -86,7 +86,7 @@ public class ControlManager : MonoBehaviour
 		{
 			control = base.gameObject.AddComponent<T>();
 		}
-		if ((bool)control)
+		if (control)
 		{
 			control.enabled = on;
 		}
@@ -120,7 +120,7 @@ public class ControlManager : MonoBehaviour
 	//экстренное торможение: ползунок в ноль
 	private void StopSpeed()
 	{
-		if ((bool)leveler)
+		if (leveler)
 		{
 			leveler.slider.value = 0f;
 		}

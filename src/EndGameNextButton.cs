@@ -26,7 +26,7 @@ public class EndGameNextButton : MonoBehaviour
 	//тумблер включён до конца: поезд может ехать
 	public void StartGame()
 	{
-		if ((bool)Train.player)
+		if (Train.player)
 		{
 			Train.player.canMove = true;
 		}
@@ -34,7 +34,7 @@ public class EndGameNextButton : MonoBehaviour
 
 	public void StartAudioEngine()
 	{
-		if ((bool)audioEngine && !audioEngine.isPlaying)
+		if (audioEngine && !audioEngine.isPlaying)
 		{
 			audioEngine.volume = UserSettings.SoundVolume;
 			audioEngine.Play();
@@ -65,7 +65,7 @@ public class EndGameNextButton : MonoBehaviour
 	public void OnPause()
 	{
 		GameCanvas.SetActive(false);
-		if ((bool)audioEngine)
+		if (audioEngine)
 		{
 			audioEngine.Pause();
 		}
@@ -77,7 +77,7 @@ public class EndGameNextButton : MonoBehaviour
 		{
 			GameCanvas.SetActive(true);
 		}
-		if ((bool)audioEngine)
+		if (audioEngine)
 		{
 			audioEngine.UnPause();
 		}

@@ -130,8 +130,8 @@ public class Route : MonoBehaviour
         {
                for(int i = 0;i< points.Count - 1;i++)
             {
-                GameObject vis= Instantiate(PrefabDebug, points[i].transform.position, Quaternion.identity) as GameObject;
-                GameObject Visual = GameObject.Find("Visual") as GameObject;
+                GameObject vis= Instantiate(PrefabDebug, points[i].transform.position, Quaternion.identity);
+                GameObject Visual = GameObject.Find("Visual");
                 vis.transform.SetParent(Visual.transform);
               
             }

@@ -35,7 +35,7 @@ public class SwitchSlider : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if ((bool)view)
+		if (view)
 		{
 			view.Activate();
 			EventAgregator.AddListener("BrakeSpeed", StopSpeed);
@@ -46,7 +46,7 @@ public class SwitchSlider : MonoBehaviour
 
 	private void OnDisable()
 	{
-		if ((bool)view)
+		if (view)
 		{
 			view.Deactivate();
 			EventAgregator.RemoveListener("BrakeSpeed", StopSpeed);

@@ -81,7 +81,7 @@ public class TrainEngine : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if ((bool)Train.player && train.isPlayer)
+		if (Train.player && train.isPlayer)
 		{
 			EventAgregator.AddListener("CrashDamage", SetWear);
 			EventAgregator.AddListener("Iznos", SetWear);
@@ -90,7 +90,7 @@ public class TrainEngine : MonoBehaviour
 
 	private void OnDisable()
 	{
-		if ((bool)Train.player && train.isPlayer)
+		if (Train.player && train.isPlayer)
 		{
 			EventAgregator.RemoveListener("CrashDamage", SetWear);
 			EventAgregator.RemoveListener("Iznos", SetWear);
@@ -102,7 +102,7 @@ public class TrainEngine : MonoBehaviour
 		train = GetComponent<MainTrain>();
 		rbTrain = GetComponent<Rigidbody>();
 		lerpTrain = true;
-		if (!unbreakable && (bool)Train.player && train.isPlayer)
+		if (!unbreakable && Train.player && train.isPlayer)
 		{
 			maxSpeed -= Stats.GetDamageTrain(TrainSpawnManager.NameTrain);
 		}
@@ -153,7 +153,7 @@ public class TrainEngine : MonoBehaviour
 		}
 		if (train.canMove)
 		{
-			if ((bool)target)
+			if (target)
 			{
 				t = target.position - base.transform.position;
 			}

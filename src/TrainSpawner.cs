@@ -59,7 +59,7 @@ public class TrainSpawner : MonoBehaviour
 		Train train = SpawnTrain(lastTrain.isPlayer ? manager.mainPrefab : manager.mainBotPrefab, manager.vagonPrefab);
 		train.canMove = lastTrain.canMove;
 		//настроение пассажиров и кнопка микрофона следят за остановками нового состава игрока
-		if (lastTrain.isPlayer && (bool)MoodManager.Instance)
+		if (lastTrain.isPlayer && MoodManager.Instance)
 		{
 			train.trainState.onStateChange += MoodManager.Instance.ActionOnStation;
 		}

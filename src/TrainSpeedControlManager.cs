@@ -31,7 +31,7 @@ public class TrainSpeedControlManager : MonoBehaviour
 
 	private void Awake()
 	{
-		if ((bool)Instance)
+		if (Instance)
 		{
 			Object.Destroy(this);
 		}

@@ -81,7 +81,7 @@ public class TrainUserControls : MonoBehaviour
 		camInside.gameObject.GetComponent<Camera>().enabled = true;
 		EnableOtherCams(false);
 		camIndex = 0;
-		if ((bool)train.currentStation)
+		if (train.currentStation)
 		{
 			train.currentStation.stationCamera.SetActive(false);
 		}
@@ -109,7 +109,7 @@ public class TrainUserControls : MonoBehaviour
 
 	private void GoOutside()
 	{
-		if ((bool)train.currentStation && (bool)train.currentStation.stationCamera)
+		if (train.currentStation && train.currentStation.stationCamera)
 		{
 			EventAgregator.Invoke("StandartCam");
 			camInside.gameObject.SetActive(false);

@@ -47,7 +47,7 @@ public class VagonController : MonoBehaviour
 		set
 		{
 			_speed = value;
-			if ((bool)Train.player)
+			if (Train.player)
 			{
 				if (!isStoped)
 				{
