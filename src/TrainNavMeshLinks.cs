@@ -14,7 +14,7 @@ public class TrainNavMeshLinks : MonoBehaviour
 		{
 			yield return new WaitForSeconds(1f);
 		}
-		GetComponentInParent<Train>().trainState.onStateChange = (Action<TrainState.State>)Delegate.Combine(GetComponentInParent<Train>().trainState.onStateChange, new Action<TrainState.State>(UpdateLinks));
+		GetComponentInParent<Train>().trainState.onStateChange += UpdateLinks;
 	}
 
 	private void UpdateLinks(TrainState.State state)

@@ -46,7 +46,7 @@ public class TrainUserControls : MonoBehaviour
 		}
 		if (train.isPlayer)
 		{
-			train.trainState.onStateChange = (Action<TrainState.State>)Delegate.Combine(train.trainState.onStateChange, new Action<TrainState.State>(CheckTrainState));
+			train.trainState.onStateChange += CheckTrainState;
 		}
 		evtCam.RemoveListener(EnableOtherCams);
 	}
@@ -55,7 +55,7 @@ public class TrainUserControls : MonoBehaviour
 	{
 		if (train.isPlayer)
 		{
-			train.trainState.onStateChange = (Action<TrainState.State>)Delegate.Remove(train.trainState.onStateChange, new Action<TrainState.State>(CheckTrainState));
+			train.trainState.onStateChange -= CheckTrainState;
 		}
 	}
 
