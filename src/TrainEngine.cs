@@ -134,7 +134,7 @@ public class TrainEngine : MonoBehaviour
 
 	public void FixedUpdate()
 	{
-		if (NGameMenu.Instance.State == 0)
+		if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Game)
 		{
 			if (lastSpeed > speed)
 			{

@@ -32,7 +32,7 @@ public class TrainSpawnManager : MonoBehaviour
         LoadTrainName = Stats.GetGameTrain();
 
         string path = "GamePrefabs/PlayerTrains/" + LoadTrainName;
-        if (Stats.CharacterMode == 0)
+        if (Stats.CharacterMode == CharacterMode.Empty)
         {
             mainPrefab = Resources.Load<MainTrain>(path);
             if (mainPrefab == null) { Debug.LogError("Ошибка загрузки префаба головного вагона=" + LoadTrainName); }
@@ -71,7 +71,7 @@ public class TrainSpawnManager : MonoBehaviour
     }
     private void Start()
     {
-        if (Stats.CharacterMode == 0)
+        if (Stats.CharacterMode == CharacterMode.Empty)
         {
             NameTrain = mainPrefab.NameTrain;
             Train _player = spawner.SpawnTrain(mainPrefab, vagonPrefab);

@@ -43,7 +43,7 @@ public class VagonEngine : MonoBehaviour
 		{
 			return;
 		}
-		if (NGameMenu.Instance.State == 0)
+		if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Game)
 		{
 			speed = train.trainController.speed;
 			angularSpeed = train.trainController.angularSpeed;
