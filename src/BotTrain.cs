@@ -32,7 +32,7 @@ public class BotTrain : MonoBehaviour
     public RouteFollower follower;
     public Transform target;
 
-    private Vector3 t;
+    private Vector3 direction;
     private Vector3 pos;
     private Quaternion toRot;
     private Quaternion rot;
@@ -52,8 +52,8 @@ public class BotTrain : MonoBehaviour
     void FixedUpdate()
     {
         // машинист всегда смотрит на следующий вагон
-        t = target.position - transform.position;
-        toRot = Quaternion.LookRotation(t);
+        direction = target.position - transform.position;
+        toRot = Quaternion.LookRotation(direction);
 
         if (LerpRotation)
         {

@@ -9,8 +9,8 @@ public class SpeedHandle : MonoBehaviour
 
 	private void FixedUpdate()
 	{
-		float x = Mathf.LerpUnclamped(StartHandle, EndHandle, Train.player.trainController.vertical);
-		Vector3 eulers = InputAxis * x;
+		float angle = Mathf.LerpUnclamped(StartHandle, EndHandle, Train.player.trainController.vertical);
+		Vector3 eulers = InputAxis * angle;
 		HandleSpeed.transform.localRotation = Quaternion.Euler(eulers);
 	}
 }

@@ -66,12 +66,12 @@ public class Train : MonoBehaviour
 
 	public void ReverseModelVagon()
 	{
-		Doors item;
+		Doors leftDoor;
 		for (int i = 0; i < leftDoors.Length; i++)
 		{
-			item = leftDoors[i];
+			leftDoor = leftDoors[i];
 			leftDoors[i] = rightDoors[i];
-			rightDoors[i] = item;
+			rightDoors[i] = leftDoor;
 		}
 		ReverseVagon = true;
 		EventAgregator.Invoke("ReverseVagon");

@@ -39,7 +39,7 @@ public class TrainEngine : MonoBehaviour
 
 	private Rigidbody rbTrain;
 
-	private Vector3 t;
+	private Vector3 direction;
 
 	private Vector3 pos;
 
@@ -155,11 +155,11 @@ public class TrainEngine : MonoBehaviour
 		{
 			if (target)
 			{
-				t = target.position - base.transform.position;
+				direction = target.position - base.transform.position;
 			}
 			if (canRotation)
 			{
-				toRot = Quaternion.LookRotation(t);
+				toRot = Quaternion.LookRotation(direction);
 				if (lerpTrain)
 				{
 					rot = Quaternion.Lerp(base.transform.rotation, toRot, Time.deltaTime * angularSpeed);

@@ -23,7 +23,7 @@ public class VagonController : MonoBehaviour
 
 	private Rigidbody rbTrain;
 
-	private Vector3 t;
+	private Vector3 direction;
 
 	private Vector3 pos;
 
@@ -121,13 +121,13 @@ public class VagonController : MonoBehaviour
 		}
 		if (forwardDirection)
 		{
-			t = ForwardVagon.position - base.transform.position;
+			direction = ForwardVagon.position - base.transform.position;
 		}
 		else
 		{
-			t = BackVagon.position - base.transform.position;
+			direction = BackVagon.position - base.transform.position;
 		}
-		toRot = Quaternion.LookRotation(t);
+		toRot = Quaternion.LookRotation(direction);
 		rot = toRot;
 		rot = Quaternion.Lerp(base.transform.rotation, toRot, Time.deltaTime * angularSpeed);
 		rbTrain.MoveRotation(rot);

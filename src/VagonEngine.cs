@@ -18,7 +18,7 @@ public class VagonEngine : MonoBehaviour
 
 	private Rigidbody rbTrain;
 
-	private Vector3 t;
+	private Vector3 direction;
 
 	private Vector3 pos;
 
@@ -47,10 +47,10 @@ public class VagonEngine : MonoBehaviour
 		{
 			speed = train.trainController.speed;
 			angularSpeed = train.trainController.angularSpeed;
-			t = target.position - base.transform.position;
+			direction = target.position - base.transform.position;
 			if (canRotation)
 			{
-				toRot = Quaternion.LookRotation(t);
+				toRot = Quaternion.LookRotation(direction);
 				if (LerpTrain)
 				{
 					rot = Quaternion.Lerp(base.transform.rotation, toRot, Time.deltaTime * angularSpeed);
