@@ -119,10 +119,10 @@ public class PassangerController : MonoBehaviour
         {
             if (state == TrainState.State.onStationStay)
             {
-                List<Train> train = new List<Train>();
-                train.Add(curentTrain);
-                train.AddRange(curentTrain.vagons);
-                StartCoroutine(GoInside(train));
+                List<Train> trains = new List<Train>();
+                trains.Add(curentTrain);
+                trains.AddRange(curentTrain.vagons);
+                StartCoroutine(GoInside(trains));
             }
             if (state == TrainState.State.onStationExit)
             {
@@ -387,9 +387,7 @@ public class PassangerController : MonoBehaviour
 
     private Vector3 GetTargetPosition()
     {
-        Vector3 result = default(Vector3);
-        result = Utils.GetRandomPositionInsideCollider(stayCollider);
-        return result;
+        return Utils.GetRandomPositionInsideCollider(stayCollider);
     }
 
     private IEnumerator MoveNavLink()

@@ -39,7 +39,7 @@ public class TrainEngine : MonoBehaviour
 
 	private Rigidbody rbTrain;
 
-	private Vector3 t;
+	private Vector3 direction;
 
 	private Vector3 pos;
 
@@ -81,7 +81,7 @@ public class TrainEngine : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if ((bool)Train.player && train.isPlayer)
+		if (Train.player && train.isPlayer)
 		{
 			EventAgregator.AddListener("CrashDamage", SetWear);
 			EventAgregator.AddListener("Iznos", SetWear);
@@ -90,7 +90,7 @@ public class TrainEngine : MonoBehaviour
 
 	private void OnDisable()
 	{
-		if ((bool)Train.player && train.isPlayer)
+		if (Train.player && train.isPlayer)
 		{
 			EventAgregator.RemoveListener("CrashDamage", SetWear);
 			EventAgregator.RemoveListener("Iznos", SetWear);
@@ -102,7 +102,7 @@ public class TrainEngine : MonoBehaviour
 		train = GetComponent<MainTrain>();
 		rbTrain = GetComponent<Rigidbody>();
 		lerpTrain = true;
-		if (!unbreakable && (bool)Train.player && train.isPlayer)
+		if (!unbreakable && Train.player && train.isPlayer)
 		{
 			maxSpeed -= Stats.GetDamageTrain(TrainSpawnManager.NameTrain);
 		}
@@ -134,7 +134,7 @@ public class TrainEngine : MonoBehaviour
 
 	public void FixedUpdate()
 	{
-		if (NGameMenu.Instance.State == 0)
+		if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Game)
 		{
 			if (lastSpeed > speed)
 			{
@@ -153,13 +153,13 @@ public class TrainEngine : MonoBehaviour
 		}
 		if (train.canMove)
 		{
-			if ((bool)target)
+			if (target)
 			{
-				t = target.position - base.transform.position;
+				direction = target.position - base.transform.position;
 			}
 			if (canRotation)
 			{
-				toRot = Quaternion.LookRotation(t);
+				toRot = Quaternion.LookRotation(direction);
 				if (lerpTrain)
 				{
 					rot = Quaternion.Lerp(base.transform.rotation, toRot, Time.deltaTime * angularSpeed);
@@ -207,35 +207,35 @@ public class TrainEngine : MonoBehaviour
 
 	private void SetWear(object param)
 	{
-		bool flag = (bool)param;
+		bool heavyCrash = (bool)param;
 		if (!unbreakable)
 		{
 			maxSpeed *= 3.6f;
-			float num;
-			if (flag)
+			float speedLoss;
+			if (heavyCrash)
 			{
-				num = 100f;
+				speedLoss = 100f;
 			}
 			else
 			{
-				num = 20f;
+				speedLoss = 20f;
 			}
-			if (maxSpeed - num >= 20f)
+			if (maxSpeed - speedLoss >= 20f)
 			{
 				Debug.Log("SetDamage");
-				maxSpeed -= num;
+				maxSpeed -= speedLoss;
 				Stats.SetSpeedTrain(TrainSpawnManager.NameTrain);
 				if (maxSpeed <= 40f)
 				{
 					Stats.SetDamaged(TrainSpawnManager.NameTrain, true);
 				}
-				Stats.SetDamageTrain(TrainSpawnManager.NameTrain, num);
+				Stats.SetDamageTrain(TrainSpawnManager.NameTrain, speedLoss);
 			}
 			else
 			{
 				Stats.SetSpeedTrain(TrainSpawnManager.NameTrain);
 				Stats.SetDamaged(TrainSpawnManager.NameTrain, true);
-				Stats.SetDamageTrain(TrainSpawnManager.NameTrain, num);
+				Stats.SetDamageTrain(TrainSpawnManager.NameTrain, speedLoss);
 			}
 			maxSpeed /= 3.6f;
 		}

@@ -31,10 +31,9 @@ public class TrainUserControls : MonoBehaviour
 		train = GetComponent<MainTrain>();
 		if (train.isPlayer)
 		{
-			GameObject[] camObjects = CamObjects;
-			foreach (GameObject gameObject in camObjects)
+			foreach (GameObject camObject in CamObjects)
 			{
-				gameObject.SetActive(false);
+				camObject.SetActive(false);
 			}
 		}
 	}
@@ -47,7 +46,7 @@ public class TrainUserControls : MonoBehaviour
 		}
 		if (train.isPlayer)
 		{
-			train.trainState.onStateChange = (Action<TrainState.State>)Delegate.Combine(train.trainState.onStateChange, new Action<TrainState.State>(CheckTrainState));
+			train.trainState.onStateChange += CheckTrainState;
 		}
 		evtCam.RemoveListener(EnableOtherCams);
 	}
@@ -56,7 +55,7 @@ public class TrainUserControls : MonoBehaviour
 	{
 		if (train.isPlayer)
 		{
-			train.trainState.onStateChange = (Action<TrainState.State>)Delegate.Remove(train.trainState.onStateChange, new Action<TrainState.State>(CheckTrainState));
+			train.trainState.onStateChange -= CheckTrainState;
 		}
 	}
 
@@ -69,10 +68,9 @@ public class TrainUserControls : MonoBehaviour
 	{
 		if (!input)
 		{
-			GameObject[] camObjects = CamObjects;
-			foreach (GameObject gameObject in camObjects)
+			foreach (GameObject camObject in CamObjects)
 			{
-				gameObject.SetActive(false);
+				camObject.SetActive(false);
 			}
 		}
 	}
@@ -83,7 +81,7 @@ public class TrainUserControls : MonoBehaviour
 		camInside.gameObject.GetComponent<Camera>().enabled = true;
 		EnableOtherCams(false);
 		camIndex = 0;
-		if ((bool)train.currentStation)
+		if (train.currentStation)
 		{
 			train.currentStation.stationCamera.SetActive(false);
 		}
@@ -102,17 +100,16 @@ public class TrainUserControls : MonoBehaviour
 		if (state == TrainState.State.onStationEnter)
 		{
 			camInside.gameObject.SetActive(true);
-			GameObject[] camObjects = CamObjects;
-			foreach (GameObject gameObject in camObjects)
+			foreach (GameObject camObject in CamObjects)
 			{
-				gameObject.SetActive(false);
+				camObject.SetActive(false);
 			}
 		}
 	}
 
 	private void GoOutside()
 	{
-		if ((bool)train.currentStation && (bool)train.currentStation.stationCamera)
+		if (train.currentStation && train.currentStation.stationCamera)
 		{
 			EventAgregator.Invoke("StandartCam");
 			camInside.gameObject.SetActive(false);
@@ -133,10 +130,9 @@ public class TrainUserControls : MonoBehaviour
 		{
 			camIndex = 0;
 		}
-		GameObject[] camObjects = CamObjects;
-		foreach (GameObject gameObject in camObjects)
+		foreach (GameObject camObject in CamObjects)
 		{
-			gameObject.SetActive(false);
+			camObject.SetActive(false);
 		}
 		if (camIndex != 0)
 		{
