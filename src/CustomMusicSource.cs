@@ -186,7 +186,7 @@ public class CustomMusicSource : MonoBehaviour {
     }
     void SetFader(float from, float to, bool stop = false) {
         if (fader) {
-            Destroy(fader);
+            DestroyImmediate(fader);
         }
 
         // Equal endpoints need no fader, so a requested stop happens immediately.

@@ -115,6 +115,17 @@ public class SettingsTests : EngineTest
 		UserSettings.SetMusicEnabled(false);
 		Host.Step();
 		Assert.Equal(0f, source.volume);
+
+		UserSettings.SetMusicEnabled(true);
+		track.GetComponent<CustomMusicSource>().Fade = true;
+		player.Play(AudioClip.Create("next", 44100 * 60, 1, 44100, false));
+		Host.RunSeconds(0.5f);
+		var fading = player.current_track.GetComponent<AudioSource>();
+		Assert.InRange(fading.volume, 0.1f, 0.9f);
+		UserSettings.SetMusicVolume(0f);
+		UserSettings.SetMusicEnabled(false);
+		Host.Step(3);
+		Assert.Equal(0f, fading.volume);
 	}
 
 	[Fact]
